@@ -1,0 +1,7 @@
+/// <summary>
+/// DisallowMultipleComponent lets a GameObject hold at most one of these.
+/// </summary>
+[UnityEngine.DisallowMultipleComponent]
+public class AkTerminator : UnityEngine.MonoBehaviour
+{
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class MineDropperBoom : MonoBehaviour
+{
+    Player playerScript;
+    public float damage;
+
+    void Start()
+    {
+        // The player is looked up once at start; at least one object tagged Player must exist by
+        // then.
+        playerScript = GameObject.FindGameObjectWithTag("Player").GetComponent<Player>();
+    }
+
+    private void OnTriggerEnter(Collider other)
+    {
+        // Damages the player on any trigger entry, whatever collider enters.
+        playerScript.ApplyDamage(damage);
+    }
+}

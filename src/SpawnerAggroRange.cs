@@ -1,0 +1,35 @@
+using UnityEngine;
+
+/// <summary>
+/// Trigger on a child that activates its parent while the player is inside and deactivates it when
+/// the player leaves.
+/// </summary>
+public class SpawnerAggroRange : MonoBehaviour
+{
+    GameObject parentObj;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        // Requires a parent transform. A root object throws here.
+        parentObj = transform.parent.gameObject;
+    }
+
+    void OnTriggerEnter(Collider other)
+    {
+        if (other.CompareTag("Player"))
+        {
+            if (!parentObj.activeInHierarchy)            
+                parentObj.SetActive(true);
+        }
+    }
+
+    void OnTriggerExit(Collider other)
+    {
+        if (other.CompareTag("Player"))
+        {
+            if (parentObj.activeInHierarchy)
+                parentObj.SetActive(false);
+        }
+    }
+}
