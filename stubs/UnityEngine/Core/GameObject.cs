@@ -87,7 +87,8 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
         public Component GetComponent(Type type) { return components.FirstOrDefault(c => type.IsInstanceOfType(c) && !c.destroyed); }
-        public Component GetComponent(string type) { return components.FirstOrDefault(c => c.GetType().Name == type && !c.destroyed); }
+        public Component GetComponent(string type) { return components.FirstOrDefault(c => !c.destroyed && IsNamed(c.GetType(), type)); }
+        static bool IsNamed(Type t, string name) { for (; t != null; t = t.BaseType) if (t.Name == name) return true; return false; }
         public bool TryGetComponent<T>(out T component) { component = GetComponent<T>(); return component != null; }
         public T[] GetComponents<T>() { return components.Where(c => c is T && !c.destroyed).Cast<T>().ToArray(); }
         public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }

@@ -20,8 +20,14 @@ namespace StandIn
         internal static readonly List<Component> deferred = new List<Component>();
         static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
 
+        // Every object of the old world counts as destroyed, so statics that still point at one compare equal to null.
         internal static void Reset()
         {
+            foreach (GameObject go in AllObjects().ToArray())
+            {
+                foreach (Component c in go.components) c.destroyed = true;
+                go.destroyed = true;
+            }
             roots.Clear(); destroyQueue.Clear(); delayedDestroys.Clear();
             awoken.Clear(); enabledOnce.Clear(); started.Clear(); deferred.Clear(); loadingDepth = 0;
         }

@@ -1,0 +1,16 @@
+// Stand-in for Wwise's WwiseObjectType: the kinds of Wwise project objects a reference can name.
+public enum WwiseObjectType
+{
+    None,
+    AcousticTexture,
+    AuxBus,
+    Bus,
+    Event,
+    GameParameter,
+    Soundbank,
+    State,
+    StateGroup,
+    Switch,
+    SwitchGroup,
+    Trigger
+}
