@@ -23,8 +23,8 @@ public class BaseMobAggro : MonoBehaviour
         {
             other.gameObject.GetComponent<Skills>().AddAggro();
             IsAggroed = true;
-            // Only aerial enemies start rotating on aggro.
-            if (baseScript.enemyType == BaseMobScript.EnemyType.Aerial)
+            // Only shell nodes rotate (BaseMobScript.FixedUpdate), so only they start rotating on aggro.
+            if (baseScript.enemyType == BaseMobScript.EnemyEnum.ShellNode)
             {
                 baseScript.isRotating = true;
             }

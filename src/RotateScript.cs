@@ -43,9 +43,8 @@ public class RotateScript : MonoBehaviour
                     AkSoundEngine.PostEvent("Play_OBJSound", gameObject);
                 }
             }
-            // Gates only check how many entries this list has, so adding the player object still
-            // counts as one key.
-            playerScript.keys.Add(other.gameObject);
+            // Gates only check how many entries this list has, so each pickup adds one entry.
+            playerScript.keys.Add(true);
             JsonStatsManager.instance.AddKey();
             AkSoundEngine.PostEvent("Play_Key", gameObject);
             Destroy(this.gameObject);

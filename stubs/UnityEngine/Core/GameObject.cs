@@ -63,6 +63,8 @@ namespace UnityEngine
         public Component AddComponent(Type type)
         {
             if (typeof(Transform).IsAssignableFrom(type)) return ReplaceTransform((Transform)Activator.CreateInstance(type, true));
+            foreach (RequireComponent required in type.GetCustomAttributes(typeof(RequireComponent), true))
+                if (GetComponent(required.m_Type0) == null) AddComponent(required.m_Type0);
             var c = (Component)Activator.CreateInstance(type, true);
             c.gameObject = this;
             Cloner.FillSerialized(c);

@@ -87,7 +87,11 @@ namespace UnityEngine
     public sealed class CreateAssetMenuAttribute : Attribute { public string fileName; public string menuName; public int order; }
     [AttributeUsage(AttributeTargets.Class)] public sealed class DisallowMultipleComponent : Attribute { }
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-    public sealed class RequireComponent : Attribute { public RequireComponent(Type type) { } }
+    public sealed class RequireComponent : Attribute
+    {
+        public Type m_Type0;
+        public RequireComponent(Type type) { m_Type0 = type; }
+    }
 
     public class ScriptableObject : Object
     {

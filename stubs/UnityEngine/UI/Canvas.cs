@@ -1,0 +1,9 @@
+// Stand-in for UnityEngine.Canvas (Unity's UI module): holds its sorting order; nothing is drawn.
+namespace UnityEngine
+{
+    public sealed class Canvas : Behaviour
+    {
+        [SerializeField] private int m_SortingOrder;
+        public int sortingOrder { get { return m_SortingOrder; } set { m_SortingOrder = value; } }
+    }
+}
