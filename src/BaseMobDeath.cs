@@ -120,10 +120,9 @@ public class BaseMobDeath : MonoBehaviour
             }
             if (skillsScript.isTimeCap)
             {
-                // FindGameObjectWithTag returns null when no object carries the tag, and
-                // GetComponent on that null would throw, so the null check that follows is reached
-                // only when a capsule exists.
-                TCScript = GameObject.FindGameObjectWithTag("TimeCapsule").GetComponent<TimeCapsule>();
+                // FindGameObjectWithTag returns null once the capsule is gone (it lives 8 s, the
+                // flag 8.5 s); the null check that follows then clears perfect.
+                TCScript = GameObject.FindGameObjectWithTag("TimeCapsule")?.GetComponent<TimeCapsule>();
                 if (perfect == true && tcTimer <= 0)
                 {
                     StartCoroutine("TimeCapsuleDMG2");
@@ -1056,6 +1055,18 @@ public class BaseMobDeath : MonoBehaviour
         yield return new WaitForSeconds(0.375f);
         baseScript.ApplyDamage(0.25f * temp);
         AkSoundEngine.PostEvent("Stop_Afterburner", this.gameObject);
+    }
+    // Trip mine blast: four equal ticks one second apart, as on the pathing mobs.
+    IEnumerator TripMineDmg()
+    {
+        float Damage = ((playerScript.damage * 2) + 40) / 4;
+        baseScript.ApplyDamage(Damage);
+        yield return new WaitForSeconds(1);
+        baseScript.ApplyDamage(Damage);
+        yield return new WaitForSeconds(1);
+        baseScript.ApplyDamage(Damage);
+        yield return new WaitForSeconds(1);
+        baseScript.ApplyDamage(Damage);
     }
 
     

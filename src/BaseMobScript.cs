@@ -141,11 +141,13 @@ public class BaseMobScript : MonoBehaviour, IPooledObject
         }
         AggroScript = gameObject.GetComponentInChildren<BaseMobAggro>();
         DeathScript = gameObject.GetComponentInChildren<BaseMobDeath>();
-        // Blighted and unblighted bullet damage are cached once from the inspector value. Blighted
-        // damage is 75% of it. Update swaps between the two every frame.
+        // Blighted and unblighted damage are cached from the inspector values (SurvivalEnemyBalance
+        // caches the raised bullet damage again). Blighted damage is 75% of it. Update swaps
+        // between the two every frame.
         unblighteddmg = bulletDamage;
         blightdmg = bulletDamage * 0.75f;
         unblightedcoldmg = collisionDamage;
+        blightcoldmg = (int)(collisionDamage * 0.75f);
     }
     /// <summary>
     /// First activation. It caches scene references and records the starting speeds that Death
@@ -241,6 +243,8 @@ public class BaseMobScript : MonoBehaviour, IPooledObject
         bulletDamage *= 1 + (survivalLevel * 0.03f);
         //round up to the nearest interger
         bulletDamage = Mathf.Ceil(bulletDamage);
+        unblighteddmg = bulletDamage;
+        blightdmg = bulletDamage * 0.75f;
     }
 
     /// <summary>
@@ -465,6 +469,7 @@ public class BaseMobScript : MonoBehaviour, IPooledObject
         DeathScript.SSApplied = false;
         DeathScript.SSStacks = 0;
         DeathScript.OHS = 0;
+        DeathScript.AcidPrimeStacks = 0;
         immboilized = false;
         weakened = false;
         skillsScript.Momentum += 3; //Increase Momentum on kill

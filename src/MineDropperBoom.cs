@@ -14,7 +14,8 @@ public class MineDropperBoom : MonoBehaviour
 
     private void OnTriggerEnter(Collider other)
     {
-        // Damages the player on any trigger entry, whatever collider enters.
-        playerScript.ApplyDamage(damage);
+        // Damages the player when the player's collider enters the blast.
+        if (other.gameObject.CompareTag("Player"))
+            playerScript.ApplyDamage(damage);
     }
 }

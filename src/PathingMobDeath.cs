@@ -93,14 +93,14 @@ public class PathingMobDeath : MonoBehaviour
             // so it cannot hit it twice, and it carries on at 20% damage.
             if (skillsScript.LS)
             {
-                // Marks skill 38 as used only once, keeping the save flag, PlayerPrefs and the
+                // Marks skill 48 (LS) as used only once, keeping the save flag, PlayerPrefs and the
                 // achievement call in step.
-                if (!SteamAchievements.script.usedPower[12] && !SaveGame.instance.skillsUsed[38])
+                if (!SteamAchievements.script.usedPower[7] && !SaveGame.instance.skillsUsed[48])
                 {
-                    SaveGame.instance.skillsUsed[38] = true;
-                    PlayerPrefs.SetInt("LS", SaveGame.instance.skillsUsed[38] ? 1 : 0);
+                    SaveGame.instance.skillsUsed[48] = true;
+                    PlayerPrefs.SetInt("LS", SaveGame.instance.skillsUsed[48] ? 1 : 0);
 
-                    SteamAchievements.script.UseAllSkills(38);
+                    SteamAchievements.script.UseAllSkills(48);
                 }
 
                 // Ignoring the pair stops the same surviving bullet from re-entering this trigger
@@ -155,12 +155,12 @@ public class PathingMobDeath : MonoBehaviour
 
                 if (skillsScript.LB)
                 {
-                    if (!SteamAchievements.script.usedPower[7] && !SaveGame.instance.skillsUsed[33])
+                    if (!SteamAchievements.script.usedPower[5] && !SaveGame.instance.skillsUsed[46])
                     {
-                        SaveGame.instance.skillsUsed[33] = true;
-                        PlayerPrefs.SetInt("LB", SaveGame.instance.skillsUsed[33] ? 1 : 0);
+                        SaveGame.instance.skillsUsed[46] = true;
+                        PlayerPrefs.SetInt("LB", SaveGame.instance.skillsUsed[46] ? 1 : 0);
 
-                        SteamAchievements.script.UseAllSkills(33);
+                        SteamAchievements.script.UseAllSkills(46);
                     }
                     Instantiate(skillsScript.LashingBlitzCollider, transform.position, transform.rotation);
                 }
@@ -223,12 +223,12 @@ public class PathingMobDeath : MonoBehaviour
 
                 if (skillsScript.LB)
                 {
-                    if (!SteamAchievements.script.usedPower[7] && !SaveGame.instance.skillsUsed[33])
+                    if (!SteamAchievements.script.usedPower[5] && !SaveGame.instance.skillsUsed[46])
                     {
-                        SaveGame.instance.skillsUsed[33] = true;
-                        PlayerPrefs.SetInt("LB", SaveGame.instance.skillsUsed[33] ? 1 : 0);
+                        SaveGame.instance.skillsUsed[46] = true;
+                        PlayerPrefs.SetInt("LB", SaveGame.instance.skillsUsed[46] ? 1 : 0);
 
-                        SteamAchievements.script.UseAllSkills(33);
+                        SteamAchievements.script.UseAllSkills(46);
                     }
                     Instantiate(skillsScript.LashingBlitzCollider, transform.position, transform.rotation);
                 }

@@ -416,7 +416,7 @@ public class PathingMobScript : MonoBehaviour
 
     public void BoomBoxPush()
     {
-        if (playerInPushArea == true)
+        if (playerInPushArea == true && fireRate <= 0)
         {
             Instantiate(boomVFX, gameObject.transform.position, gameObject.transform.rotation, gameObject.transform);
 
@@ -429,8 +429,7 @@ public class PathingMobScript : MonoBehaviour
 
             player.GetComponent<Rigidbody>().AddForce(force * pushForce);
             player.GetComponent<Player>().ApplyDamage(bulletDamage);
-            // Writes the shared cooldown, but BoomBoxPush itself never checks fireRate, so it runs
-            // every frame while the player is in range.
+            // One push per attackSpeed seconds while the player is in range.
             fireRate = attackSpeed;
         }
     }
@@ -460,12 +459,11 @@ public class PathingMobScript : MonoBehaviour
             GameObject dmgUIPopout = DamageTextNum;
             // The popup sits a third of the collider's height up and 0.3 units forward on z.
             Vector3 textPos = new Vector3(transform.position.x, transform.position.y + enemyCol.bounds.size.y / 3, transform.position.z + 0.3f);
-            // The number shown is armour-reduced, but currentHealth below takes the unreduced
-            // damage.
+            // The number shown and the health taken are both armour-reduced.
             dmgUIPopout.GetComponent<TextMeshPro>().text = Mathf.RoundToInt((ArmourReduction(damage))).ToString();
             Instantiate(dmgUIPopout, textPos, Quaternion.Euler(90, 0, 0));
 
-            currentHealth -= damage;
+            currentHealth -= ArmourReduction(damage);
 
             if (SteamAchievements.script.PacfistFalse())
             {

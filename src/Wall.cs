@@ -16,7 +16,7 @@ public class Wall : MonoBehaviour
         if (other.gameObject.CompareTag("TripleBALL"))
         {
             Debug.Log("hit");
-            playerScript = other.GetComponent<Player>();
+            playerScript = GameObject.FindGameObjectWithTag("Player").GetComponent<Player>();
             playerScript.ApplyDamage(TripleFireDamage);
 
             gameObject.SetActive(false);
@@ -25,7 +25,7 @@ public class Wall : MonoBehaviour
         if (other.gameObject.CompareTag("QuadBALL"))
         {
             Debug.Log("hit");
-            playerScript = other.GetComponent<Player>();
+            playerScript = GameObject.FindGameObjectWithTag("Player").GetComponent<Player>();
             playerScript.ApplyDamage(QuadFireDamage);
 
             gameObject.SetActive(false);
@@ -34,7 +34,7 @@ public class Wall : MonoBehaviour
         if (other.gameObject.CompareTag("15BALL"))
         {
             Debug.Log("hit");
-            playerScript = other.GetComponent<Player>();
+            playerScript = GameObject.FindGameObjectWithTag("Player").GetComponent<Player>();
             playerScript.ApplyDamage(FifteenBallDamage);
 
             gameObject.SetActive(false);
