@@ -416,7 +416,7 @@ public class PathingMobScript : MonoBehaviour
 
     public void BoomBoxPush()
     {
-        if (playerInPushArea == true && fireRate <= 0)
+        if (playerInPushArea == true)
         {
             Instantiate(boomVFX, gameObject.transform.position, gameObject.transform.rotation, gameObject.transform);
 
@@ -429,7 +429,8 @@ public class PathingMobScript : MonoBehaviour
 
             player.GetComponent<Rigidbody>().AddForce(force * pushForce);
             player.GetComponent<Player>().ApplyDamage(bulletDamage);
-            // One push per attackSpeed seconds while the player is in range.
+            // Writes the shared cooldown, but BoomBoxPush itself never checks fireRate, so it runs
+            // every frame while the player is in range.
             fireRate = attackSpeed;
         }
     }
