@@ -519,4 +519,47 @@ public class EnemyTests : GameTest
         Assert.Equal(1, PlayerPrefs.GetInt("LS"));
         Assert.Empty(Engine.Exceptions);
     }
+
+    [Fact]
+    public void AfterburnerKeepsBurningOnceTheTimeCapsuleIsGone()
+    {
+        BaseMobScript mob = null;
+        Player player = Scene.LoadLevel(2, () => { Mobs.LevelParts(); mob = Mobs.Mob(BaseMobScript.EnemyEnum.SpeedNode, new Vector3(0, 0, 30)); });
+        // The capsule lives 8 s and the skill's flag 8.5 s: this is that last half second.
+        player.GetComponent<Skills>().isTimeCap = true;
+        Engine.TriggerEnter(mob.gameObject, Skill("Afterburner"));
+        Engine.Run(1f);
+        Assert.True(mob.currentHealth <= 100 - 4 * (6 + 20 * 0.18f) / 5);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void SurvivalMobsHitHarderAndTheirDeathsGoToTheRound()
+    {
+        BaseMobScript mob = null;
+        LevelManager level = null;
+        Player player = Scene.LoadLevel(10, () =>
+        {
+            Mobs.LevelParts();
+            level = Scene.Make<LevelManager>("LevelManager");
+            level.mobCountManagement.INITEnemiesToSpawn = 5;
+            Mobs.PooledMob("Survival Node", BaseMobScript.EnemyEnum.SpeedNode, 1).survHealth = 100;
+        }, survival: true);
+        level.currentLevel = 4;
+        GameObject go = ObjectPooling.instance.SpawnObjectFromPool("Survival Node", new Vector3(0, 0, 4), Quaternion.identity, null);
+        mob = go.GetComponent<BaseMobScript>();
+        Engine.Frame();
+        Assert.Equal(100 * 1.6f, mob.currentHealth, 3);
+        Assert.True(mob.bulletDamage >= Mathf.Ceil(10 * 1.12f));
+        Engine.TriggerEnter(mob.AggroScript.gameObject, player.gameObject);
+        Assert.True(Engine.RunUntil(() => Object.FindObjectOfType<SpeedNodeShoot>() != null, 2f));
+        float health = player.currentHealth;
+        Engine.TriggerEnter(Object.FindObjectOfType<SpeedNodeShoot>().gameObject, player.gameObject);
+        Assert.Equal(health - mob.bulletDamage, player.currentHealth);
+        while (go.activeSelf) { Mobs.HitWithBullet(go, player); Engine.Frame(); }
+        Assert.Equal(1, level.mobCountManagement.CurLevelKills);
+        Assert.Equal(0, JsonStatsManager.instance.returnFile().enemiesKilledCounter);
+        // The player's own stat trees are not filled in survival here (Skills.ROFSTAT): not the mobs' part.
+        Assert.DoesNotContain(Engine.Exceptions, e => !e.StackTrace.Contains("Skills.ROFSTAT"));
+    }
 }
