@@ -61,7 +61,7 @@ public class BaseMobScript : MonoBehaviour, IPooledObject
     public float bulletSpeed;
     [HideInInspector]
     public float bulletDamage;
-    private float blightdmg, unblighteddmg;
+    private float blightdmg, unblighteddmg, basebulletdmg;
     private int blightcoldmg, unblightedcoldmg;
     public bool is21;
 
@@ -144,7 +144,7 @@ public class BaseMobScript : MonoBehaviour, IPooledObject
         // Blighted and unblighted damage are cached from the inspector values (SurvivalEnemyBalance
         // caches the raised bullet damage again). Blighted damage is 75% of it. Update swaps
         // between the two every frame.
-        unblighteddmg = bulletDamage;
+        unblighteddmg = basebulletdmg = bulletDamage;
         blightdmg = bulletDamage * 0.75f;
         unblightedcoldmg = collisionDamage;
         blightcoldmg = (int)(collisionDamage * 0.75f);
@@ -228,7 +228,7 @@ public class BaseMobScript : MonoBehaviour, IPooledObject
     /// <summary>
     /// Scales this mob for the given survival level. Health is rebuilt from survHealth every call,
     /// so it does not compound; for example, survHealth 100 at level 4 gives 100 * (1 + 4 * 0.15) =
-    /// 160. Bullet damage is multiplied onto its current value and then rounded up; for example, 10
+    /// 160. Bullet damage is rebuilt from the inspector value and then rounded up; for example, 10
     /// at level 4 gives 10 * 1.12 = 11.2, which becomes 12.
     /// </summary>
     private void SurvivalEnemyBalance(float survivalLevel)
@@ -240,7 +240,7 @@ public class BaseMobScript : MonoBehaviour, IPooledObject
         maxHealth = survHealth*survivalhealthmodifier;
         //math for increased of damage
         //deal more damage to the Player by 3%
-        bulletDamage *= 1 + (survivalLevel * 0.03f);
+        bulletDamage = basebulletdmg * (1 + (survivalLevel * 0.03f));
         //round up to the nearest interger
         bulletDamage = Mathf.Ceil(bulletDamage);
         unblighteddmg = bulletDamage;
