@@ -340,6 +340,27 @@ public class EnemyTests : GameTest
         Assert.Empty(Engine.Exceptions);
     }
 
+    [Theory]
+    [InlineData("XV9BOT")]
+    [InlineData("PulseBlast")]
+    [InlineData("SupersonicDash")]
+    [InlineData("RingDash")]
+    [InlineData("Flare")]
+    [InlineData("CoolingCell")]
+    [InlineData("CollateralDamage")]
+    [InlineData("NeonBarrier")]
+    [InlineData("ReactorRetaliation")]
+    [InlineData("EngineBurst")]
+    [InlineData("RocketMayhem")]
+    public void EachSkillTagHurtsTheMob(string tag)
+    {
+        Player player = Mobs.Level(Speed, new Vector3(0, 0, 30), out BaseMobScript mob, m => m.maxHealth = 1000);
+        Engine.TriggerEnter(mob.gameObject, Mobs.Trigger(tag));
+        Engine.Run(0.5f);
+        Assert.True(mob.currentHealth < 1000);
+        Assert.Empty(Engine.Exceptions);
+    }
+
     [Fact]
     public void AfterburnerBlightCutsTheMobsDamageAndItsBurnOutlastsTheTimeCapsule()
     {
@@ -486,6 +507,33 @@ public class EnemyTests : GameTest
         Assert.Equal(4, bullet.GetComponent<Shoot>().bulletDamage);
         Assert.True(SaveGame.instance.skillsUsed[48] && SaveGame.instance.skillsUsed[46]);
         Assert.False(SaveGame.instance.skillsUsed[38] || SaveGame.instance.skillsUsed[33]);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void PathingSpeedNodeShotsHurtThePlayer()
+    {
+        PathingMobScript node = null;
+        Player player = Scene.LoadLevel(2, () =>
+        {
+            Mobs.LevelParts();
+            node = Mobs.Runner(PathingMobScript.EnemyEnum.SpeedNode, new Vector3(0, 0, 5), new Vector3(0, 0, 5));
+            node.attackRange = 6; node.attackSpeed = 1; node.bulletSpeed = 10; node.bulletDamage = 10;
+            node.bulletSpawnPointOne = Scene.Object("Muzzle", "Untagged", node.transform);
+            node.bullet = Mobs.Prefab("Pathing Bullet");
+            node.bullet.AddComponent<Rigidbody>().useGravity = false;
+            node.bullet.AddComponent<SphereCollider>().isTrigger = true;
+            node.bullet.AddComponent<SpeedNodeShootPathing>().sparks = Mobs.Prefab("Pathing Sparks");
+        });
+        Engine.TriggerEnter(node.GetComponentInChildren<PathingMobAggro>().gameObject, player.gameObject);
+        Assert.True(Engine.RunUntil(() => Mobs.Find<SpeedNodeShootPathing>() != null, 2f));
+        Engine.Frame();
+        GameObject shot = Mobs.Find<SpeedNodeShootPathing>().gameObject;
+        Assert.Null(shot.transform.parent);
+        Engine.TriggerEnter(shot, player.gameObject);
+        Assert.Equal(140, player.currentHealth);
+        Engine.Frame();
+        Assert.True(shot == null);
         Assert.Empty(Engine.Exceptions);
     }
 }
