@@ -37,15 +37,15 @@ public class RocketM : MonoBehaviour
 
 	void Update()
 	{
+		if (target == null)
+		{
+			FindNewTarget();
+			return;
+		}
 		var position = target.transform.position - transform.position;
 		float step = speed * Time.deltaTime;
 		gameObject.transform.LookAt(target.transform);
 		transform.Translate(position.normalized * step, Space.World);
-
-		if (target.gameObject == null)
-		{
-			FindNewTarget();
-		}
 
 		// The shot budget grows with attack rate above base. For example, attackRate 1.5 over base
 		// 1.0 gives 8 + 0.5 * 8 = 12 shots.
@@ -94,11 +94,12 @@ public class RocketM : MonoBehaviour
 		allEnemies = GameObject.FindGameObjectsWithTag("Tier1");
 		int i = 0;
 		// Picks the first Tier1 object that carries a BoxCollider.
-		while (allEnemies[i].GetComponent<BoxCollider>() == null)
+		while (i < allEnemies.Length && allEnemies[i].GetComponent<BoxCollider>() == null)
 		{
 			i++;
 		}
-		target = allEnemies[i];
+		if (i < allEnemies.Length)
+			target = allEnemies[i];
 	}
 
 	void Shoot()

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class SkillLingerDestroy : MonoBehaviour
 {
-    void Update()
+    void OnDisable()
     {
         if (!transform.parent.gameObject.activeInHierarchy)
             Destroy(this.gameObject);

@@ -834,6 +834,7 @@ public class Skills : MonoBehaviour
 				{
 					if (timeCapsuleCooldown <= 0.0f)
 					{
+						SteamAchievements.script.utilActiveUsed = true;
 						StartCoroutine("TimeCapsule");
 						timeCapsuleCooldown = baseTimeCapsuleCooldown * (1 - (CDRstat + activeCDR));
 					}
@@ -849,8 +850,8 @@ public class Skills : MonoBehaviour
 				// The gamepad cursor is moved by the stick, scaled by the "SkillSe" preference. It
 				// is clamped to a 2560×1440 space, and the indicator is offset by half of that,
 				// 1280 and 720, to make it centred.
-				player.delta.x += lookPosition.x * PlayerPrefs.GetInt("SkillSe");
-				player.delta.y += lookPosition.y * PlayerPrefs.GetInt("SkillSe");
+				player.delta.x += lookPosition.x * PlayerPrefs.GetFloat("SkillSe");
+				player.delta.y += lookPosition.y * PlayerPrefs.GetFloat("SkillSe");
 				if (player.delta.x >= 2560f)
 				{
 					player.delta.x = 2560f;
@@ -877,6 +878,12 @@ public class Skills : MonoBehaviour
 					// use, so with those equipped a confirm press can also fire them.
 					if (inputAction.PlayerControls.UtilityActive.triggered)
 					{
+						if (SteamAchievements.script.usedUtil[18] == false && SaveGame.instance.skillsUsed[39] == false)
+						{
+							SaveGame.instance.skillsUsed[39] = true;
+							PlayerPrefs.SetInt("TC", SaveGame.instance.skillsUsed[39] ? 1 : 0);
+							SteamAchievements.script.UseAllSkills(39);
+						}
 						Ray ray = GameObject.FindGameObjectWithTag("PlayerCamera").GetComponent<Camera>().ScreenPointToRay(player.CursorImageController.transform.position);
 						Plane plane = new Plane(Vector3.up, Vector3.zero);
 						float distance;
@@ -1175,7 +1182,13 @@ public class Skills : MonoBehaviour
 				{
 					if (XV9Cooldown <= 0.0f)
 					{
-
+						SteamAchievements.script.vitalActiveUsed = true;
+						if (SteamAchievements.script.usedVital[18] == false && SaveGame.instance.skillsUsed[18] == false)
+						{
+							SaveGame.instance.skillsUsed[18] = true;
+							PlayerPrefs.SetInt("XV9", SaveGame.instance.skillsUsed[18] ? 1 : 0);
+							SteamAchievements.script.UseAllSkills(18);
+						}
 						Ray ray = GameObject.FindGameObjectWithTag("PlayerCamera").GetComponent<Camera>().ScreenPointToRay(lookPosition1);
 						Plane plane = new Plane(Vector3.up, Vector3.zero);
 						float distance;
@@ -2531,6 +2544,12 @@ public class Skills : MonoBehaviour
 
 	public void AllInActive()
 	{
+		if (SteamAchievements.script.usedPower[20] == false && SaveGame.instance.skillsUsed[61] == false)
+		{
+			SaveGame.instance.skillsUsed[61] = true;
+			PlayerPrefs.SetInt("AI", SaveGame.instance.skillsUsed[61] ? 1 : 0);
+			SteamAchievements.script.UseAllSkills(61);
+		}
 		Instantiate(AIObject, player.transform.position, player.transform.rotation);
 		AkSoundEngine.PostEvent("Play_AI", gameObject);
 	}

@@ -21,8 +21,8 @@ public class Slowball : MonoBehaviour
     /// </summary>
     void FixedUpdate()
     {
-        //Rotate to look along the parent's position vector
-        transform.rotation = Quaternion.LookRotation(transform.parent.position);
+        //Rotate to look towards the parent
+        transform.rotation = Quaternion.LookRotation(transform.parent.position - transform.position);
 
         //Direction from this object to its parent
         direction = transform.parent.position - transform.position;

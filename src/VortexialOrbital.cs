@@ -29,11 +29,11 @@ public class VortexialOrbital : MonoBehaviour
         }
         else if (other.gameObject.tag == "Tier1")
         {
-            // A Tier1 collider also spins the cached player body, not the object that entered.
+            // A Tier1 collider spins its own body the same way.
             Quaternion deltaRotation = Quaternion.AngleAxis(speed, transform.up);
 
-            rb.MovePosition(deltaRotation * (rb.transform.position - gameObject.transform.position) + gameObject.transform.position);
-            rb.MoveRotation(rb.transform.rotation * deltaRotation);
+            other.attachedRigidbody.MovePosition(deltaRotation * (other.transform.position - gameObject.transform.position) + gameObject.transform.position);
+            other.attachedRigidbody.MoveRotation(other.transform.rotation * deltaRotation);
         }
     }
 
