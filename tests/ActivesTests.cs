@@ -46,12 +46,12 @@ public class ActivesTests : GameTest
         skills.AUTOMATEDXV9 = bot.gameObject;
         skills.PulseBlast = Prefab<PulseBlast>("PulseBlast").gameObject;
         var capsule = Prefab<TimeCapsule>("TimeCapsule", "TimeCapsule");
-        capsule.gameObject.AddComponent<Rigidbody>();
+        Body(capsule);
         capsule.explodingCollider = capsule.gameObject.AddComponent<SphereCollider>();
         capsule.explodingCollider.enabled = false;
         skills.timeCapsule = capsule.gameObject;
         var nano = Prefab<Nano>("Nano");
-        nano.gameObject.AddComponent<Rigidbody>();
+        Body(nano);
         nano.collider = nano.gameObject.AddComponent<SphereCollider>();
         nano.destroyTimer = 2;
         skills.NanoObject = nano.gameObject;
@@ -60,17 +60,17 @@ public class ActivesTests : GameTest
         beacon.destroyTime = 5;
         skills.RKBeacon = beacon.gameObject;
         var blade = Prefab<DoomBlades>("DoomBlade", "DoomBlade");
-        blade.gameObject.AddComponent<Rigidbody>();
+        Body(blade);
         blade.speed = 10;
         skills.DoomBladeSpawnable = blade.gameObject;
         skills.RocketPrefab = Prefab<RocketM>("Rocket").gameObject;
         skills.RocketPrefab.GetComponent<RocketM>().bulletPrefab = Prefab<XV9Bullet>("Missile").gameObject;
         var allIn = Prefab<AllIn>("AllIn");
-        allIn.gameObject.AddComponent<Rigidbody>();
+        Body(allIn);
         allIn.destroyTimer = 1;
         skills.AIObject = allIn.gameObject;
         var eye = Prefab<Eye>("Eye", "EyeofSauron");
-        eye.gameObject.AddComponent<Rigidbody>();
+        Body(eye);
         eye.collider = eye.gameObject.AddComponent<SphereCollider>();
         eye.collider.enabled = false;
         eye.destroyTimer = 1;
@@ -78,9 +78,13 @@ public class ActivesTests : GameTest
         skills.GatlingGunOBJ.tag = "GatlingGun";
         skills.GatlingGunOBJ.AddComponent<GatlingGun>();
         skills.GatlingGunOBJ.SetActive(false);
+        foreach (GameObject off in new[] { skills.PowerSurgeRadiusObj, skills.WVFX, player.CursorImageController.gameObject, player.AbilityIndicator.gameObject })
+            off.SetActive(false);
     }
 
     T Prefab<T>(string name, string tag = "Untagged") where T : Component { return Scene.Make<T>(name, tag, assets); }
+
+    static Rigidbody Body(Component c) { Rigidbody rb = c.gameObject.AddComponent<Rigidbody>(); rb.useGravity = false; return rb; }
 
     static void Press(string action)
     {
@@ -222,5 +226,311 @@ public class ActivesTests : GameTest
         Assert.False(skills.GatlingGunOBJ.activeSelf);
         Assert.DoesNotContain(Object.FindObjectsOfType<MonoBehaviour>(), b => b is SonicRifts || b is XV9BOT || b is TimeCapsule || b is DoomBlades || b is AllIn || b is Eye);
         Assert.All(new[] { 13, 14, 15, 18, 19, 20, 27, 28, 29, 38, 39, 40, 53, 54, 55, 59, 60, 61 }, i => Assert.False(Used()[i]));
+    }
+
+    [Fact]
+    public void VitalityEffectsRunTheirCourse()
+    {
+        Load("PS", "SR", "PD", "NB", "LL");
+        Press("VitalityActive");
+        Press("VitalityActive2");
+        GameObject pd = One<PerfectDurability>().gameObject, neon = One<NeonBarrier>().gameObject;
+        SphereCollider rift = One<SonicRifts>().GetComponent<SphereCollider>();
+        Engine.Run(1.4f);
+        Assert.True(player.isInvincible);
+        Engine.Run(0.2f);
+        Assert.False(player.isInvincible);
+
+        // Perfect Durability: an enemy shot in its field heals 6 % of health, or gives that as shield at full health.
+        GameObject shot = Scene.Object("Shot", "EnemyBullet");
+        shot.AddComponent<SphereCollider>();
+        player.currentHealth = 100;
+        Engine.TriggerEnter(pd, shot);
+        Assert.Equal(106f, player.currentHealth);
+        player.currentHealth = player.maxHealth;
+        Engine.TriggerEnter(pd, shot);
+        Assert.Equal(90f + 9f, player.shield, 3);
+        Engine.CollisionEnter(pd, shot);
+        GameObject shot2 = Scene.Object("Shot2", "EnemyBullet");
+        Engine.CollisionEnter(neon, shot2);
+        Engine.Frame();
+        Assert.True(shot == null && shot2 == null);
+        Assert.Contains(AkSoundEngine.Posted, p => p.Event == "Play_NB2");
+
+        // Power Surge: the radius pulses at 3.5 s, then all shield is gone.
+        Assert.True(Engine.RunUntil(() => skills.PowerSurgeRadiusObj.activeSelf, 2.1f));
+        Engine.Run(0.2f);
+        Assert.False(skills.PowerSurgeRadiusObj.activeSelf);
+        Assert.Equal(0f, player.shield);
+        // Sonic Rifts: the rift's collider is live only in its last 0.75 s, and the rift is gone at 6.5 s.
+        Engine.Run(1.8f);
+        Assert.False(rift.enabled);
+        Engine.Run(0.6f);
+        Assert.True(rift.enabled);
+        Engine.Run(0.4f);
+        Assert.True(rift == null);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void Xv9TurretShootsTheNearestEnemyInRange()
+    {
+        Load("XV9");
+        Devices.Perform("PlayerControls", "FireDirection2", new Vector2(960, 540));
+        Press("VitalityActive2");
+        XV9BOT bot = One<XV9BOT>();
+        Assert.True(Used()[18] && SteamAchievements.script.vitalActiveUsed);
+        GameObject near = Enemy(new Vector3(6, 0, 0)), far = Enemy(new Vector3(0, 0, 12));
+        Engine.Run(0.3f);
+        XV9Bullet bullet = Object.FindObjectsOfType<XV9Bullet>().First();
+        Assert.Same(near.transform, bullet.target);
+        Engine.Run(3);
+        Assert.Equal(90f, bot.partToRotate.eulerAngles.y, 0);
+        Assert.True(bullet == null);
+        float rate = 0.85f + player.attackRate * 0.5f + player.armour * 0.03f;
+        int shots = AkSoundEngine.Posted.Count(p => p.Event == "Play_XV9");
+        Assert.InRange(shots, (int)(3.3f * rate) - 1, (int)(3.3f * rate) + 1);
+
+        // The nearest enemy leaves the range: the turret holds its fire.
+        near.transform.position = new Vector3(11, 0, 0);
+        Engine.Run(1);
+        int held = AkSoundEngine.Posted.Count(p => p.Event == "Play_XV9");
+        Engine.Run(2);
+        Assert.Equal(held, AkSoundEngine.Posted.Count(p => p.Event == "Play_XV9"));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // With a gamepad the first input arms the cursor, the stick moves it (XV9 by 10, TC by the skill sensitivity setting),
+    // and the other input casts on the ground under it.
+    [Theory]
+    [InlineData("XV9", "VitalityActive2", "VitalityActive", 10f, 18)]
+    [InlineData("TC", "UtilityActive2", "UtilityActive", 24f, 39)]
+    public void GamepadTargetingCastsUnderTheCursor(string flag, string arm, string confirm, float gain, int used)
+    {
+        Load(flag);
+        PlayerPrefs.SetFloat("SkillSe", 24f);
+        Devices.SetGamepad(new Gamepad());
+        Press(arm);
+        Assert.True(player.CursorImageController.gameObject.activeSelf);
+        Devices.Perform("PlayerControls", "FireDirection1", new Vector2(1, 0.5625f));
+        Engine.Frames(40);
+        Devices.Perform("PlayerControls", "FireDirection1", Vector2.zero);
+        Vector3 cursor = new Vector3(40 * gain, 40 * gain * 0.5625f, 0);
+        Near(cursor, player.CursorImageController.transform.position);
+        Assert.Empty(Object.FindObjectsOfType<XV9BOT>().Concat<Object>(Object.FindObjectsOfType<TimeCapsule>()));
+        Press(confirm);
+        Vector3 target = Ground(cursor);
+        Near(flag == "XV9" ? new Vector3(target.x, 0.1f, target.z) : target,
+            Object.FindObjectsOfType<XV9BOT>().Concat<Component>(Object.FindObjectsOfType<TimeCapsule>()).Single().transform.position);
+        Assert.False(player.CursorImageController.gameObject.activeSelf);
+        Assert.False(skills.Xv9Icon || skills.TCIcon);
+        Assert.True(skills.XV9Cooldown > 39 || skills.timeCapsuleCooldown > 34);
+        Assert.True(Used()[used]);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void WarpedVisionsSlowsTimeThenRaisesFireRate()
+    {
+        Load("WV");
+        float rate = player.attackRate;
+        Press("UtilityActive");
+        Assert.True(skills.WVFX.activeSelf);
+        Engine.Run(3.9f);
+        Assert.Equal(0.5f, Time.timeScale);
+        Engine.Run(0.2f);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.True(skills.warp);
+        Assert.Equal(rate + player.baseAttackRate * 0.6f, player.attackRate, 3);
+        Engine.Run(6);
+        Assert.False(skills.warp);
+        Assert.False(skills.WVFX.activeSelf);
+        Assert.Equal(rate, player.attackRate, 3);
+    }
+
+    [Fact]
+    public void PulseBlastPushesTier1Away()
+    {
+        Load("PB");
+        Press("UtilityActive");
+        GameObject blast = One<PulseBlast>().gameObject, mob = Enemy(new Vector3(0, 0, 5)), other = Enemy(new Vector3(0, 0, 5));
+        other.tag = "Tier2";
+        Engine.TriggerEnter(blast, mob);
+        Engine.TriggerEnter(blast, other);
+        Assert.True(mob.GetComponent<Rigidbody>().velocity.z > 0);
+        Assert.Equal(Vector3.zero, other.GetComponent<Rigidbody>().velocity);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void UtilityObjectsRunTheirCourse()
+    {
+        Load("TC");
+        Devices.Perform("PlayerControls", "FireDirection2", new Vector2(960, 540));
+        Press("UtilityActive2");
+        Assert.True(SteamAchievements.script.utilActiveUsed);
+        skills.FC = skills.GF = true;
+        Press("UtilityActive2");
+        TimeCapsule capsule = One<TimeCapsule>();
+        Nano nano = One<Nano>();
+        RokoBeacon beacon = One<RokoBeacon>();
+        Engine.Run(0.5f);
+        Assert.True(capsule.explodingCollider.enabled && skills.isTimeCap);
+        Near(new Vector3(0.6f, 0.6f, 0.6f), nano.transform.localScale);
+        Assert.Equal(1.3f, nano.collider.radius, 3);
+        Assert.True(nano.GetComponent<Rigidbody>().velocity.z > 19);
+        Assert.Contains(AkSoundEngine.Posted, p => p.Event == "Play_RB");
+        Engine.Run(1.6f);
+        Assert.False(nano.gameObject.activeSelf);
+        Engine.Run(2.8f);
+        Assert.Equal(0.5f, beacon.colliders.radius);
+        Engine.Run(0.2f);
+        Assert.Equal(0f, beacon.colliders.radius);
+        Assert.Equal(new Vector3(0, -50, 0), beacon.colliders.center);
+        Engine.Run(2.8f);
+        Assert.False(capsule == null);
+        Engine.Run(0.2f);
+        Assert.True(capsule == null);
+        Engine.Run(0.5f);
+        Assert.False(skills.isTimeCap);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void DoomBladesChargeAndKeepTheirSpacing()
+    {
+        Load("DB");
+        Engine.Run(1.4f);
+        Press("PowerActive");
+        Assert.Empty(Object.FindObjectsOfType<DoomBlades>());
+        Engine.Run(15.5f);
+        Assert.Equal(2, skills.DBCount);
+        Press("PowerActive");
+        Engine.Run(0.5f);
+        Press("PowerActive");
+        Assert.Equal(1, skills.DBCount);
+        Engine.Run(1);
+        Press("PowerActive");
+        Assert.Equal(0, skills.DBCount);
+        Engine.Frame();
+        DoomBlades blade = Object.FindObjectsOfType<DoomBlades>().Last();
+        Assert.Equal(10f, blade.GetComponent<Rigidbody>().velocity.magnitude, 3);
+        // Each bounce off a DeathCol wall weakens the blade.
+        Assert.Equal(5 + player.damage * 1.45f, blade.damage, 3);
+        Engine.TriggerEnter(blade.gameObject, Scene.Make<BoxCollider>("Wall", "DeathCol").gameObject);
+        Engine.Frame();
+        Assert.Equal(4.5f + player.damage * 1.305f, blade.damage, 3);
+    }
+
+    [Fact]
+    public void GatlingGunTogglesOnAndOff()
+    {
+        Load("GG");
+        Press("PowerActive");
+        Engine.Run(1);
+        Press("PowerActive");
+        Assert.True(skills.GGActive && skills.GatlingGunOBJ.activeSelf);
+        Engine.Run(1.1f);
+        Press("PowerActive");
+        Assert.False(skills.GGActive || skills.GatlingGunOBJ.activeSelf);
+        Assert.Equal(0.1f, skills.GatlingGunCooldown, 3);
+        Assert.Contains(AkSoundEngine.Posted, p => p.Event == "Stop_GG");
+        Engine.Run(0.2f);
+        Press("PowerActive");
+        Assert.True(skills.GGActive && skills.GatlingGunOBJ.activeSelf);
+    }
+
+    [Fact]
+    public void RocketHomesOnTheNearestEnemyAndFiresItsBurst()
+    {
+        Load("RM");
+        GameObject near = Enemy(new Vector3(0, 0, 6)), far = Enemy(new Vector3(0, 0, -12));
+        Press("PowerActive");
+        RocketM rocket = One<RocketM>();
+        Engine.Run(0.5f);
+        Assert.True(rocket.transform.position.z > 2);
+        Engine.Run(2.5f);
+        Assert.Equal(8, rocket.numShot);
+        Object.Destroy(near);
+        Engine.Run(0.8f);
+        Assert.True(rocket.transform.position.z < 3);
+        Object.Destroy(far);
+        Engine.Frames(3);
+        Assert.True(rocket == null);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void PowerObjectsRunTheirCourse()
+    {
+        Load("AI", "ES");
+        Scene.Make<SkillLingerDestroy>("Trail", "Untagged", skills.EyeObject.transform);
+        Press("PowerActive2");
+        AllIn allIn = One<AllIn>();
+        Eye eye = One<Eye>();
+        GameObject trail = eye.GetComponentInChildren<SkillLingerDestroy>().gameObject;
+        Engine.Frame();
+        Assert.Equal(55 + player.damage * 0.25f, allIn.damage, 3);
+        Engine.Run(1.5f);
+        Assert.Equal(Vector3.zero, eye.GetComponent<Rigidbody>().velocity);
+        Assert.True(eye.collider.enabled);
+        Assert.True(allIn.flip == false && Vector3.Distance(allIn.transform.position, player.transform.position) > 5);
+        Engine.Run(1);
+        Assert.True(allIn.flip);
+        Assert.True(Engine.RunUntil(() => !allIn.gameObject.activeSelf, 2.6f));
+        Assert.False(trail == null);
+        Assert.True(Engine.RunUntil(() => !eye.gameObject.activeSelf, 2));
+        Engine.Frame();
+        Assert.True(trail == null);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void VortexSpinsTheEnemyThatEntersNotThePlayer()
+    {
+        Load();
+        VortexialOrbital vortex = Scene.Make<VortexialOrbital>("Vortex");
+        vortex.transform.position = new Vector3(10, 0, 0);
+        vortex.speed = 90;
+        GameObject mob = Enemy(new Vector3(15, 0, 0));
+        Engine.Frame();
+        Engine.TriggerStay(vortex.gameObject, mob);
+        Near(new Vector3(10, 0, -5), mob.transform.position);
+        Near(Vector3.zero, player.transform.position);
+    }
+
+    [Fact]
+    public void SlowballFliesToItsMobFacingIt()
+    {
+        Load();
+        GameObject ball = Prefab<Slowball>("Slowball", "Slowball").gameObject;
+        ball.AddComponent<Rigidbody>().useGravity = false;
+        GameObject mob = Enemy(new Vector3(8, 0, 6));
+        ball = Object.Instantiate(ball, new Vector3(0, -6, 0), Quaternion.identity, mob.transform);
+        Engine.Frames(2);
+        Vector3 toMob = (mob.transform.position - ball.transform.position).normalized;
+        Near(toMob, ball.transform.forward);
+        Near(toMob * 10.7f, ball.GetComponent<Rigidbody>().velocity);
+        Engine.TriggerEnter(ball, mob);
+        Engine.Frame();
+        Assert.True(ball == null);
+    }
+
+    [Fact]
+    public void FlareFiresOnItsCountdown()
+    {
+        Load("Fl");
+        Flare flare = Prefab<Flare>("Flare");
+        Body(flare);
+        skills.FlareObject = flare.gameObject;
+        Engine.Frames(2);
+        Rigidbody shot = One<Flare>().GetComponent<Rigidbody>();
+        Assert.Equal(20f, shot.velocity.magnitude, 3);
+        Assert.Contains(AkSoundEngine.Posted, p => p.Event == "Play_FireFlare");
+        Assert.True(Used()[49]);
+        Engine.Run(13.8f);
+        Assert.Single(Object.FindObjectsOfType<Flare>());
+        Engine.Run(0.3f);
+        Assert.Equal(2, Object.FindObjectsOfType<Flare>().Length);
     }
 }
