@@ -64,6 +64,9 @@ public static class Scene
         data.AddComponent<JsonStatsManager>();
         data.AddComponent<StatsManager>();
         Make<SteamAchievements>("SteamAchievements");
+        PauseMenu pause = Make<PauseMenu>("PauseMenu");
+        Object("PausePanel", "Untagged", pause.transform);
+        Wire(pause);
         Make<GameEvents>("GameEvents");
         Make<ObjectPooling>("ObjectPooling");
         Make<Camera>("PlayerCamera", "PlayerCamera").gameObject.AddComponent<PlayerCamera>();

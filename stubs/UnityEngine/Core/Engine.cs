@@ -129,9 +129,16 @@ namespace StandIn
         public static void CollisionExit(GameObject a, GameObject b) { Touch(a, b, "OnCollisionExit"); }
         static void Touch(GameObject a, GameObject b, string message)
         {
+            if (!Touchable(a) || !Touchable(b)) return;
             bool collision = message.StartsWith("OnCollision");
             Deliver(a, b, message, collision);
             Deliver(b, a, message, collision);
+        }
+        // An object whose colliders are all disabled or removed takes part in no contact.
+        static bool Touchable(GameObject go)
+        {
+            Collider[] colliders = go.GetComponents<Collider>();
+            return colliders.Length == 0 || colliders.Any(c => c.enabled);
         }
         static void Deliver(GameObject self, GameObject other, string message, bool collision)
         {
