@@ -120,7 +120,7 @@ namespace StandIn
             return true;
         }
 
-        // Collision and trigger messages, as the physics engine sends them to both objects.
+        // Collision and trigger messages, as the physics engine sends them to both objects (each needs an enabled collider).
         public static void TriggerEnter(GameObject a, GameObject b) { Touch(a, b, "OnTriggerEnter"); }
         public static void TriggerStay(GameObject a, GameObject b) { Touch(a, b, "OnTriggerStay"); }
         public static void TriggerExit(GameObject a, GameObject b) { Touch(a, b, "OnTriggerExit"); }
@@ -134,11 +134,10 @@ namespace StandIn
             Deliver(a, b, message, collision);
             Deliver(b, a, message, collision);
         }
-        // An object whose colliders are all disabled or removed takes part in no contact.
+        // Only an object with an enabled collider takes part in a contact.
         static bool Touchable(GameObject go)
         {
-            Collider[] colliders = go.GetComponents<Collider>();
-            return colliders.Length == 0 || colliders.Any(c => c.enabled);
+            return go != null && go.GetComponents<Collider>().Any(c => c.enabled);
         }
         static void Deliver(GameObject self, GameObject other, string message, bool collision)
         {
