@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.AI;
@@ -46,5 +47,24 @@ public class GateTutorial : MonoBehaviour
             }
             internalCheckTimer = checkTimer;
         }
+    }
+
+    /// <summary>
+    /// Logan's line for the cleared gate, shown for 3.5 seconds, as TutorialSpawners shows its own.
+    /// </summary>
+    IEnumerator Dialogue()
+    {
+        DialogueBox.SetBool("IsUp", true);
+        ActiveBox.SetBool("IsUp", true);
+        imgLogan.SetActive(true);
+        names.text = "Logan";
+        dialogue.text = "Nice Work!";
+        AkSoundEngine.PostEvent("TutorialLine_05", gameObject);
+        yield return new WaitForSeconds(3.5f);
+        names.text = "";
+        dialogue.text = "";
+        imgLogan.SetActive(false);
+        DialogueBox.SetBool("IsUp", false);
+        ActiveBox.SetBool("IsUp", false);
     }
 }

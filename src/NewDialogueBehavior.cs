@@ -133,7 +133,7 @@ public class NewDialogueBehavior : MonoBehaviour
                 AkSoundEngine.PostEvent("Level18_Logan4", gameObject);
             }
         }
-        else if (SceneManager.GetActiveScene().buildIndex != 1 && SceneManager.GetActiveScene().buildIndex != 9)
+        else if (SceneManager.GetActiveScene().buildIndex != 0 && SceneManager.GetActiveScene().buildIndex != 1 && SceneManager.GetActiveScene().buildIndex != 9)
         {
             if (ObjNum != ObjectTrack.TotalObjectiveCount)
             {
@@ -381,8 +381,7 @@ public class NewDialogueBehavior : MonoBehaviour
     {
         // One pass handles one value. Only 101 exits through the while test to the closing scene.
         // Entering with 101 runs the body once, matches no branch, and falls through to that
-        // scene. A value with no branch and not 101 keeps the body repeating within a single frame
-        // with no yield.
+        // scene. A value with no branch and not 101 leaves like 0.
         do
         {
             // 0 leaves at once. The box was already raised by OnTriggerEnter and stays up.
@@ -1435,6 +1434,10 @@ public class NewDialogueBehavior : MonoBehaviour
                     ActiveBox.SetBool("IsUp", false);
                     yield break;
                 }
+            }
+            if (DialogueChar != 101)
+            {
+                yield break;
             }
         } while (DialogueChar != 101);
         // Closing scene, reached only through DialogueChar 101. dial2 keeps it to a single showing

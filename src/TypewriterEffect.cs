@@ -19,9 +19,13 @@ public class TypewriterEffect : MonoBehaviour
     }
     public void CallShowText()
     {
-        // Advance events are ignored while this component is disabled.
+        // Advance events are ignored while this component is disabled. The text held now is the
+        // next line to reveal.
         if (enabled)
+        {
+            fullText = GetComponent<TextMeshProUGUI>().text;
             StartCoroutine(ShowText());
+        }
     }
 
     IEnumerator ShowText()

@@ -1,0 +1,164 @@
+using System.Linq;
+using System.Threading.Tasks;
+using StandIn;
+using TMPro;
+using UnityEngine;
+using Xunit;
+
+public class DialogueTests : GameTest
+{
+    NewDialogueBehavior dialogue;
+    Player player;
+
+    // A story trigger zone in a level: the scene's "Dialogue" object, with its box collider.
+    void LoadWithDialogue(int dialogueChar, int buildIndex = 2)
+    {
+        player = Scene.LoadLevel(buildIndex);
+        dialogue = GameObject.FindGameObjectWithTag("Dialogue").GetComponent<NewDialogueBehavior>();
+        dialogue.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+        dialogue.DialogueChar = dialogueChar;
+    }
+
+    [Fact]
+    public void StoryTriggerPlaysItsLinesLocksControlsAndPlaysOnce()
+    {
+        LoadWithDialogue(4);
+        Engine.TriggerEnter(dialogue.gameObject, player.gameObject);
+        Engine.Frame();
+        Assert.True(dialogue.DialogueBox.GetBool("IsUp"));
+        Assert.Equal("Logan", dialogue.names.text);
+        Assert.StartsWith("Oh No!", dialogue.dialogue.text);
+        Assert.True(player.lockControls);
+        Assert.Contains(AkSoundEngine.Posted, p => p.Item1 == "TutorialLine_11");
+        Assert.Null(dialogue.GetComponent<BoxCollider>());
+
+        Engine.Run(16f);
+        Assert.StartsWith("Your ship", dialogue.dialogue.text);
+        Engine.Run(9f);
+        Assert.False(dialogue.DialogueBox.GetBool("IsUp"));
+        Assert.False(player.lockControls);
+        Assert.True(System.IO.File.Exists(System.IO.Path.Combine(DataPath, "saveSlot1.json")));
+
+        int posted = AkSoundEngine.Posted.Count;
+        Engine.TriggerEnter(dialogue.gameObject, player.gameObject);
+        Engine.Run(1f);
+        Assert.Equal(posted, AkSoundEngine.Posted.Count);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void OpenUISkipsTheSceneAndFreesTheControls()
+    {
+        LoadWithDialogue(4);
+        Engine.TriggerEnter(dialogue.gameObject, player.gameObject);
+        Engine.Run(1f);
+        Devices.Perform("PlayerControls", "OpenUI");
+        Engine.Run(0.5f);
+        Assert.Contains(AkSoundEngine.Posted, p => p.Item1 == "DialogueStop");
+        Assert.False(player.lockControls);
+        Assert.Equal("", dialogue.dialogue.text);
+        Engine.Run(30f);
+        Assert.DoesNotContain(AkSoundEngine.Posted, p => p.Item1 == "TutorialLine_12");
+    }
+
+    [Fact]
+    public void AValueWithNoSceneEndsAtOnce()
+    {
+        LoadWithDialogue(29);
+        Task enter = Task.Run(() => Engine.TriggerEnter(dialogue.gameObject, player.gameObject));
+        Assert.True(enter.Wait(5000));
+        Engine.Frames(3);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void MenuSceneDialogueRunsWithoutATracker()
+    {
+        LoadWithDialogue(100, 0);
+        Engine.Frames(5);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void SaveFlagsOpenAndCloseTheStoryZones()
+    {
+        Scene.LoadLevel(1);
+        // Flags set before the zones start, as a loaded save leaves them.
+        SaveGame.instance.dial1 = true;
+        SaveGame.instance.dial5 = true;
+        SaveGame.instance.levelsDone[24] = true;
+        Engine.Build(() =>
+        {
+            var start = Scene.Make<DestroyDialogueStart>("Start");
+            start.DiaScript = GameObject.FindGameObjectWithTag("Dialogue").GetComponent<NewDialogueBehavior>();
+            start.Dia1 = Scene.Make<BoxCollider>("Dia1");
+            start.Dia2 = Scene.Make<BoxCollider>("Dia2");
+            start.Dia3 = Scene.Make<BoxCollider>("Dia3");
+            Scene.Make<DestroyDialogue>("Zone5");
+            Scene.Make<EndGameDialogue>("End").Collider = Scene.Make<BoxCollider>("EndZone");
+        });
+        Engine.Frames(2);
+        Assert.Equal(101, GameObject.Find("Start").GetComponent<DestroyDialogueStart>().DiaScript.DialogueChar);
+        Assert.Null(GameObject.Find("Dia1").GetComponent<BoxCollider>());
+        Assert.Null(GameObject.Find("Zone5"));
+        Assert.True(GameObject.Find("EndZone").GetComponent<BoxCollider>().enabled);
+    }
+
+    [Fact]
+    public void GateTutorialSpeaksOnceItsEnemiesAreGone()
+    {
+        Scene.LoadLevel(2);
+        GateTutorial gate = null;
+        Engine.Build(() =>
+        {
+            gate = Scene.Wire(Scene.Make<GateTutorial>("Gate"));
+            gate.enemies.Add(Scene.Object("Enemy"));
+        });
+        Object.Destroy(gate.enemies[0]);
+        Engine.Run(1.1f);
+        Assert.Equal("Logan", gate.names.text);
+        Assert.True(gate.DialogueBox.GetBool("IsUp"));
+        Assert.DoesNotContain(Debug.Lines, l => l.Contains("couldn't be started"));
+    }
+
+    [Fact]
+    public void ConversationTriggerRaisesItsEventOnceWhenOneShot()
+    {
+        Player p = Scene.LoadLevel(2);
+        var convo = ScriptableObject.CreateInstance<ConversationData>();
+        convo.ShouldTriggerOnce = true;
+        TriggerDialogueCollision zone = null;
+        Engine.Build(() =>
+        {
+            zone = Scene.Make<TriggerDialogueCollision>("Zone");
+            zone.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+            zone.ConvoToTrigger = convo;
+        });
+        int raised = 0;
+        GameEvents.current.OnTriggerConversation += c => { Assert.Same(convo, c); raised++; };
+        Engine.TriggerEnter(zone.gameObject, p.gameObject);
+        Engine.TriggerEnter(zone.gameObject, p.gameObject);
+        Assert.Equal(1, raised);
+    }
+
+    [Fact]
+    public void TypewriterRevealsOneCharacterPerDelayAndAgainOnAdvance()
+    {
+        Scene.LoadLevel(2);
+        TextMeshProUGUI text = null;
+        Engine.Build(() =>
+        {
+            text = Scene.Make<TextMeshProUGUI>("Line");
+            text.text = "Hey!";
+            text.gameObject.AddComponent<TypewriterEffect>().delay = 0.1f;
+        });
+        Assert.Equal("H", text.text);
+        Engine.Run(0.11f);
+        Assert.Equal("He", text.text);
+        Engine.Run(0.3f);
+        Assert.Equal("Hey!", text.text);
+        text.text = "Go";
+        GameEvents.current.AdvanceDialogueEvent();
+        Assert.Equal("G", text.text);
+    }
+}
