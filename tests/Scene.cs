@@ -76,6 +76,9 @@ public static class Scene
         go.AddComponent<Rigidbody>().useGravity = false;
         go.AddComponent<BoxCollider>();
         Player player = Wire(go.AddComponent<Player>());
+        // The prefab's stat trees hold ten nodes each; a story save replaces them at load.
+        player.healthTree = Nodes(); player.armourTree = Nodes(); player.movementTree = Nodes(); player.rateOfFireTree = Nodes();
+        player.damageTree = Nodes(); player.cCritTree = Nodes(); player.dCritTree = Nodes();
         Wire(go.AddComponent<Skills>());
         Wire(Make<TakeDamageVisual>("DamageFlash", "Untagged", go.transform));
         Transform tracker = Object("ObjectiveTracker", "Untagged", Object("Canvas", "Untagged", go.transform).transform).transform;
@@ -87,6 +90,8 @@ public static class Scene
         }
         return player;
     }
+
+    static System.Collections.Generic.List<bool> Nodes() { return Enumerable.Repeat(false, 10).ToList(); }
 
     // Loads a level scene (by build index) holding what Level() builds plus what the test adds, and runs its first frames.
     public static Player LoadLevel(int buildIndex, Action more = null, bool survival = false)
