@@ -37,14 +37,17 @@ public class ActivesTests : GameTest
         skills.riftVFX = rift.gameObject;
         var pd = Prefab<PerfectDurability>("PD");
         pd.PD = pd.gameObject;
+        pd.gameObject.AddComponent<SphereCollider>();
         skills.ChargeGateCircle = pd.gameObject;
-        skills.neonOBJ = Prefab<NeonBarrier>("Neon").gameObject;
+        skills.neonOBJ = Prefab<BoxCollider>("Neon").gameObject;
+        skills.neonOBJ.AddComponent<NeonBarrier>();
         var bot = Prefab<XV9BOT>("XV9");
         bot.partToRotate = Scene.Object("Head", "Untagged", bot.transform).transform;
         bot.firePoint = Scene.Object("Muzzle", "Untagged", bot.transform).transform;
         bot.bulletPrefab = Prefab<XV9Bullet>("XV9Bullet").gameObject;
         skills.AUTOMATEDXV9 = bot.gameObject;
-        skills.PulseBlast = Prefab<PulseBlast>("PulseBlast").gameObject;
+        skills.PulseBlast = Prefab<SphereCollider>("PulseBlast").gameObject;
+        skills.PulseBlast.AddComponent<PulseBlast>();
         var capsule = Prefab<TimeCapsule>("TimeCapsule", "TimeCapsule");
         Body(capsule);
         capsule.explodingCollider = capsule.gameObject.AddComponent<SphereCollider>();
@@ -62,6 +65,7 @@ public class ActivesTests : GameTest
         var blade = Prefab<DoomBlades>("DoomBlade", "DoomBlade");
         Body(blade);
         blade.speed = 10;
+        blade.gameObject.AddComponent<BoxCollider>();
         skills.DoomBladeSpawnable = blade.gameObject;
         skills.RocketPrefab = Prefab<RocketM>("Rocket").gameObject;
         skills.RocketPrefab.GetComponent<RocketM>().bulletPrefab = Prefab<XV9Bullet>("Missile").gameObject;
@@ -251,7 +255,7 @@ public class ActivesTests : GameTest
         Engine.TriggerEnter(pd, shot);
         Assert.Equal(90f + 9f, player.shield, 3);
         Engine.CollisionEnter(pd, shot);
-        GameObject shot2 = Scene.Object("Shot2", "EnemyBullet");
+        GameObject shot2 = Scene.Make<SphereCollider>("Shot2", "EnemyBullet").gameObject;
         Engine.CollisionEnter(neon, shot2);
         Engine.Frame();
         Assert.True(shot == null && shot2 == null);
@@ -492,6 +496,7 @@ public class ActivesTests : GameTest
         VortexialOrbital vortex = Scene.Make<VortexialOrbital>("Vortex");
         vortex.transform.position = new Vector3(10, 0, 0);
         vortex.speed = 90;
+        vortex.gameObject.AddComponent<SphereCollider>();
         GameObject mob = Enemy(new Vector3(15, 0, 0));
         Engine.Frame();
         Engine.TriggerStay(vortex.gameObject, mob);
@@ -505,6 +510,7 @@ public class ActivesTests : GameTest
         Load();
         GameObject ball = Prefab<Slowball>("Slowball", "Slowball").gameObject;
         ball.AddComponent<Rigidbody>().useGravity = false;
+        ball.AddComponent<SphereCollider>();
         GameObject mob = Enemy(new Vector3(8, 0, 6));
         ball = Object.Instantiate(ball, new Vector3(0, -6, 0), Quaternion.identity, mob.transform);
         Engine.Frames(2);
