@@ -19,6 +19,7 @@ public class ActivesTests : GameTest
     {
         player = Scene.LoadLevel(2, () =>
         {
+            // The scene's SteamAchievements holds a slot per skill of each tree (the code reads up to 20, 21 and 20).
             SteamAchievements steam = Object.FindObjectOfType<SteamAchievements>();
             steam.usedVital = new bool[21]; steam.usedUtil = new bool[22]; steam.usedPower = new bool[21];
             Scene.Object("AbilityManager");
@@ -28,6 +29,7 @@ public class ActivesTests : GameTest
         });
         skills = player.GetComponent<Skills>();
         skills.globalorbit = null;
+        // Skills owned as the skill tree sets them.
         foreach (string f in owned) typeof(Skills).GetField(f).SetValue(skills, true);
         // Prefabs are assets outside the scene: kept under an inactive holder so that only their clones run.
         assets = Scene.Object("Assets").transform;
