@@ -36,6 +36,4 @@ public class Buff
         IncreaseAttackSpeed,
         IncreaseHealth
     }
-
-    public Buffs buff;
 }

@@ -41,6 +41,7 @@ public class BuffPad : IPurchasable
 
     public void SetKeybindAndUI()
     {
+        UpdateUI();
     }
 
     string keybind;

@@ -15,12 +15,8 @@ public class GameManager : MonoBehaviour {
          else if (instance != this) {
             Destroy(gameObject);
         }
-    }
-
-    private void Start()
-    {
-        // Survival mode is on when any object tagged SurvivalMode exists at Start; other scripts
-        // read this flag in their own Start.
+        // Survival mode is on when any object tagged SurvivalMode exists when the scene wakes;
+        // Player.Awake reads this flag.
         if(GameObject.FindGameObjectWithTag("SurvivalMode"))
         {
             survival = true;

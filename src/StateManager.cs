@@ -22,6 +22,8 @@ public class StateManager : MonoBehaviour
 
     public void BeginSequence()
     {
+        isActive = true;
+        StartCoroutine(RollState());
     }
     
     public void ForceReset()

@@ -111,9 +111,10 @@ public class SurvivalDoor : IPurchasable
         if (statsManager.GetCurrency() >= CostToBuy && !OpensWithPower)
         {
             statsManager.DecreaseCurrency(statsManager.GetCurrency(), CostToBuy);
+            // Rooms open before the event, so its listeners (LevelManager.UpdateStats) see them.
+            UnlockRooms();
             GameEvents.current.OpenSurvDoor();
             uiManager.DisableUI();
-            UnlockRooms();
             // Deactivating the door also stops its child trigger, so the exit handler may not run
             // for a player still inside.
             gameObject.SetActive(false);

@@ -30,20 +30,9 @@ public class UIManager : MonoBehaviour
     void Start()
     {
         DisableUI();
-        if (GameEvents.current != null)
-        {
-            GameEvents.current.OnDisplayPurchaseUI += DisplayUI;
-            GameEvents.current.OnDisablePurchaseUI += DisableUI;
-        }
-    }
-
-    private void OnDestroy()
-    {
-        if (GameEvents.current != null)
-        {
-            GameEvents.current.OnDisplayPurchaseUI -= DisplayUI;
-            GameEvents.current.OnDisablePurchaseUI -= DisableUI;
-        }
+        // The mystery box hides the prompt through these events (StateManager).
+        GameEvents.current.OnDisplayPurchaseUI += DisplayUI;
+        GameEvents.current.OnDisablePurchaseUI += DisableUI;
     }
 
     // Shows the prompt with the text of the door or pad the player stands on.
