@@ -11,7 +11,7 @@ public static class MenuScene
     public static void Build()
     {
         new GameObject("GameManager").AddComponent<GameManager>();
-        SaveGame save = new GameObject("SaveGame").AddComponent<SaveGame>();
+        SaveGame save = new GameObject("SaveManager").AddComponent<SaveGame>();
         save.levelsDone = new bool[25];
         save.skillsUsed = new bool[64];
         GameObject stats = new GameObject("JsonStatsManager");

@@ -57,7 +57,7 @@ public static class Scene
     {
         Make<GameManager>("GameManager");
         if (survival) Object("SurvivalMode", "SurvivalMode");
-        SaveGame save = Make<SaveGame>("SaveGame");
+        SaveGame save = Make<SaveGame>("SaveManager");
         save.levelsDone = new bool[25];
         save.skillsUsed = new bool[64];
         GameObject data = Object("JsonStatsManager");
