@@ -98,11 +98,9 @@ public static class Mobs
         return mob;
     }
 
-    // The level's own pieces the mobs look up: the save object by its scene name, the kill objective, the
-    // player's stats and the player's pooled bullet.
+    // The level's own pieces the mobs meet: the kill objective, the player's stats and pooled bullet.
     public static void LevelParts()
     {
-        Object.FindObjectOfType<SaveGame>().gameObject.name = "SaveManager";
         Object.FindObjectOfType<ObjTrackerCollision>().enemiesKilled = true;
         Player player = Object.FindObjectOfType<Player>();
         player.baseDamage = 20;
@@ -459,8 +457,7 @@ public class EnemyTests : GameTest
         ObjectPooling.instance.SpawnObjectFromPool("Survival Node", new Vector3(0, 0, 30), Quaternion.identity, null);
         Engine.Frame();
         Assert.Equal(Mathf.Ceil(10 * 1.12f), mob.bulletDamage);
-        // The player's stat trees are not filled in survival here (Skills.ROFSTAT): not the mobs' part.
-        Assert.DoesNotContain(Engine.Exceptions, e => !e.StackTrace.Contains("Skills.ROFSTAT"));
+        Assert.Empty(Engine.Exceptions);
     }
 
     [Fact]
