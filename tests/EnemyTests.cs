@@ -214,6 +214,20 @@ public class EnemyTests : GameTest
     }
 
     [Fact]
+    public void AKillOnceTheSavedKillsReachTenThousandUnlocksItsAchievement()
+    {
+        Scene.LoadLevel(2);
+        JsonStatsManager.instance.returnFile().enemiesKilledCounter = 10000;
+        JsonStatsManager.instance.SaveToFile();
+        Restart();
+        Player player = Mobs.Level(Speed, new Vector3(0, 0, 30), out BaseMobScript mob);
+        Assert.Empty(Steamworks.SteamUserStats.Achievements);
+        Mobs.Kill(mob.gameObject, player);
+        Assert.Contains("Achievement_11", Steamworks.SteamUserStats.Achievements);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
     public void TankShellFallsOnItsMarkerAndKnocksThePlayerAway()
     {
         Player player = Mobs.Level(BaseMobScript.EnemyEnum.TankNode, new Vector3(0, 0, 5), out BaseMobScript mob, m =>
@@ -331,8 +345,12 @@ public class EnemyTests : GameTest
         Engine.Frame();
         Assert.True(mob.slowed);
         Assert.True(SaveGame.instance.skillsUsed[1]);
+        // Once it can move again, the feared mob backs away from the player.
+        float distance = Vector3.Distance(mob.transform.position, player.transform.position);
+        Engine.Run(2f);
+        Assert.True(Vector3.Distance(mob.transform.position, player.transform.position) > distance + 0.5f);
 
-        Engine.Run(4f);
+        Engine.Run(2f);
         Assert.False(mob.immboilized || mob.feared || mob.weakened || mob.slowed);
         Assert.True(Mobs.Posted("Play_EnemyBullet"));
         Assert.Empty(Engine.Exceptions);
