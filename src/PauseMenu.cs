@@ -110,10 +110,7 @@ public class PauseMenu : MonoBehaviour
                 EventSystem.current.SetSelectedGameObject(InitalButton);
             }
         }
-        if (GameManager.instance.survival)
-        {
-            Hub.enabled = false;
-        }
+        Hub.enabled = !GameManager.instance.survival;
     }
 
     public void ResumeGame()

@@ -78,6 +78,7 @@ public class SettingsMenu : MonoBehaviour
         // these lookups throw.
         graphtext.text = graphicsset[PauseMenu.instance.currentQualityIndex];
         frametext.text = FrameValues[PauseMenu.instance.frameValue];
+        DropDownFrameRate();
 
 
         resolutions = Screen.resolutions;
@@ -221,8 +222,8 @@ public class SettingsMenu : MonoBehaviour
 
     /// <summary>
     /// oIndex is the selected row. Moving down runs 1..9 and goes from 9 back to 1. Moving up from
-    /// 1 goes to 9. Only rows 1 (resolution), 2 (quality) and 5 (frame rate) react to left and
-    /// right.
+    /// 1, or from 0 before any row is chosen, goes to 9. Only rows 1 (resolution), 2 (quality) and
+    /// 5 (frame rate) react to left and right.
     /// </summary>
     private void Update()
     {
@@ -242,7 +243,7 @@ public class SettingsMenu : MonoBehaviour
 
         if (inputAction.PlayerControls.SettingsMenuUp.triggered)
         {
-            if (oIndex == 1)
+            if (oIndex <= 1)
             {
                 oIndex = 10;
             }
@@ -326,12 +327,14 @@ public class SettingsMenu : MonoBehaviour
         RenderSettings.ambientLight = new Color(GammaCorrection, GammaCorrection, GammaCorrection, 1.0f);
         gamma.text = GammaCorrection.ToString();
         PlayerPrefs.SetFloat("gammaNum", GammaCorrection);
+        PauseMenu.instance.gammaNum = GammaCorrection;
     }
 
     public void Brightness(float bright)
     {
         brightness.text = bright.ToString();
         PlayerPrefs.SetFloat("brightnessNum", bright);
+        PauseMenu.instance.brightnessNum = bright;
     }
 
     public void MasterVol(float value)
@@ -339,6 +342,7 @@ public class SettingsMenu : MonoBehaviour
         AkSoundEngine.SetRTPCValue("MasterVolume", value);
         masterVolNum.text = value.ToString();
         PlayerPrefs.SetFloat("masterVol", value);
+        PauseMenu.instance.masterVol = value;
     }
 
     public void MusicVol(float value)
@@ -347,6 +351,7 @@ public class SettingsMenu : MonoBehaviour
         musicVolNum.text = value.ToString();
         // Update active PlayerPref value when BGM Volume Slider value is changed
         PlayerPrefs.SetFloat("musicVol", value);
+        PauseMenu.instance.musicVol = value;
     }
 
     public void SFXVol(float value)
@@ -354,6 +359,7 @@ public class SettingsMenu : MonoBehaviour
         AkSoundEngine.SetRTPCValue("SFXVolume", value);
         sfxVolNum.text = value.ToString();
         PlayerPrefs.SetFloat("sfxVol", value);
+        PauseMenu.instance.sfxVol = value;
     }
 
     public void DiaVol(float value)
@@ -361,6 +367,7 @@ public class SettingsMenu : MonoBehaviour
         AkSoundEngine.SetRTPCValue("Da", value);
         dialogueVolNum.text = value.ToString();
         PlayerPrefs.SetFloat("diaVol", value);
+        PauseMenu.instance.diaVol = value;
         Debug.Log(value);
     }
 
@@ -368,6 +375,7 @@ public class SettingsMenu : MonoBehaviour
     {
         sSense.text = value.ToString();
         PlayerPrefs.SetFloat("SkillSe", value);
+        PauseMenu.instance.sSense = value;
         Debug.Log(value);
     }
 

@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine.Screen, Resolution and FullScreenMode: a fixed list of resolutions; the size and mode set on it are held.
+// Stand-in for UnityEngine.Screen, Resolution and FullScreenMode: a fixed list of resolutions; the size and mode set on it are held,
+// and kept in PlayerPrefs for the next start as Unity's standalone player keeps them ("Screenmanager ..." keys).
 namespace UnityEngine
 {
     public enum FullScreenMode { ExclusiveFullScreen = 0, FullScreenWindow = 1, MaximizedWindow = 2, Windowed = 3 }
@@ -21,20 +22,20 @@ namespace UnityEngine
 
         internal static void StandInReset()
         {
-            w = 1920;
-            h = 1080;
-            mode = FullScreenMode.FullScreenWindow;
+            w = PlayerPrefs.GetInt("Screenmanager Resolution Width", 1920);
+            h = PlayerPrefs.GetInt("Screenmanager Resolution Height", 1080);
+            mode = (FullScreenMode)PlayerPrefs.GetInt("Screenmanager Fullscreen mode", (int)FullScreenMode.FullScreenWindow);
         }
 
         public static int width { get { return w; } }
         public static int height { get { return h; } }
 
-        public static FullScreenMode fullScreenMode { get { return mode; } set { mode = value; } }
+        public static FullScreenMode fullScreenMode { get { return mode; } set { mode = value; PlayerPrefs.SetInt("Screenmanager Fullscreen mode", (int)value); } }
 
         public static bool fullScreen
         {
             get { return mode != FullScreenMode.Windowed; }
-            set { mode = value ? FullScreenMode.FullScreenWindow : FullScreenMode.Windowed; }
+            set { fullScreenMode = value ? FullScreenMode.FullScreenWindow : FullScreenMode.Windowed; }
         }
 
         public static Resolution currentResolution
@@ -60,6 +61,8 @@ namespace UnityEngine
         {
             w = width;
             h = height;
+            PlayerPrefs.SetInt("Screenmanager Resolution Width", w);
+            PlayerPrefs.SetInt("Screenmanager Resolution Height", h);
             if (fullscreen != fullScreen) fullScreen = fullscreen;
         }
     }
