@@ -55,10 +55,10 @@ public class MoveScrollRect : MonoBehaviour
         float rectEnd = Mathf.Abs(selectedRectTransform.anchoredPosition.x) + selectedRectTransform.rect.width;
 
         //The current end of the scrollRect box (the visible area)
-        float viewEnd = contentPanel.anchoredPosition.x + scrollRectTransform.rect.width;
+        float viewEnd = -contentPanel.anchoredPosition.x + scrollRectTransform.rect.width;
 
         //The current start of the scrollRect box
-        float viewStart = contentPanel.anchoredPosition.x;
+        float viewStart = -contentPanel.anchoredPosition.x;
 
         // Item past the right edge: content moves left so the item's right edge meets the view's
         // right edge. E.g. item x 500, width 100, view width 400 gives content x -200.
