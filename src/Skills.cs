@@ -849,8 +849,8 @@ public class Skills : MonoBehaviour
 				// The gamepad cursor is moved by the stick, scaled by the "SkillSe" preference. It
 				// is clamped to a 2560×1440 space, and the indicator is offset by half of that,
 				// 1280 and 720, to make it centred.
-				player.delta.x += lookPosition.x * PlayerPrefs.GetFloat("SkillSe", 50);
-				player.delta.y += lookPosition.y * PlayerPrefs.GetFloat("SkillSe", 50);
+				player.delta.x += lookPosition.x * PlayerPrefs.GetFloat("SkillSe");
+				player.delta.y += lookPosition.y * PlayerPrefs.GetFloat("SkillSe");
 				if (player.delta.x >= 2560f)
 				{
 					player.delta.x = 2560f;
