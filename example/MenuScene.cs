@@ -22,6 +22,7 @@ public static class MenuScene
         PauseMenu pause = new GameObject("PauseMenu").AddComponent<PauseMenu>();
         Child(pause.gameObject, "PausePanel");
         pause.settings = Child(pause.gameObject, "Settings");
+        pause.Hub = Child(pause.gameObject, "Hub").AddComponent<Button>();
 
         EventSystem events = new GameObject("EventSystem").AddComponent<EventSystem>();
         GameObject canvas = new GameObject("Canvas");
