@@ -66,8 +66,7 @@ public class TrophyRoomTrigger : MonoBehaviour
         speedNodeText.text = "Speed Node Kills: " + myStats.speedNodeCounter.ToString();
         tankNodeText.text = "Tank Node Kills: " + myStats.tankNodeCounter.ToString();
         splitNodeText.text = "Split Node Kills: " + myStats.splitNodeCounter.ToString();
-        // The pulsating line shows splitNodeCounter.
-        pulsatingNodeText.text = "Pulsating Node Kills: " + myStats.splitNodeCounter.ToString();
+        pulsatingNodeText.text = "Pulsating Node Kills: " + myStats.pulsatingNodeCounter.ToString();
 
         boomBoxText.text = "BoomBox Node Kills: " + myStats.boomBoxCounter.ToString();
 
