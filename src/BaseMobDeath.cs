@@ -357,6 +357,12 @@ public class BaseMobDeath : MonoBehaviour
                 // The bonus is not available while the afterburner branch takes the hit.
                 if ((skillsScript.TT == true || skillsScript.TTT == true) && skillsScript.attackTTCountDown <= 0f)
                 {
+                    if ((SteamAchievements.script.usedPower[9] == false) && SaveGame.instance.skillsUsed[50] == false)
+                    {
+                        SaveGame.instance.skillsUsed[50] = true;
+                        PlayerPrefs.SetInt("TT", SaveGame.instance.skillsUsed[50] ? 1 : 0);
+                        SteamAchievements.script.UseAllSkills(50);
+                    }
                     baseScript.ApplyDamage(bulletScript.bulletDamage * 1.3f);
                     skillsScript.attackTTCountDown = (skillsScript.baseAttackTTCountDown * (1f - (skillsScript.CDRstat + skillsScript.passiveCDR)));
 
@@ -402,6 +408,12 @@ public class BaseMobDeath : MonoBehaviour
 
             if (skillsScript.SS == true)
             {
+                if ((SteamAchievements.script.usedUtil[20] == false) && SaveGame.instance.skillsUsed[62] == false)
+                {
+                    SaveGame.instance.skillsUsed[62] = true;
+                    PlayerPrefs.SetInt("SS", SaveGame.instance.skillsUsed[62] ? 1 : 0);
+                    SteamAchievements.script.UseAllSkills(62);
+                }
                 SSStacks++;
                 // The SS object is spawned once per enemy. SSApplied stays true, so later stacks
                 // spawn nothing more.
@@ -486,6 +498,12 @@ public class BaseMobDeath : MonoBehaviour
             }
             if (skillsScript.LiS == true && skillsScript.Momentum >= 50 && baseScript.currentHealth > 0)
             {
+                if ((SteamAchievements.script.usedUtil[21] == false) && SaveGame.instance.skillsUsed[63] == false)
+                {
+                    SaveGame.instance.skillsUsed[63] = true;
+                    PlayerPrefs.SetInt("LiS", SaveGame.instance.skillsUsed[63] ? 1 : 0);
+                    SteamAchievements.script.UseAllSkills(63);
+                }
                 skillsScript.Momentum = skillsScript.Momentum - 50;
                 StartCoroutine("Momentum");
                 AkSoundEngine.PostEvent("Play_LightSpeed", gameObject);

@@ -50,7 +50,7 @@ public class SaveGame : MonoBehaviour {
 	PlayerInputActions inputActions;
 	public static SaveGame instance;
 	/// <summary>
-	/// Shoot writes index 57, so this array needs at least 58 entries.
+	/// SteamAchievements reads up to index 63, so this array needs at least 64 entries.
 	/// </summary>
 	public bool[] skillsUsed;
 	bool Debug_Standard, Debug_Steam;

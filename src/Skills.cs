@@ -2531,6 +2531,12 @@ public class Skills : MonoBehaviour
 
 	public void AllInActive()
 	{
+		if (SteamAchievements.script.usedPower[20] == false && SaveGame.instance.skillsUsed[61] == false)
+		{
+			SaveGame.instance.skillsUsed[61] = true;
+			PlayerPrefs.SetInt("AI", SaveGame.instance.skillsUsed[61] ? 1 : 0);
+			SteamAchievements.script.UseAllSkills(61);
+		}
 		Instantiate(AIObject, player.transform.position, player.transform.rotation);
 		AkSoundEngine.PostEvent("Play_AI", gameObject);
 	}

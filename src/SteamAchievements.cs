@@ -29,11 +29,11 @@ public class SteamAchievements : MonoBehaviour
     private bool NoDamage = true;
     private bool pacifist = true;
 
-    public bool[] usedVital = new bool[13];
-    public bool[] usedUtil = new bool[13];
+    public bool[] usedVital = new bool[22];
+    public bool[] usedUtil = new bool[22];
 
     
-    public bool[] usedPower = new bool[13];
+    public bool[] usedPower = new bool[22];
     public int orange;
     public int bumble;
     public int confetti;
@@ -390,7 +390,7 @@ public class SteamAchievements : MonoBehaviour
         // Each achievement method follows the same pattern. It refreshes unlockTest, and if the
         // achievement is still locked, it passes the number to SaveGame.UnlockSteamAchievement
         // instead of calling Steam directly.
-        GetAchievementStatus("Achivement_00");
+        GetAchievementStatus("Achievement_00");
         if (!unlockTest)
         {
             steam_UnlockCounter = 0;
@@ -985,7 +985,7 @@ public class SteamAchievements : MonoBehaviour
             // Achievement_32 is the one checked here, with a threshold of 200 barrels.
             if (count >= 200)
             {
-                steam_UnlockCounter = 31;
+                steam_UnlockCounter = 32;
                 SaveGame.instance.UnlockSteamAchievement(steam_UnlockCounter);
             }
         }
