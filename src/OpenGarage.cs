@@ -109,7 +109,6 @@ public class OpenGarage : MonoBehaviour
             if(garageTimer >= 300)
             {
                 SteamAchievements.script.GarageIdle();
-                return;
             }
             
 

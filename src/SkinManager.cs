@@ -51,8 +51,8 @@ public class SkinManager : MonoBehaviour
             return; // Don't do anything on the main menu screen!!!
         }
 
-        // If the UpdateCalled is flase, run the following code only once!!!
-        if (updateCalled == false)
+        // If the UpdateCalled is flase, or the player it found went with its scene, run the following code once!!!
+        if (updateCalled == false || thePlayer == null)
         {
             GetPlayerInfo();
 
