@@ -390,7 +390,7 @@ public class SteamAchievements : MonoBehaviour
         // Each achievement method follows the same pattern. It refreshes unlockTest, and if the
         // achievement is still locked, it passes the number to SaveGame.UnlockSteamAchievement
         // instead of calling Steam directly.
-        GetAchievementStatus("Achievement_00");
+        GetAchievementStatus("Achivement_00");
         if (!unlockTest)
         {
             steam_UnlockCounter = 0;
