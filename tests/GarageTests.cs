@@ -70,6 +70,8 @@ public class GarageTests : GameTest
         Menu();
         SteamAchievements.script.BeatFirstBoss();
         Play();
+        Assert.False(garage.skin3.activeSelf);
+        Assert.True(garage.skin4.activeSelf);
         EnterGarage();
         Assert.True(garage.changeSkinText.activeSelf);
         Devices.Perform("PlayerControls", "OpenUI");
