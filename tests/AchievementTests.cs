@@ -107,6 +107,33 @@ public class AchievementTests : GameTest
     }
 
     [Fact]
+    public void SkillFirstUsesOnAHitAreRecorded()
+    {
+        BaseMobScript mob = null;
+        Player player = Scene.LoadLevel(2, () =>
+        {
+            GameObject enemy = Scene.Object("Enemy", "Tier1");
+            enemy.AddComponent<UnityEngine.AI.NavMeshAgent>();
+            enemy.AddComponent<BoxCollider>();
+            mob = Scene.Wire(enemy.AddComponent<BaseMobScript>());
+            mob.maxHealth = 1000;
+            mob.DamageTextNum.AddComponent<TextMeshPro>();
+            Scene.Wire(enemy.AddComponent<BaseMobDeath>());
+        });
+        Skills skills = player.GetComponent<Skills>();
+        skills.SS = skills.LiS = skills.TT = true;
+        skills.Momentum = 60;
+        GameObject bullet = Scene.Object("Bullet", "PlayerBullet");
+        bullet.AddComponent<BoxCollider>();
+        Scene.Wire(bullet.AddComponent<Shoot>()).bulletDamage = 10;
+
+        Engine.TriggerEnter(mob.gameObject, bullet);
+        Assert.Empty(Engine.Exceptions);
+        Assert.Equal(new[] { 1, 1, 1 }, new[] { "TT", "SS", "LiS" }.Select(k => PlayerPrefs.GetInt(k)));
+        Assert.True(SaveGame.instance.skillsUsed[50] && SaveGame.instance.skillsUsed[62] && SaveGame.instance.skillsUsed[63]);
+    }
+
+    [Fact]
     public void KillCountsAreKeptInPrefs()
     {
         Scene.LoadLevel(2);
