@@ -40,6 +40,10 @@ public class JsonStatsManager : MonoBehaviour
         public int vitalitySkillCount, utilitySkillCount, powerSkillCount;
         public bool vitalActiveUsed, utilActiveUsed, powerActiveUsed;
 
+        // the Player's base stats as the stat tree left them; kept once a loaded Player was saved
+        public bool playerSaved;
+        public float baseHealth, baseArmour, baseMovementSpeed, baseDamage, baseCriticalChance, baseCriticalDamage;
+
         // kill counters
         public int enemiesKilledCounter, speedNodeCounter, shellNodeCounter, tankNodeCounter,
             pulsatingNodeCounter, boomBoxCounter, keyRunnerCount, launcherCount, splitNodeCounter;
@@ -61,6 +65,8 @@ public class JsonStatsManager : MonoBehaviour
     public bool lvlDone;
     // play time of the chosen slot, in seconds
     public float timerSlot;
+    // the Player LoadFile handed the slot to; a later scene's Player replaces it
+    Player loadedPlayer;
 
     private void Awake()
     {
@@ -132,7 +138,11 @@ public class JsonStatsManager : MonoBehaviour
             file.utilActiveUsed = SteamAchievements.script.utilActiveUsed;
             file.powerActiveUsed = SteamAchievements.script.powerActiveUsed;
         }
-        // skill flags are written into the file by SkillTree, the stat trees are the Player's own lists
+        // the Player the slot was loaded into, while its scene lasts: its skills, trees and base stats
+        if (loadedPlayer != null)
+        {
+            GatherPlayer(file, loadedPlayer);
+        }
         file.playTime = timerSlot;
         WriteSlot(ChosenSlot(), file);
     }
@@ -184,6 +194,16 @@ public class JsonStatsManager : MonoBehaviour
         {
             return;
         }
+        loadedPlayer = player;
+        if (file.playerSaved)
+        {
+            player.baseHealth = file.baseHealth;
+            player.baseArmour = file.baseArmour;
+            player.baseMovementSpeed = file.baseMovementSpeed;
+            player.baseDamage = file.baseDamage;
+            player.baseCriticalChance = file.baseCriticalChance;
+            player.baseCriticalDamage = file.baseCriticalDamage;
+        }
         // the Player's lists are the file's, so a bought tier is in the file at the next save
         player.healthTree = file.healthTree;
         player.armourTree = file.armourTree;
@@ -217,8 +237,51 @@ public class JsonStatsManager : MonoBehaviour
         }
     }
 
+    static void GatherPlayer(Stats file, Player player)
+    {
+        file.healthTree = player.healthTree;
+        file.armourTree = player.armourTree;
+        file.movementTree = player.movementTree;
+        file.rateOfFireTree = player.rateOfFireTree;
+        file.damageTree = player.damageTree;
+        file.cCritTree = player.cCritTree;
+        file.dCritTree = player.dCritTree;
+        file.playerSaved = true;
+        file.baseHealth = player.baseHealth;
+        file.baseArmour = player.baseArmour;
+        file.baseMovementSpeed = player.baseMovementSpeed;
+        file.baseDamage = player.baseDamage;
+        file.baseCriticalChance = player.baseCriticalChance;
+        file.baseCriticalDamage = player.baseCriticalDamage;
+        Skills skills = player.GetComponent<Skills>();
+        if (skills == null)
+        {
+            return;
+        }
+        file.WD = skills.WD;
+        file.SyRe = skills.SyRe; file.DP = skills.DP; file.SShi = skills.SShi; file.AA2 = skills.AA2;
+        file.SSt = skills.SSt; file.AU = skills.AU; file.TA = skills.TA; file.FoB = skills.FoB;
+        file.DM = skills.DM; file.SB = skills.SB; file.VS = skills.VS; file.BF = skills.BF;
+        file.SGR = skills.SGR; file.SR = skills.SR; file.PS = skills.PS; file.PD = skills.PD;
+        file.VR = skills.VR; file.PSC = skills.PSC; file.XV9 = skills.XV9; file.NB = skills.NB; file.LL = skills.LL;
+
+        file.O = skills.O; file.RF = skills.RF; file.BE = skills.BE; file.LC = skills.LC;
+        file.SS = skills.SS; file.CP = skills.CP; file.CF = skills.CF; file.LiS = skills.LiS;
+        file.PB = skills.PB; file.CC = skills.CC; file.WV = skills.WV; file.Co = skills.Co;
+        file.C = skills.C; file.FS = skills.FS; file.CS = skills.CS; file.FA = skills.FA;
+        file.SSD = skills.SSD; file.FiT = skills.FiT; file.KS = skills.KS; file.GF = skills.GF;
+        file.TC = skills.TC; file.FC = skills.FC;
+
+        file.AoV = skills.AoV; file.OH = skills.OH; file.LW = skills.LW; file.JoAT = skills.JoAT;
+        file.DH = skills.DH; file.LB = skills.LB; file.CD = skills.CD; file.LS = skills.LS;
+        file.BackF = skills.BackF; file.TT = skills.TT; file.DB = skills.DB; file.GG = skills.GG;
+        file.RM = skills.RM; file.SingB = skills.SingB; file.DT = skills.DT; file.TB = skills.TB;
+        file.EB = skills.EB; file.ES = skills.ES; file.AI = skills.AI; file.Fl = skills.Fl; file.VZ = skills.VZ;
+    }
+
     /// <summary>
-    /// Empties the given slot and deletes its file.
+    /// Empties the given slot and deletes its file; the active scene (the main menu) loads again so
+    /// that its slot texts show the emptied slot.
     /// </summary>
     public void DestroyFile(Stats file)
     {
@@ -233,6 +296,7 @@ public class JsonStatsManager : MonoBehaviour
                 }
             }
         }
+        SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex);
     }
 
     public void AddKill(Stats file) { if (!InSurvival()) file.enemiesKilledCounter++; }
@@ -251,7 +315,9 @@ public class JsonStatsManager : MonoBehaviour
         if (!InSurvival()) returnFile().keyCount++;
         if (SteamAchievements.script != null)
         {
-            PlayerPrefs.SetInt("keyCount", SteamAchievements.script.GetKeyCount());
+            int count = SteamAchievements.script.GetKeyCount();
+            // survival starts these counters at 0 (SteamAchievements.Start), so only story keeps the lifetime count
+            if (!InSurvival()) PlayerPrefs.SetInt("keyCount", count);
         }
     }
 
@@ -260,7 +326,9 @@ public class JsonStatsManager : MonoBehaviour
         if (!InSurvival()) returnFile().rocketCount++;
         if (SteamAchievements.script != null)
         {
-            PlayerPrefs.SetInt("rocketCount", SteamAchievements.script.GetRocketCount());
+            int count = SteamAchievements.script.GetRocketCount();
+            // survival starts these counters at 0 (SteamAchievements.Start), so only story keeps the lifetime count
+            if (!InSurvival()) PlayerPrefs.SetInt("rocketCount", count);
         }
     }
 
@@ -278,7 +346,9 @@ public class JsonStatsManager : MonoBehaviour
         if (!InSurvival()) returnFile().generatorCount++;
         if (SteamAchievements.script != null)
         {
-            PlayerPrefs.SetInt("genCount", SteamAchievements.script.GetGenCount());
+            int count = SteamAchievements.script.GetGenCount();
+            // survival starts these counters at 0 (SteamAchievements.Start), so only story keeps the lifetime count
+            if (!InSurvival()) PlayerPrefs.SetInt("genCount", count);
         }
     }
 

@@ -264,15 +264,13 @@ public class MainMenu : MonoBehaviour
             Credits.SetActive(false);
             Events.SetSelectedGameObject(FirstButton);
         }
-        // When closing from these three panels, the panel that was open is set active again rather
-        // than hidden, while the selection still returns to FirstButton.
         if (inputAction.PlayerControls.PowerActive2.triggered && InfoTab.activeInHierarchy)
         {
             Save1.SetActive(false);
             Save2.SetActive(false);
             Save3.SetActive(false);
             S1Tab.SetActive(false);
-            InfoTab.SetActive(true);
+            InfoTab.SetActive(false);
             Controls.SetActive(false);
             Credits.SetActive(false);
             Events.SetSelectedGameObject(FirstButton);
@@ -284,7 +282,7 @@ public class MainMenu : MonoBehaviour
             Save3.SetActive(false);
             S1Tab.SetActive(false);
             InfoTab.SetActive(false);
-            Controls.SetActive(true);
+            Controls.SetActive(false);
             Credits.SetActive(false);
             Events.SetSelectedGameObject(FirstButton);
         }
@@ -296,7 +294,7 @@ public class MainMenu : MonoBehaviour
             S1Tab.SetActive(false);
             InfoTab.SetActive(false);
             Controls.SetActive(false);
-            Credits.SetActive(true);
+            Credits.SetActive(false);
             Events.SetSelectedGameObject(FirstButton);
         }
     }

@@ -1268,11 +1268,11 @@ public class SkillTree : MonoBehaviour
                if (!playerSkills.JoAT && !playerSkills.DH)
                {
                    playerSkills.LW = true;
+                   // Lets StatsTree adjust crit-related stats for Loaded Weapon. This runs before
+                   // ButtonOff, so its save keeps the refund.
+                   stats.LoadedWeaponReturnCritDamageStats();
                    ButtonOff();
                    JsonStatsManager.instance.returnFile().LW = playerSkills.LW;
-                   // Lets StatsTree adjust crit-related stats for Loaded Weapon. This runs after
-                   // ButtonOff, so the point has already been spent and saved.
-                   stats.LoadedWeaponReturnCritDamageStats();
                }
            }
        }

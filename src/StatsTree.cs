@@ -511,9 +511,9 @@ public class StatsTree : MonoBehaviour
     }
 
     /// <summary>
-    /// Full reset. Every tier is cleared on Player and here, every button is disabled, and then
-    /// only the first button of each track is reopened. The spent points are handed back and the
-    /// result is saved.
+    /// Full reset. Every tier is cleared on Player and here, its stat taken back from the Player,
+    /// every button is disabled, and then only the first button of each track is reopened. The
+    /// spent points are handed back and the result is saved.
     /// </summary>
     public void ClearStats()
     {
@@ -521,6 +521,10 @@ public class StatsTree : MonoBehaviour
         // must be at least that long.
         for (int i = 0; i < playerScript.healthTree.Count; i++)
         {
+            if (playerScript.healthTree[i] == true)
+            {
+                playerScript.baseHealth -= healthUp;
+            }
             playerScript.healthTree[i] = false;
             healthTiers[i] = false;
             healthTree[i].image.color = new Color32(128, 128, 128, 255);
@@ -532,6 +536,10 @@ public class StatsTree : MonoBehaviour
 
         for (int i = 0; i < playerScript.armourTree.Count; i++)
         {
+            if (playerScript.armourTree[i] == true)
+            {
+                playerScript.baseArmour -= armourUp;
+            }
             playerScript.armourTree[i] = false;
             armourTiers[i] = false;
             armourTree[i].image.color = new Color32(128, 128, 128, 255);
@@ -543,6 +551,10 @@ public class StatsTree : MonoBehaviour
 
         for (int i = 0; i < playerScript.movementTree.Count; i++)
         {
+            if (playerScript.movementTree[i] == true)
+            {
+                playerScript.baseMovementSpeed /= movementUp;
+            }
             playerScript.movementTree[i] = false;
             movementTiers[i] = false;
             movementTree[i].image.color = new Color32(128, 128, 128, 255);
@@ -563,6 +575,10 @@ public class StatsTree : MonoBehaviour
 
         for (int i = 0; i < playerScript.damageTree.Count; i++)
         {
+            if (playerScript.damageTree[i] == true)
+            {
+                playerScript.baseDamage -= damageUp;
+            }
             playerScript.damageTree[i] = false;
             damageTiers[i] = false;
             damageTree[i].image.color = new Color32(128, 128, 128, 255);
@@ -574,6 +590,10 @@ public class StatsTree : MonoBehaviour
         
         for (int i = 0; i < playerScript.cCritTree.Count; i++)
         {
+            if (playerScript.cCritTree[i] == true)
+            {
+                playerScript.baseCriticalChance -= cCritUp;
+            }
             playerScript.cCritTree[i] = false;
             critChanceTier[i] = false;
             critChanceTree[i].image.color = new Color32(128, 128, 128, 255);
@@ -584,6 +604,10 @@ public class StatsTree : MonoBehaviour
 
         for (int i = 0; i < playerScript.dCritTree.Count; i++)
         {
+            if (playerScript.dCritTree[i] == true)
+            {
+                playerScript.baseCriticalDamage -= dCritUp;
+            }
             playerScript.dCritTree[i] = false;
             critDamageTier[i] = false;
             critDamageTree[i].image.color = new Color32(128, 128, 128, 255);
@@ -645,9 +669,9 @@ public class StatsTree : MonoBehaviour
             healthTiers[0] = true;
             playerScript.healthTree[0] = true;
 
-            // currentHealth rises by the same amount as maxHealth, so the new capacity is filled
-            // straight away rather than left empty.
-            playerScript.maxHealth += healthUp;
+            // maxHealth is rebuilt from baseHealth every frame (Skills.HealthUpdate); currentHealth
+            // rises by the same amount, so the new capacity is filled straight away rather than left empty.
+            playerScript.baseHealth += healthUp;
             playerScript.currentHealth += healthUp;
 
             healthTree[0].image.color = new Color32(154, 255, 112, 255);
@@ -669,7 +693,7 @@ public class StatsTree : MonoBehaviour
             healthTiers[1] = true;
             playerScript.healthTree[1] = true;
 
-            playerScript.maxHealth += healthUp;
+            playerScript.baseHealth += healthUp;
             playerScript.currentHealth += healthUp;
             
 
@@ -690,7 +714,7 @@ public class StatsTree : MonoBehaviour
             healthTiers[2] = true;
             playerScript.healthTree[2] = true;
 
-            playerScript.maxHealth += healthUp;
+            playerScript.baseHealth += healthUp;
             playerScript.currentHealth += healthUp;
             
 
@@ -711,7 +735,7 @@ public class StatsTree : MonoBehaviour
             healthTiers[3] = true;
             playerScript.healthTree[3] = true;
 
-            playerScript.maxHealth += healthUp;
+            playerScript.baseHealth += healthUp;
             playerScript.currentHealth += healthUp;
             
 
@@ -732,7 +756,7 @@ public class StatsTree : MonoBehaviour
             healthTiers[4] = true;
             playerScript.healthTree[4] = true;
 
-            playerScript.maxHealth += healthUp;
+            playerScript.baseHealth += healthUp;
             playerScript.currentHealth += healthUp;
             
 
@@ -753,7 +777,7 @@ public class StatsTree : MonoBehaviour
             healthTiers[5] = true;
             playerScript.healthTree[5] = true;
 
-            playerScript.maxHealth += healthUp;
+            playerScript.baseHealth += healthUp;
             playerScript.currentHealth += healthUp;
 
             healthTree[5].image.color = new Color32(154, 255, 112, 255);
@@ -773,7 +797,7 @@ public class StatsTree : MonoBehaviour
             healthTiers[6] = true;
             playerScript.healthTree[6] = true;
 
-            playerScript.maxHealth += healthUp;
+            playerScript.baseHealth += healthUp;
             playerScript.currentHealth += healthUp;
             
 
@@ -794,7 +818,7 @@ public class StatsTree : MonoBehaviour
             healthTiers[7] = true;
             playerScript.healthTree[7] = true;
 
-            playerScript.maxHealth += healthUp;
+            playerScript.baseHealth += healthUp;
             playerScript.currentHealth += healthUp;
             
 
@@ -815,7 +839,7 @@ public class StatsTree : MonoBehaviour
             healthTiers[8] = true;
             playerScript.healthTree[8] = true;
 
-            playerScript.maxHealth += healthUp;
+            playerScript.baseHealth += healthUp;
             playerScript.currentHealth += healthUp;
             
 
@@ -840,7 +864,7 @@ public class StatsTree : MonoBehaviour
             healthTiers[9] = true;
             playerScript.healthTree[9] = true;
 
-            playerScript.maxHealth += healthUp;
+            playerScript.baseHealth += healthUp;
             playerScript.currentHealth += healthUp;
             
 
@@ -1966,7 +1990,6 @@ public class StatsTree : MonoBehaviour
                 SaveGame.instance.statPoints += 1;
                 SaveGame.instance.totalStatPoints -= 1;
 
-                // upgradeStats is reduced by one and then has the whole of statPoints added, so
                 // the balance shown comes from the saved counter.
                 upgradeStats -= 1;
                 
@@ -1979,7 +2002,7 @@ public class StatsTree : MonoBehaviour
                 // is displayed as "150%".
                 skillTree.CritDStat.text = ((playerScript.criticalDamage * 100) + "%");
                 
-                upgradeStats += SaveGame.instance.statPoints;
+                upgradeStats = SaveGame.instance.statPoints;
                 statsCount.text = "Stat Points: " + upgradeStats;
             }
 
