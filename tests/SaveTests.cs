@@ -65,7 +65,7 @@ public class SaveTests : GameTest
         Menu();
         Choose(2);
         BeatLevel portal = null;
-        Engine.RegisterScene(2, () => { Scene.Level(); portal = Scene.Wire(Scene.Make<BeatLevel>("EndPortal")); portal.level_index = 1; });
+        Engine.RegisterScene(2, () => { Scene.Level(); portal = Scene.Wire(Scene.Make<BeatLevel>("EndPortal")); portal.level_index = 1; portal.gameObject.AddComponent<BoxCollider>().isTrigger = true; });
         SceneManager.LoadScene(2);
         Engine.Frames(2);
         JsonStatsManager.instance.AddKill(JsonStatsManager.instance.returnFile());
