@@ -687,6 +687,8 @@ public class TOMFSM : MonoBehaviour
        
         Time.timeScale = 1;
 
+        // As BeatLevel does: the hub's Player saves this level before reading the slot back.
+        JsonStatsManager.instance.lvlDone = true;
         SceneManager.LoadScene(1);
     }
 

@@ -143,4 +143,20 @@ public class SaveTests : GameTest
         Assert.Equal((3, 2, 2), (SteamAchievements.script.GetKeyCount(), SteamAchievements.script.GetGenCount(), SteamAchievements.script.GetRocketCount()));
         Assert.Empty(Engine.Exceptions);
     }
+
+    [Fact]
+    public void BeatingTomIsKeptWhenTheHubReadsTheSlotBack()
+    {
+        TOMFSM tom = null;
+        Scene.LoadLevel(25, () => { tom = Scene.Wire(Scene.Make<TOMFSM>("TOM")); tom.enabled = false; });
+        Engine.RegisterScene(1, () => Scene.Level());
+        tom.StartCoroutine("EndLevel25");
+        Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 1, 10f));
+        Engine.Frames(2);
+        Assert.True(SaveGame.instance.levelsDone[24]);
+        Assert.Equal(1, JsonStatsManager.instance.returnFile().levelsBeaten);
+        Restart();
+        Scene.LoadLevel(1);
+        Assert.True(SaveGame.instance.levelsDone[24]);
+    }
 }
