@@ -216,7 +216,7 @@ public class EnemyTests : GameTest
     [Fact]
     public void AKillOnceTheSavedKillsReachTenThousandUnlocksItsAchievement()
     {
-        Scene.LoadLevel(2);
+        Scene.LoadLevel(2, Mobs.LevelParts);
         JsonStatsManager.instance.returnFile().enemiesKilledCounter = 10000;
         JsonStatsManager.instance.SaveToFile();
         Restart();
