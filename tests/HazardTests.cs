@@ -170,7 +170,9 @@ public class HazardTests : GameTest
             (tunnel = Make<WindTunnel>("Tunnel", Vector3.zero)).xForce = 100;
             (other = Make<WindTunnel>("Tunnel2", Vector3.zero)).zForce = 100;
             edge = Mobs.Trigger("Falloff");
-            UnityEngine.Object.FindObjectOfType<Player>().gameObject.AddComponent<FallOff>().timer = 1;
+            GameObject p = UnityEngine.Object.FindObjectOfType<Player>().gameObject;
+            p.AddComponent<MeshRenderer>(); // the ship's model, hidden at death
+            p.AddComponent<FallOff>().timer = 1;
         });
         GameObject p = player.gameObject;
         Rigidbody body = p.GetComponent<Rigidbody>();
@@ -193,6 +195,7 @@ public class HazardTests : GameTest
         Assert.True(player.currentHealth > 0);
         Engine.Run(0.2f);
         Assert.True(player.currentHealth <= 0);
+        Assert.Empty(Engine.Exceptions);
     }
 
     [Fact]
