@@ -175,11 +175,10 @@ public class TOMFSM : MonoBehaviour
 
     void Update()
     {
-        // Destroy is deferred to the end of the frame, so the rest of this Update, including the
-        // explosion spawn, still runs.
-        if (currentHealth <= 0)
+        // A ring whose health runs out dies (RingDeath), once per ring; the last one ends the level.
+        if (currentHealth <= 0 && ringsDestroyed < totalRings)
         {
-            Destroy(this.gameObject);
+            RingDeath();
             Instantiate(deathExplosion, this.gameObject.transform.position, this.gameObject.transform.rotation);
             if (internalLaserDuration < laserStateDuration)
             {
@@ -265,7 +264,7 @@ public class TOMFSM : MonoBehaviour
             }
         }
         //if ring 3 and health goes under half, spawn generators and speed up ring 4 spin
-        if (RingState.Ring3 == curRingState && currentHealth <= rings[2].health / 2)
+        if (RingState.Ring3 == curRingState && currentHealth <= rings[3].health / 2)
         {
             //activate generators from array
             for (int i = 0; i < generators.Length; i++)
@@ -278,7 +277,7 @@ public class TOMFSM : MonoBehaviour
               rings[3].ring.GetComponent<simplerotate>().speed *= 2;
         }
         //phase 1, walls dissapear randomly based on a generated timer generatedTimer
-        if (RingState.Ring4 == curRingState && currentHealth <= rings[2].health / 2)
+        if (RingState.Ring4 == curRingState && currentHealth <= rings[4].health / 2)
         {
            // p1WallTimer itself is counted down and restored from internalP1WallTimer, so the
            // inspector value is the period between attempts.
@@ -286,7 +285,7 @@ public class TOMFSM : MonoBehaviour
             if (p1WallTimer <= 0)
             {
                 //one at a time
-                for (int i = UnityEngine.Random.Range(0, wallsToDissappear.Length); i < 0; i++)
+                for (int i = UnityEngine.Random.Range(0, wallsToDissappear.Length); i < wallsToDissappear.Length; i++)
                 {
                     if (wallsToDissappear[i].activeSelf == false)
                     {
@@ -583,9 +582,8 @@ public class TOMFSM : MonoBehaviour
             if (laserStateDuration >= 2)
             {
                 ring.gameObject.GetComponent<simplerrotate>().enabled = false;
-                // The look target is the player's world position treated as a direction from the
-                // origin.
-                Quaternion rotator = Quaternion.LookRotation(new Vector3(player.transform.position.x, player.transform.position.y, player.transform.position.z));
+                // Looks from the ring toward the player.
+                Quaternion rotator = Quaternion.LookRotation(player.transform.position - ring.position);
                 ring.transform.rotation = Quaternion.Slerp(ring.transform.rotation, rotator, Time.deltaTime * speed);
 
 
@@ -705,8 +703,8 @@ public class TOMFSM : MonoBehaviour
         //Turn off all walls upon entrance
         for (int i = 0; i < 2; i++)
         {
-            topLeftBottomRight[i].GetComponent<BoxCollider>().enabled = false;
-            topRightBottomLeft[i].GetComponent<BoxCollider>().enabled = false;
+            topLeftBottomRight[i].SetActive(false);
+            topRightBottomLeft[i].SetActive(false);
         }
 
 
@@ -728,7 +726,7 @@ public class TOMFSM : MonoBehaviour
         if (curRingState == RingState.Ring2)
         {
             // Returns ring 4's spin to 1 after the doubling applied during Ring3.
-            if (rings[3].ring.GetComponent<simplerotate>().speed > 1)
+            if (rings[3].ring != null && rings[3].ring.GetComponent<simplerotate>().speed > 1)
                 rings[3].ring.GetComponent<simplerotate>().speed = 1;
             curAttackState = AttackState.Phase_3;
 
@@ -782,6 +780,8 @@ public class TOMFSM : MonoBehaviour
 
             GetRingFromArray();
         }
+        else
+            StartCoroutine(EndLevel25());
         #endregion
     }
     #endregion

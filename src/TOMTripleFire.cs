@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class TOMTripleFire : MonoBehaviour
+public class TOMTripleFire : MonoBehaviour, IPooledObject
 {
 	public ParticleSystem part;
 
