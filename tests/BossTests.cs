@@ -99,7 +99,10 @@ public class BossTests : GameTest
     // A level scene as Scene.LoadLevel builds it, the player with the health its prefab gives.
     static Player Level(int index, System.Action more)
     {
-        return Scene.LoadLevel(index, () => { Object.FindObjectOfType<Player>().baseHealth = 1000; more(); });
+        return Scene.LoadLevel(index, () => { Player p = Object.FindObjectOfType<Player>();
+            p.baseHealth = 1000;
+            p.baseMovementSpeed = 10;
+            Object.FindObjectOfType<SaveGame>().gameObject.name = "SaveManager"; more(); });
     }
 
     static void HitRing(TOMFSM tom, Player player, int ring, float damage)
@@ -230,6 +233,279 @@ public class BossTests : GameTest
         health = player.currentHealth;
         Engine.TriggerEnter(zone, player.gameObject);
         Assert.True(player.currentHealth < health);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    static ObjTrackerCollision Tracker => Object.FindObjectOfType<ObjTrackerCollision>();
+
+    static int Active(string name) { return Object.FindObjectsOfType<GameObject>().Count(g => g.name == name); }
+
+    // A segmented boss bar: one image per segment.
+    static System.Collections.Generic.List<UnityEngine.UI.Image> Bar(Transform parent, int segments)
+    {
+        var bar = new System.Collections.Generic.List<UnityEngine.UI.Image>();
+        for (int i = 0; i < segments; i++) bar.Add(Scene.Make<UnityEngine.UI.Image>("Segment" + i, "Untagged", parent));
+        return bar;
+    }
+
+    // A pooled mob as the enemy prefabs hold it.
+    static GameObject Mob(string name)
+    {
+        GameObject prefab = Prefab(name, "Tier1");
+        prefab.AddComponent<BoxCollider>();
+        prefab.AddComponent<UnityEngine.AI.NavMeshAgent>();
+        Scene.Object("Model", "Model", prefab.transform);
+        GameObject hurtbox = Scene.Object("Hurtbox", "Untagged", prefab.transform);
+        hurtbox.AddComponent<SphereCollider>().isTrigger = true;
+        Scene.Wire(hurtbox.AddComponent<BaseMobDeath>());
+        BaseMobScript mob = Scene.Wire(prefab.AddComponent<BaseMobScript>());
+        mob.maxHealth = mob.survHealth = 10;
+        mob.moveSpeed = 4;
+        AddPool(prefab, 6);
+        return prefab;
+    }
+
+    // XMan as his level holds him: guns with line renderers, a move point, a hit box, his bar, the dialogue box and
+    // a spawner to clean up.
+    static XManFSM XMan()
+    {
+        XManFSM x = Scene.Make<XManFSM>("XMan");
+        x.maxHealth = 300;
+        x.moveSpeed = 5;
+        x.attackSpeed = 1;
+        x.idleTimer = 0.5f;
+        x.shootBullets = x.shootLasers = true;
+        x.laserLength = 50;
+        x.laserDamage = 2;
+        x.laserWidth = 0.5f;
+        x.bullet = Prefab("Xman Bullet");
+        x.bullet.layer = 2;
+        x.bullet.AddComponent<Rigidbody>().useGravity = false;
+        x.bullet.AddComponent<SphereCollider>().isTrigger = true;
+        x.bullet.AddComponent<XManShoot>().bulletDamage = 10;
+        AddPool(x.bullet, 6);
+        GameObject gun = Scene.Object("Gun", "Untagged", x.transform);
+        gun.transform.localPosition = new Vector3(0, 0, 1);
+        gun.AddComponent<LineRenderer>().enabled = false;
+        x.shootPos = new[] { gun };
+        x.movePoints = new[] { Scene.Object("MovePoint") };
+        x.movePoints[0].transform.position = new Vector3(0, 0, -20);
+        x.deathExplosion = Prefab("XManExplosion");
+        x.DialogueBox = Scene.Object("DialogueBox");
+        x.DialogueBox.AddComponent<BoxCollider>().enabled = false;
+        x.Spawners.Add(Scene.Object("Spawner"));
+        GameObject hitbox = Scene.Object("Hitbox", "Untagged", x.transform);
+        hitbox.AddComponent<BoxCollider>();
+        hitbox.AddComponent<xManHitBox>();
+        XManHPManager hp = Scene.Wire(x.gameObject.AddComponent<XManHPManager>());
+        hp.healthBar = Bar(hp.hpbar.transform, 3);
+        Tracker.bossesDefeated = true;
+        Tracker.bossesTotalNumber = 1;
+        return x;
+    }
+
+    [Fact]
+    public void XManMovesShootsLasersAndDiesOnce()
+    {
+        XManFSM x = null;
+        Player player = Level(5, () => { BulletPool(); x = XMan(); });
+        player.transform.position = new Vector3(0, 0, 10);
+        player.shield = 0;
+        float health = player.currentHealth;
+        XManHPManager hp = x.GetComponent<XManHPManager>();
+        LineRenderer beam = x.shootPos[0].GetComponent<LineRenderer>();
+        Engine.Run(0.4f);
+        Assert.Equal(Vector3.zero, x.transform.position);
+        Assert.Equal(0, Active("Xman Bullet(Clone)"));
+        // Moves, then shoots: a pooled bullet from the gun and the laser, which hits the player while it lasts.
+        Engine.Run(0.2f);
+        Assert.True(x.transform.position.z < 0);
+        GameObject shot = Object.FindObjectsOfType<XManShoot>().Single().gameObject;
+        Assert.True(shot.GetComponent<Rigidbody>().velocity.z > 0);
+        Assert.True(beam.enabled);
+        Assert.Equal(player.transform.position.z - 0.5f, beam.GetPosition(1).z, 3);
+        Assert.True(player.currentHealth < health);
+        Engine.Run(0.3f);
+        Assert.False(beam.enabled);
+        health = player.currentHealth;
+        Engine.TriggerEnter(shot, player.gameObject);
+        Assert.True(player.currentHealth < health);
+        Assert.False(shot.activeSelf);
+        // Player bullets hurt him; the bar shows it in 125-point segments.
+        Assert.True(hp.hpbar.activeSelf);
+        GameObject hitbox = x.transform.Find("Hitbox").gameObject;
+        Engine.CollisionEnter(hitbox, Fire(player, 100));
+        Engine.Frame();
+        Assert.Equal(200, x.currentHealth);
+        Assert.Equal(2, hp.healthBar.Count);
+        Assert.Equal(0.6f, hp.healthBar[1].fillAmount, 3);
+        // Death: counted once, the dialogue box opens, spawners stop, one explosion, gone.
+        Engine.CollisionEnter(hitbox, Fire(player, 200));
+        Engine.CollisionEnter(hitbox, Fire(player, 200));
+        Engine.Frames(3);
+        Assert.Equal("1", Tracker.bossCount.text);
+        Assert.True(x.DialogueBox.GetComponent<BoxCollider>().enabled);
+        Assert.False(x.Spawners[0].activeSelf);
+        Engine.Run(0.6f);
+        Assert.True(x == null);
+        Assert.Equal(1, Active("XManExplosion(Clone)"));
+        Assert.Equal(1, Tracker.bossesCurrent);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // The Copier as its level holds it: animator, renderer and materials, six crate drop points, the crate prefab
+    // (a ContainerSpawner sending pooled mobs), its bar; a falling floor tile.
+    static CopierFSM Copier()
+    {
+        CopierFSM c = Scene.Make<CopierFSM>("Copier", "Copier");
+        c.gameObject.AddComponent<Rigidbody>().useGravity = false;
+        c.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+        c.gameObject.AddComponent<CopierHitBoxScript>();
+        c.maxHealth = 2000;
+        c.idleTimer = 1;
+        c.spawnDelay = 0.4f;
+        c.spawnToIdleCountDown = 0.3f;
+        c.chaseTimer = 1;
+        c.enrageTimer = 1;
+        c.chargeWindUpTime = 0.5f;
+        c.timeInCharge = 0.5f;
+        c.chargeCooldown = 0.5f;
+        c.chargeSpeed = 10;
+        c.collisionDamage = 20;
+        c.chargeHitForce = 10;
+        c.CopierMat = new[] { new Material((Shader)null) { name = "Enraged" }, new Material((Shader)null) { name = "Calm" } };
+        c.deathExplosion = Prefab("CopierExplosion");
+        Scene.Wire(c);
+        c.spawnPoints = Enumerable.Range(0, 6).Select(i => Scene.Object("Drop" + i, "Untagged", c.transform)).ToArray();
+        for (int i = 0; i < 6; i++) c.spawnPoints[i].transform.position = new Vector3(10 * i, 0, 30);
+        c.copierPosToSpawnTo = new[] { Scene.Object("Home").transform };
+        c.copierPosToSpawnTo[0].position = new Vector3(0, 0, 40);
+        ContainerSpawner crate = Prefab("Crate").AddComponent<ContainerSpawner>();
+        crate.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+        crate.maxHealth = 100;
+        crate.timeBetweenSpawns = 5;
+        crate.spawnParticleLifetime = 0.5f;
+        crate.enemies = new[] { Mob("Shell") };
+        crate.spawnParticleEffect = Prefab("SpawnFX");
+        crate.deathVFX = Prefab("CrateFX");
+        AddPool(crate.spawnParticleEffect, 6);
+        AddPool(crate.deathVFX, 3);
+        Scene.Wire(crate);
+        crate.spawnPos = new[] { Scene.Object("Spawn1", "Untagged", crate.transform), Scene.Object("Spawn2", "Untagged", crate.transform) };
+        c.crate = crate.gameObject;
+        XCopierManager hp = Scene.Wire(c.gameObject.AddComponent<XCopierManager>());
+        hp.healthBar = Bar(hp.hpbar.transform, 2);
+        Tracker.bossesDefeated = true;
+        Tracker.bossesTotalNumber = 1;
+        GameObject tile = Scene.Object("Tile");
+        tile.transform.position = new Vector3(0, 0, 20);
+        GameObject slab = Scene.Object("Slab", "Untagged", tile.transform);
+        slab.AddComponent<Rigidbody>().isKinematic = true;
+        Scene.Object("FallOff", "Untagged", tile.transform).AddComponent<BoxCollider>().enabled = false;
+        tile.AddComponent<BoxCollider>().isTrigger = true;
+        tile.AddComponent<CopierTile>();
+        return c;
+    }
+
+    // Something with a collider and a tag, touching what it is sent to.
+    static GameObject Touching(string tag)
+    {
+        GameObject go = Scene.Object(tag, tag);
+        go.AddComponent<BoxCollider>();
+        return go;
+    }
+
+    static bool Posted(string name) { return AkSoundEngine.Posted.Any(p => p.Event == name); }
+
+    [Fact]
+    public void CopierDropsChasesEnragesAndCharges()
+    {
+        CopierFSM c = null;
+        Player player = Level(16, () => { BulletPool(); c = Copier(); });
+        GameObject tile = GameObject.Find("Tile"), slab = GameObject.Find("Tile/Slab");
+        Assert.True(c.CargoAnim.GetBool("Idle") && Posted("CopierIdle"));
+        // Drop: the Copier hops to three drop points, a crate at each.
+        Assert.True(Engine.RunUntil(() => c.currentState == CopierFSM.State.Chase, 5));
+        ContainerSpawner[] crates = Object.FindObjectsOfType<ContainerSpawner>();
+        Assert.Equal(3, crates.Select(k => k.transform.position).Distinct().Count());
+        Assert.True(Posted("CopierDrop") && Posted("CopierIdleStop"));
+        Assert.Equal(3, c.containerAliveCount);
+        Assert.Equal(new Vector3(0, 0, 40), c.transform.position);
+        // Chase: after the player.
+        Engine.Frames(2);
+        Assert.True(c.CargoAnim.GetBool("Chase") && Posted("CopierChase"));
+        Assert.True(c.GetComponent<Rigidbody>().velocity.z < 0);
+        // Enrage: its look, and a floor tile touched by it falls.
+        Assert.True(Engine.RunUntil(() => c.currentState == CopierFSM.State.Enrage, 2));
+        Engine.Frame();
+        Assert.Same(c.CopierMat[0], c.CopierRenderer.sharedMaterial);
+        Engine.TriggerEnter(tile, Touching("CopierCol"));
+        Engine.Run(0.6f);
+        Assert.True(slab.transform.position.y < 0);
+        Assert.True(tile.transform.Find("FallOff").GetComponent<BoxCollider>().enabled);
+        // Charge: calm look, the tile back in place, a ram forward; with crates alive the next Drop charges again.
+        Assert.True(Engine.RunUntil(() => c.currentState == CopierFSM.State.Charge, 2));
+        Engine.Frame();
+        Assert.Same(c.CopierMat[1], c.CopierRenderer.sharedMaterial);
+        Assert.True(Posted("CopierCharge"));
+        Engine.Frame();
+        Assert.Equal(tile.transform.position, slab.transform.position);
+        Assert.True(Engine.RunUntil(() => c.currentState == CopierFSM.State.Drop, 3));
+        Engine.Frame();
+        Assert.Equal(CopierFSM.State.Charge, c.currentState);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void CopierCratesSendWavesAndDieByShotsOrRam()
+    {
+        CopierFSM c = null;
+        Player player = Level(16, () => { BulletPool(); c = Copier(); });
+        Assert.True(Engine.RunUntil(() => c.currentState == CopierFSM.State.Chase, 5));
+        ContainerSpawner[] crates = Object.FindObjectsOfType<ContainerSpawner>();
+        // Each crate sends a wave of pooled mobs, one per spawn point.
+        Engine.Run(0.5f);
+        Assert.Equal(6, Active("Shell(Clone)"));
+        // Shots wear a crate down (its bar shows it) until it dies; the Copier's front crushes one at once.
+        Engine.TriggerEnter(crates[0].gameObject, Fire(player, 40));
+        Engine.Frame();
+        Assert.Equal(0.6f, crates[0].HealthImage.fillAmount, 3);
+        Engine.TriggerEnter(crates[0].gameObject, Fire(player, 60));
+        Engine.Frames(2);
+        Assert.True(crates[0] == null);
+        Assert.Equal(2, c.containerAliveCount);
+        Engine.TriggerEnter(crates[1].gameObject, Touching("CopierFront"));
+        Engine.TriggerEnter(crates[2].gameObject, Touching("CopierFront"));
+        Engine.Frame();
+        Assert.Equal(0, c.containerAliveCount);
+        Assert.Equal(3, Active("CrateFX(Clone)"));
+        // With no crate left, the next Drop drops three new ones.
+        Assert.True(Engine.RunUntil(() => Object.FindObjectsOfType<ContainerSpawner>().Length == 3, 10));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void CopierRamHurtsThePlayerAndItDiesOnce()
+    {
+        CopierFSM c = null;
+        Player player = Level(16, () => { BulletPool(); c = Copier(); });
+        player.shield = 0;
+        float health = player.currentHealth;
+        c.transform.position = new Vector3(0, 0, 5);
+        Engine.TriggerEnter(c.gameObject, player.gameObject);
+        Assert.True(player.currentHealth < health);
+        Assert.True(player.MyRb.velocity.z < 0);
+        XCopierManager hp = c.GetComponent<XCopierManager>();
+        Engine.TriggerEnter(c.gameObject, Fire(player, 500));
+        Engine.Frame();
+        Assert.Equal(1500, c.currentHealth);
+        Assert.Equal(0.5f, hp.healthBar[1].fillAmount, 3);
+        Engine.TriggerEnter(c.gameObject, Fire(player, 1500));
+        Engine.Run(1);
+        Assert.True(c == null);
+        Assert.Equal(1, Active("CopierExplosion(Clone)"));
+        Assert.Equal("1", Tracker.bossCount.text);
+        Assert.Single(AkSoundEngine.Posted, p => p.Event == "Play_OBJSound");
         Assert.Empty(Engine.Exceptions);
     }
 
