@@ -82,8 +82,8 @@ public class DataWallFSM : MonoBehaviour
         internalRight_Timer = vfxBullets[1].main.startLifetime.constant + vfxBullets[1].main.duration;
         internalLeft_Timer = vfxBullets[2].main.startLifetime.constant + vfxBullets[2].main.duration;
 
-        internalInwardTimer = vfxBullets[3].main.startLifetime.constant + vfxBullets[3].main.duration;
-        internalOutwardTimer = vfxBullets[5].main.startLifetime.constant + vfxBullets[5].main.duration;
+        internalOutwardTimer = vfxBullets[3].main.startLifetime.constant + vfxBullets[3].main.duration;
+        internalInwardTimer = vfxBullets[5].main.startLifetime.constant + vfxBullets[5].main.duration;
 
         internalIdleTimer = idleTimer;
 

@@ -109,6 +109,7 @@ public class HardDriveFSM : MonoBehaviour
 
         VScript = SpinOrbit.GetComponent<VortexialOrbital>();
         currentHealth = maxHealth;
+        currentState = startState;
     }
 
     // Update is called once per frame
@@ -435,12 +436,11 @@ public class HardDriveFSM : MonoBehaviour
 
         if(Laserspawn && LaserTimer <= 0) //once the laser countdown runs out...
         {
-            // This loop indexes ShotgunAreas with LaserAreas indices, so ShotgunAreas needs at
-            // least as many entries as LaserAreas.
+            // The shotgun areas still open are closed here too.
+            for (int i = 0; i < ShotgunAreas.Length; i++) ShotgunAreas[i].SetActive(false);
             for (int i = 0; i < LaserAreas.Length; i++) //despawn in x amount of laser areas
             {
                 LaserAreas[i].SetActive(false);
-                ShotgunAreas[i].SetActive(false);
             
                     currentState = State.Spread; //change state to spread
                     LaserTimer = internalLaserTimer; //reset the laser timer for next attack cycle

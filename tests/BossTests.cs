@@ -509,6 +509,209 @@ public class BossTests : GameTest
         Assert.Empty(Engine.Exceptions);
     }
 
+    static GameObject[] Areas(string name, int count, bool laser)
+    {
+        return Enumerable.Range(0, count).Select(i =>
+        {
+            GameObject area = Scene.Object(name + i);
+            if (laser) area.AddComponent<MeshCollider>(); else area.AddComponent<BoxCollider>();
+            HardDriveSnap snap = area.AddComponent<HardDriveSnap>();
+            snap.isLaser = laser;
+            snap.isLethalZonesAttack = !laser;
+            snap.deathTimer = 2;
+            snap.InstantDamage = 25;
+            area.SetActive(false);
+            return area;
+        }).ToArray();
+    }
+
+    // HardDrive as its level holds it: its attack areas, spin vortex, centre, barriers, hit box and bar.
+    static HardDriveFSM HardDrive()
+    {
+        HardDriveFSM h = Scene.Make<HardDriveFSM>("HardDrive");
+        h.maxHealth = 6000;
+        h.SpinTimer = h.LaserTimer = 2;
+        h.ShotgunTimer = 4;
+        h.SpreadTimer = h.CenterTimer = 1;
+        h.BarrierTimer = 4;
+        h.OuterTimer = 7;
+        h.startState = HardDriveFSM.State.Shotgun;
+        h.ShotgunAreas = Areas("Shotgun", 3, false);
+        h.LaserAreas = Areas("Laser", 6, true);
+        h.SpreadAreas = Areas("Spread", 4, false);
+        Scene.Wire(h).SpinOrbit.AddComponent<VortexialOrbital>();
+        h.SpinOrbit.SetActive(false);
+        Scene.Object("Hitbox", "Untagged", h.transform).AddComponent<BoxCollider>().gameObject.AddComponent<HardDriveHitBox>();
+        HardDriveManager hp = Scene.Wire(h.gameObject.AddComponent<HardDriveManager>());
+        hp.healthBar = Bar(hp.hpbar.transform, 3);
+        Tracker.bossesDefeated = true;
+        return h;
+    }
+
+    [Fact]
+    public void HardDriveRunsItsCycleFromItsStartState()
+    {
+        HardDriveFSM h = null;
+        Level(19, () => { BulletPool(); h = HardDrive(); });
+        Assert.True(Posted("HardDrive1"));
+        Assert.False(h.SpinOrbit.activeSelf);
+        Assert.InRange(h.ShotgunAreas.Count(a => a.activeSelf), 1, 3);
+        Engine.Run(3.1f);
+        Assert.DoesNotContain(h.ShotgunAreas, a => a.activeSelf);
+        Assert.True(Engine.RunUntil(() => Posted("HardDrive3"), 1));
+        Engine.Frame();
+        Assert.Contains(h.LaserAreas, a => a.activeSelf);
+        Assert.True(Engine.RunUntil(() => Posted("HardDrive4"), 3));
+        Assert.DoesNotContain(h.LaserAreas, a => a.activeSelf);
+        Assert.True(Engine.RunUntil(() => Posted("HardDrive2"), 2));
+        Assert.Equal(1.62f, h.damagingCenter.transform.position.y, 3);
+        Assert.True(Engine.RunUntil(() => h.SpinOrbit.activeSelf, 2));
+        Assert.DoesNotContain(h.SpreadAreas, a => a.activeSelf);
+        Assert.Equal(-0.5f, h.damagingCenter.transform.position.y, 3);
+        Assert.Equal(0.6f, h.SpinOrbit.GetComponent<VortexialOrbital>().speed, 3);
+        Assert.True(Engine.RunUntil(() => Posted("HardDrive1") && !h.SpinOrbit.activeSelf, 3));
+        Assert.True(Posted("HardDrive6") && Posted("HardDrive5"));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void HardDriveHurtsTakesShotsOnItsBarAndDies()
+    {
+        HardDriveFSM h = null;
+        Player player = Level(19, () => { BulletPool(); h = HardDrive(); });
+        player.shield = 0;
+        float health = player.currentHealth;
+        // A shotgun area is live for the last 0.95 s of its cycle.
+        GameObject area = h.ShotgunAreas.First(a => a.activeSelf);
+        Assert.False(area.GetComponent<BoxCollider>().enabled);
+        Engine.Run(1.1f);
+        Assert.True(area.GetComponent<BoxCollider>().enabled);
+        Engine.TriggerEnter(area, player.gameObject);
+        Assert.Equal(health - 25, player.currentHealth);
+        var anim = h.gameObject.AddComponent<Animator>();
+        ScriptableObject.CreateInstance<BehaviorAnimHardDrive>().OnStateMachineEnter(anim, 0);
+        Assert.InRange(anim.GetInteger("IdleAnimID"), 0, 2);
+        HardDriveManager hp = h.GetComponent<HardDriveManager>();
+        GameObject hitbox = h.transform.Find("Hitbox").gameObject;
+        Engine.CollisionEnter(hitbox, Fire(player, 5400));
+        Engine.Frame();
+        Assert.Single(hp.healthBar);
+        Assert.Equal(0.3f, hp.healthBar[0].fillAmount, 3);
+        // Below a fifth its spin stays on through the cycle, faster.
+        Assert.True(Engine.RunUntil(() => h.SpinOrbit.activeSelf, 10));
+        Assert.Equal(0.825f, h.SpinOrbit.GetComponent<VortexialOrbital>().speed, 3);
+        Assert.True(Engine.RunUntil(() => Posted("HardDrive1"), 3));
+        Assert.True(h.SpinOrbit.activeSelf);
+        Engine.CollisionEnter(hitbox, Fire(player, 600));
+        Engine.Frames(2);
+        Assert.True(h == null);
+        Assert.Equal("1", Tracker.bossCount.text);
+        Assert.True(Posted("Play_OBJSound"));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // The DataWall as its level holds it: seven firing positions, the bullet particle systems that time them, hit box, bar.
+    static DataWallFSM DataWall()
+    {
+        DataWallFSM d = Scene.Make<DataWallFSM>("DataWall");
+        d.health = 7500;
+        d.idleTimer = 0.5f;
+        d.firingPositions = Enumerable.Range(0, 7).Select(i => Scene.Object("Fire" + i, "Untagged", d.transform)).ToArray();
+        d.vfxBullets = new[] { 2f, 1, 1, 1, 0, 3 }.Select((length, i) =>
+        {
+            ParticleSystem ps = Scene.Make<ParticleSystem>("Bullets" + i);
+            ParticleSystem.MainModule main = ps.main;
+            main.startLifetime = 0.5f;
+            main.duration = length - 0.5f;
+            return ps;
+        }).ToArray();
+        Scene.Object("Hitbox", "Untagged", d.transform).AddComponent<BoxCollider>().gameObject.AddComponent<DataWallHitBox>();
+        DataWalHPManager hp = Scene.Wire(d.gameObject.AddComponent<DataWalHPManager>());
+        hp.healthBar = Bar(hp.hpbar.transform, 3);
+        Tracker.bossesDefeated = true;
+        return d;
+    }
+
+    [Fact]
+    public void DataWallFiresInTurnTimedByItsParticlesAndDies()
+    {
+        DataWallFSM d = null;
+        Player player = Level(28, () => { BulletPool(); d = DataWall(); });
+        GameObject[] fire = d.firingPositions;
+        string On() { return string.Concat(fire.Select(f => f.activeSelf ? "1" : "0")); }
+        Engine.Run(0.3f);
+        Assert.Equal("0000000", On());
+        Engine.Run(1.2f);
+        Assert.Equal("1000000", On());
+        Engine.Run(1.5f);
+        Assert.Equal("0100000", On());
+        Engine.Run(1);
+        Assert.Equal("0010000", On());
+        Engine.Run(1);
+        Assert.Equal("0001100", On());
+        Engine.Run(1.5f);
+        Assert.Equal("0000011", On());
+        Engine.Run(2.5f);
+        Assert.Equal("1000000", On());
+        DataWalHPManager hp = d.GetComponent<DataWalHPManager>();
+        GameObject hitbox = d.transform.Find("Hitbox").gameObject;
+        Engine.CollisionEnter(hitbox, Fire(player, 1250));
+        Engine.Frame();
+        Assert.Equal(0.5f, hp.healthBar[2].fillAmount, 3);
+        Engine.CollisionEnter(hitbox, Fire(player, 6250));
+        Engine.Frames(2);
+        Assert.True(d == null);
+        Assert.Equal("1", Tracker.bossCount.text);
+        Assert.True(Posted("Play_OBJSound"));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void WallsBreakAndCountAndFirewallBlocksFallToShots()
+    {
+        WallDestroyScript wall = null;
+        WallBlockDeath firewall = null;
+        Player player = Level(2, () =>
+        {
+            BulletPool();
+            Tracker.wallsDecimated = true;
+            Tracker.wallsTotalNumber = 1;
+            wall = Scene.Wire(Scene.Make<WallDestroyScript>("Wall"));
+            wall.gameObject.AddComponent<BoxCollider>();
+            wall.maxHealth = 50;
+            wall.tiles.Add(Scene.Object("Debris"));
+            firewall = Scene.Make<WallBlockDeath>("Firewall");
+            for (int i = 0; i < 3; i++)
+            {
+                WallBlockScript block = Scene.Wire(Scene.Make<WallBlockScript>("Block" + i, "Untagged", firewall.transform));
+                block.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+                block.transform.position = new Vector3(0, 0, 10 + i);
+                firewall.firewallBalls.Add(block.gameObject);
+            }
+        });
+        Assert.False(wall.tiles[0].activeSelf);
+        Engine.CollisionEnter(wall.gameObject, Fire(player, 30));
+        Assert.Equal(20, wall.maxHealth);
+        Assert.Equal("30", wall.textmesh.text);
+        Engine.CollisionEnter(wall.gameObject, Fire(player, 30));
+        Engine.Frames(2);
+        Assert.True(wall == null);
+        Assert.True(GameObject.Find("Debris").activeSelf);
+        Assert.Equal("1", Tracker.wallCount.text);
+        Assert.True(Posted("Play_OBJSound"));
+        // The firewall's blocks keep in the player's way; a shot removes the block it hits.
+        player.transform.position = new Vector3(5, 2, 0);
+        Engine.Frames(5);
+        GameObject hit = firewall.firewallBalls[1];
+        Assert.Equal(new Vector3(5, 2, 11), hit.transform.position);
+        Engine.TriggerEnter(hit, Fire(player, 10));
+        Engine.Frame();
+        Assert.True(hit == null);
+        Assert.Equal(2, firewall.firewallBalls.Count);
+        Assert.All(firewall.firewallBalls, b => Assert.True(b != null));
+        Assert.Empty(Engine.Exceptions);
+    }
+
     [Fact]
     public void BossZoneMovesTheCameraToTheBossView()
     {
