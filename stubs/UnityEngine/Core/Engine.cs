@@ -120,7 +120,7 @@ namespace StandIn
             return true;
         }
 
-        // Collision and trigger messages, as the physics engine sends them to both objects.
+        // Collision and trigger messages, as the physics engine sends them to both objects (each needs an enabled collider).
         public static void TriggerEnter(GameObject a, GameObject b) { Touch(a, b, "OnTriggerEnter"); }
         public static void TriggerStay(GameObject a, GameObject b) { Touch(a, b, "OnTriggerStay"); }
         public static void TriggerExit(GameObject a, GameObject b) { Touch(a, b, "OnTriggerExit"); }
@@ -129,9 +129,15 @@ namespace StandIn
         public static void CollisionExit(GameObject a, GameObject b) { Touch(a, b, "OnCollisionExit"); }
         static void Touch(GameObject a, GameObject b, string message)
         {
+            if (!Touchable(a) || !Touchable(b)) return;
             bool collision = message.StartsWith("OnCollision");
             Deliver(a, b, message, collision);
             Deliver(b, a, message, collision);
+        }
+        // Only an object with an enabled collider takes part in a contact.
+        static bool Touchable(GameObject go)
+        {
+            return go != null && go.GetComponents<Collider>().Any(c => c.enabled);
         }
         static void Deliver(GameObject self, GameObject other, string message, bool collision)
         {
