@@ -187,12 +187,12 @@ public class BossTests : GameTest
         HitRing(tom, player, 1, 1000);
         Engine.Run(1);
         HitRing(tom, player, 0, 1000);
-        Engine.Run(0.5f);
-        Assert.False(tom.EndCredits.activeSelf);
+        Engine.Frame();
+        Assert.Equal(4, Active("DeathExplosion(Clone)"));
         Engine.Run(2);
         HitRing(tom, player, 0, 1000);
-        Engine.Run(4);
-        Assert.True(tom.EndCredits.activeSelf);
+        Engine.Frame();
+        Assert.Equal(5, Active("DeathExplosion(Clone)"));
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -313,18 +313,12 @@ public class BossTests : GameTest
         Assert.Empty(Engine.Exceptions);
     }
 
-    // A pooled mob as the enemy prefabs hold it.
+    // A pooled mob, as the enemy prefabs hold it.
     static GameObject Mob(string name)
     {
         GameObject prefab = Prefab(name, "Tier1");
-        Add<BoxCollider>(prefab);
         Add<UnityEngine.AI.NavMeshAgent>(prefab);
-        Scene.Object("Model", "Model", prefab.transform);
-        GameObject hurtbox = Child("Hurtbox", prefab.transform);
-        Add<SphereCollider>(hurtbox).isTrigger = true;
-        Scene.Wire(Add<BaseMobDeath>(hurtbox));
-        BaseMobScript mob = Scene.Wire(Add<BaseMobScript>(prefab));
-        mob.maxHealth = mob.survHealth = 10;
+        Scene.Wire(Add<BaseMobScript>(prefab)).maxHealth = 10;
         AddPool(prefab, 6);
         return prefab;
     }
@@ -525,7 +519,7 @@ public class BossTests : GameTest
         // Below a fifth its spin runs faster and stays on through the cycle.
         Assert.True(Engine.RunUntil(() => h.SpinOrbit.activeSelf, 10));
         Assert.Equal(0.825f, h.SpinOrbit.GetComponent<VortexialOrbital>().speed, 3);
-        Assert.True(Engine.RunUntil(() => Posted("HardDrive1"), 3));
+        Assert.True(Engine.RunUntil(() => h.ShotgunAreas.Any(a => a.activeSelf), 3));
         Assert.True(h.SpinOrbit.activeSelf);
         Engine.CollisionEnter(hitbox, Fire(player, 600));
         Engine.Frames(2);
