@@ -136,7 +136,7 @@ public class BossTests : GameTest
         Assert.True(tom.EndCredits.activeSelf);
         Assert.True(save.levelsDone[24]);
         Assert.Equal(beaten + 1, data.returnFile().levelsBeaten);
-        Assert.Contains("Achievement_06", SteamUserStats.Achievements);
+        Assert.Superset(new HashSet<string> { "Achievement_06", "Achievement_18", "Achievement_20" }, SteamUserStats.Achievements);
         Assert.True(Engine.RunUntil(() => SceneManager.GetActiveScene().buildIndex == 1, 6));
         Assert.Equal(1f, Time.timeScale);
         Assert.Empty(Engine.Exceptions);
