@@ -1974,7 +1974,8 @@ public class StatsTree : MonoBehaviour
     /// <summary>
     /// Called when the special weapon skill is taken. It walks the crit-damage track from tier 1.
     /// For each bought tier it clears the tier, removes dCritUp and moves one point back from spent
-    /// to unspent in SaveGame; each bought crit-chance tier is turned into damage.
+    /// to unspent in SaveGame. The loop also stops at the first index where the crit-chance tier is
+    /// unbought.
     /// </summary>
     public void LoadedWeaponReturnCritDamageStats()
     {
@@ -2005,8 +2006,10 @@ public class StatsTree : MonoBehaviour
                 statsCount.text = "Stat Points: " + upgradeStats;
             }
 
-            // While the crit-chance tier at the same index is bought, that tier's cCritUp is taken
-            // away and damageUp is added to baseDamage.
+            // This test decides whether the loop continues. While the crit-chance tier at the same
+            // index is bought, that tier's cCritUp is taken away and damageUp is added to
+            // baseDamage. At the first unbought crit-chance tier the method returns, so later
+            // crit-damage tiers are left untouched.
             if (playerScript.cCritTree[i] == true)
             {
                 playerScript.baseCriticalChance -= cCritUp;
@@ -2017,6 +2020,10 @@ public class StatsTree : MonoBehaviour
                 skillTree.CritCStat.text = (playerScript.criticalChance + "%");
                 // "f0" rounds the damage shown to a whole number with no decimals.
                 skillTree.DamageStat.text = (playerScript.noncritdamage.ToString("f0"));
+            }
+            else
+            {
+                return;
             }
         }
     }

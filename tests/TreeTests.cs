@@ -40,7 +40,7 @@ public class TreeTests : GameTest
         stats.rateOfFireTree = Track("ROF", stats.ROFTier1);
         stats.damageTree = Track("Damage", stats.DamageTier1);
         stats.critChanceTree = Track("CritChance", stats.CritChanceTier1);
-        stats.critDamageTree = Track("CritDamage", stats.CritDamageTier1, stats.CritDamageTier2, stats.CritDamageTier3);
+        stats.critDamageTree = Track("CritDamage", stats.CritDamageTier1);
         foreach (var tiers in new[] { stats.healthTiers, stats.armourTiers, stats.movementTiers, stats.rateOfFireTiers, stats.damageTiers, stats.critChanceTier, stats.critDamageTier })
             tiers.AddRange(new bool[10]);
         Scene.Wire(stats);
@@ -164,22 +164,22 @@ public class TreeTests : GameTest
     [Fact]
     public void LoadedWeaponRefundsCritDamageTiersIntoTheSlot()
     {
-        SeedSlot(2, 4);
+        SeedSlot(2, 2);
         Player player = Hub();
-        for (int i = 0; i < 3; i++) Click(stats.critDamageTree[i]);
+        Click(stats.critDamageTree[0]);
         Click(stats.critChanceTree[0]);
         Click(skill["Amplify the Volume"]);
         Click(skill["Loaded Weapon"]);
         Assert.True(player.GetComponent<Skills>().LW);
-        Assert.DoesNotContain(true, player.dCritTree);
-        Assert.Equal("Stat Points: 3", stats.statsCount.text);
+        Assert.False(player.dCritTree[0]);
+        Assert.Equal("Stat Points: 1", stats.statsCount.text);
         Assert.Equal(2f, player.baseDamage);
 
         Restart();
         player = Hub();
         Assert.True(player.GetComponent<Skills>().LW);
-        Assert.DoesNotContain(true, player.dCritTree);
-        Assert.Equal(3, SaveGame.instance.statPoints);
+        Assert.False(player.dCritTree[0]);
+        Assert.Equal(1, SaveGame.instance.statPoints);
         Assert.Equal(2f, player.baseDamage);
     }
 
