@@ -24,11 +24,10 @@ public class EnemyGate : MonoBehaviour
         {
             for (int i = 0; i < enemies.Count; i++)
             {
-                // Destroyed Unity objects compare equal to null, so killed enemies show up as null
-                // entries here.
-                if (enemies[i] == null)
+                // Destroyed objects compare equal to null; killed mobs are only deactivated.
+                if (enemies[i] == null || !enemies[i].activeSelf)
                 {
-                    enemies.Remove(enemies[i]);
+                    enemies.RemoveAt(i--);
                 }
             }
             // An empty list removes the gate on the first check, checkTimer seconds after start.

@@ -73,16 +73,12 @@ public class EnemySpawner : MonoBehaviour
             survLevel = FindObjectOfType<LevelManager>();
             isSpawning = false;
             finiteEnemies = false;
-            // deathVFX is cleared in survival, so Death's pool lookup through deathVFX.name has no
-            // prefab to read.
-            deathVFX = null;
+            spawnTrack = FindObjectOfType<ObjTrackerCollision>();
             timeBetweenSpawns = 0;
             numberOfSpawns = 0;
         }
         else
         {
-            // Only set outside survival; Death dereferences it, so it is only usable in story
-            // mode.
             spawnTrack = FindObjectOfType<ObjTrackerCollision>();
         }
 
@@ -417,9 +413,7 @@ public class EnemySpawner : MonoBehaviour
         }
         if (enemyString == "Doom")
         {
-            // The Doom name selects slot 16, yet the Doom branch below still looks for the mob
-            // script on a child.
-            activeSpawn = 16;
+            activeSpawn = 15;
         }
         if (enemyString == "Launcher")
         {

@@ -208,7 +208,7 @@ public class EnterLevel : MonoBehaviour
                     objCount3 = 1;
 
                     lvlObjectives[0].GetComponentInChildren<TextMeshProUGUI>().text = objCount.ToString();
-                    lvlObjectives[3].GetComponentInChildren<TextMeshProUGUI>().text = objCount2.ToString();
+                    lvlObjectives[1].GetComponentInChildren<TextMeshProUGUI>().text = objCount2.ToString();
                     lvlObjectives[5].GetComponentInChildren<TextMeshProUGUI>().text = objCount3.ToString();
 
 
@@ -299,6 +299,7 @@ public class EnterLevel : MonoBehaviour
                 {
                     lvlObjectives[2].SetActive(true);
                     lvlObjectives[3].SetActive(true);
+                    lvlObjectives[5].SetActive(true);
                     objCount = 4;
                     objCount2 = 10;
                     objCount3 = 2;
@@ -306,7 +307,7 @@ public class EnterLevel : MonoBehaviour
 
                     lvlObjectives[2].GetComponentInChildren<TextMeshProUGUI>().text = objCount.ToString();
                     lvlObjectives[3].GetComponentInChildren<TextMeshProUGUI>().text = objCount2.ToString();
-                    lvlObjectives[5].GetComponentInChildren<TextMeshProUGUI>().text = objCount2.ToString();
+                    lvlObjectives[5].GetComponentInChildren<TextMeshProUGUI>().text = objCount3.ToString();
 
 
                 }

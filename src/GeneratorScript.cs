@@ -73,7 +73,7 @@ public class GeneratorScript : MonoBehaviour
             }
         }
         GetComponent<GeneratorScript>().enabled = false;
-        Turnoff.enabled = false;
+        Destroy(Turnoff);
         JsonStatsManager.instance.AddGenerator();
 
 

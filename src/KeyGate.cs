@@ -50,7 +50,7 @@ public class KeyGate : MonoBehaviour
         {
             if (canOpen == true)
             {
-                for (var i = 0; i < thePlayer.keys.Count; i++)
+                for (var i = thePlayer.keys.Count - 1; i >= 0; i--)
                 {
                     thePlayer.keys.RemoveAt(i);
                 }

@@ -52,7 +52,7 @@ public class KeyGateVariant : MonoBehaviour
         // behind.
         if (other.gameObject.tag == "Player" && thePlayer.keys.Count > 2)
         {
-            for (var i = 0; i < thePlayer.keys.Count; i++)
+            for (var i = thePlayer.keys.Count - 1; i >= 0; i--)
             {
                 thePlayer.keys.RemoveAt(i);
             }

@@ -13,6 +13,8 @@ public class SpawnerAggroRange : MonoBehaviour
     {
         // Requires a parent transform. A root object throws here.
         parentObj = transform.parent.gameObject;
+        // Unparented so that the trigger stays active while the parent is off.
+        transform.SetParent(null, true);
     }
 
     void OnTriggerEnter(Collider other)

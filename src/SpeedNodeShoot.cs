@@ -59,12 +59,14 @@ public class SpeedNodeShoot : MonoBehaviour, IPooledObject
             // name.
             obj.SpawnObjectFromPool(sparks.name, gameObject.transform.position, gameObject.transform.rotation, gameObject.transform);
             gameObject.SetActive(false);
+            return;
         }
         if (other.gameObject.CompareTag("Armada"))
         {
             other.GetComponent<ArmadaShip>().ApplyDamage(bulletDamage);
             obj.SpawnObjectFromPool(sparks.name, gameObject.transform.position, gameObject.transform.rotation, gameObject.transform);
             gameObject.SetActive(false);
+            return;
         }
         // Afterburner colliders are ignored; every other untagged hit still ends in sparks and
         // deactivation below.
@@ -72,7 +74,6 @@ public class SpeedNodeShoot : MonoBehaviour, IPooledObject
         {
             return;
         }
-        // Player and Armada hits also reach this line, so they spawn sparks a second time.
         obj.SpawnObjectFromPool(sparks.name, gameObject.transform.position, gameObject.transform.rotation, gameObject.transform);
         gameObject.SetActive(false);
     }

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Trigger that turns on objective rows partway through a level. It sets the tracker's flag and
-/// shows the row's total, but the row is not added to TotalObjectiveCount.
+/// Trigger that turns on objective rows partway through a level. It sets the tracker's flag,
+/// shows the row's total and adds the row to TotalObjectiveCount (bosses are not counted there).
 /// </summary>
 public class TriggerObjective : MonoBehaviour
 {
@@ -43,6 +43,7 @@ public class TriggerObjective : MonoBehaviour
             if (enemy)
             {
                 tracker.enemiesKilled = true;
+                tracker.TotalObjectiveCount++;
                 tracker.enemiesKilledObj.SetActive(true);
                 tracker.enemiesNeeded.text = tracker.enemiesTotalNumber.ToString();
             }
@@ -50,6 +51,7 @@ public class TriggerObjective : MonoBehaviour
             if (generator)
             {
                 tracker.generatorsDestroyed = true;
+                tracker.TotalObjectiveCount++;
                 tracker.generatorsDestroyedObj.SetActive(true);
                 tracker.generatorsNeeded.text = tracker.generatorsTotalNumber.ToString();
             }
@@ -57,6 +59,7 @@ public class TriggerObjective : MonoBehaviour
             if (spawner)
             {
                 tracker.spawnersObliterated = true;
+                tracker.TotalObjectiveCount++;
                 tracker.spawnersObj.SetActive(true);
                 tracker.spawnersNeeded.text = tracker.spawnersTotalNumber.ToString();
             }
@@ -64,6 +67,7 @@ public class TriggerObjective : MonoBehaviour
             if (boombox)
             {
                 tracker.boomboxesBopped = true;
+                tracker.TotalObjectiveCount++;
                 tracker.boomBoxObj.SetActive(true);
                 tracker.boomBoxNeeded.text = tracker.boomBoxTotalNumber.ToString();
             }
@@ -71,6 +75,7 @@ public class TriggerObjective : MonoBehaviour
             if (rooms)
             {
                 tracker.roomsCleared = true;
+                tracker.TotalObjectiveCount++;
                 tracker.roomsClearedObj.SetActive(true);
                 tracker.roomsNeeded.text = tracker.roomsTotalNumber.ToString();
             }
@@ -78,6 +83,7 @@ public class TriggerObjective : MonoBehaviour
             if (walls)
             {
                 tracker.wallsDecimated = true;
+                tracker.TotalObjectiveCount++;
                 tracker.wallsClearedObj.SetActive(true);
                 tracker.wallsNeeded.text = tracker.wallsTotalNumber.ToString();
             }
@@ -85,6 +91,7 @@ public class TriggerObjective : MonoBehaviour
             if (key)
             {
                 tracker.keysCollected = true;
+                tracker.TotalObjectiveCount++;
                 tracker.keysCollectedObj.SetActive(true);
                 tracker.keysNeeded.text = tracker.keyTotalNumber.ToString();
             }
