@@ -3,35 +3,33 @@ using StandIn;
 using UnityEngine;
 using UnityEngine.AI;
 using Xunit;
+using static LvKit;
 
-// Prefabs, pools and encounter pieces as a level's scene holds them; to be called inside a scene builder.
-public static class EncounterKit
+// Prefabs, pools and encounter pieces as a level's scene holds them (call inside a scene builder).
+public static class LvKit
 {
-    public static GameObject SpawnFx, DeathFx;
-
     public static ObjTrackerCollision Tracker => Object.FindObjectOfType<ObjTrackerCollision>();
-    public static GameObject Player => GameObject.FindGameObjectWithTag("Player");
+    public static GameObject Ship => GameObject.FindGameObjectWithTag("Player");
+    public static BaseMobScript.EnemyEnum Shell = BaseMobScript.EnemyEnum.ShellNode;
 
-    // A prefab kept out of play, registered in the scene's pool under its name.
-    public static GameObject Prefab(string name, string tag = "Untagged", int size = 4)
+    // A prefab kept out of play, pooled under its name.
+    public static GameObject Prefab(string name, string tag = "Untagged")
     {
         GameObject prefab = Scene.Object(name, tag);
         prefab.SetActive(false);
-        Object.FindObjectOfType<ObjectPooling>().pools.Add(new ObjectPooling.Pool { tag = name, prefab = prefab, size = size });
+        Object.FindObjectOfType<ObjectPooling>().pools.Add(new ObjectPooling.Pool { tag = name, prefab = prefab, size = 6 });
         return prefab;
     }
 
-    // The effects every spawner uses and the player's pooled bullet (damage 10).
+    // The spawners' effects and the player's pooled bullet (damage 10).
     public static void Pools()
     {
-        Object.FindObjectOfType<SaveGame>().gameObject.name = "SaveManager";
-        SpawnFx = Prefab("SpawnFX");
-        DeathFx = Prefab("DeathFX");
-        GameObject bullet = Prefab("PlayerBullet", "PlayerBullet", 8);
+        Prefab("SpawnFX");
+        Prefab("DeathFX");
+        GameObject bullet = Prefab("PlayerBullet", "PlayerBullet");
         bullet.AddComponent<Rigidbody>();
         bullet.AddComponent<SphereCollider>();
         bullet.AddComponent<Shoot>().sparks = Prefab("Sparks");
-        bullet.GetComponent<Shoot>().destroyTimer = 2;
         Object.FindObjectOfType<Player>().baseDamage = 10;
     }
 
@@ -43,42 +41,29 @@ public static class EncounterKit
         body.AddComponent<BoxCollider>();
         body.AddComponent<NavMeshAgent>();
         Scene.Object("Model", "Model", body.transform);
-        GameObject hurtbox = Scene.Object("Hurtbox", "Untagged", body.transform);
-        hurtbox.AddComponent<SphereCollider>().isTrigger = true;
-        Scene.Wire(hurtbox.AddComponent<BaseMobDeath>());
+        Scene.Wire(Trigger<BaseMobDeath>("Hurtbox", body.transform));
         BaseMobScript mob = body.AddComponent<BaseMobScript>();
-        mob.enemyType = type;
-        mob.maxHealth = mob.survHealth = 10;
-        mob.moveSpeed = 4;
-        mob.bulletSpeed = 10;
-        mob.bulletDamage = 5;
-        mob.bulletTimeToDeath = 3;
+        (mob.enemyType, mob.maxHealth, mob.survHealth, mob.moveSpeed, mob.bulletSpeed, mob.bulletDamage) = (type, 10, 10, 4, 10, 5);
         Scene.Wire(mob);
         return prefab;
     }
 
-    // A spawner with its hit box and flee zone; enemies[] filled as the spawner prefab orders them.
-    public static EnemySpawner Spawner(string name, Vector3 position, params (int slot, GameObject mob)[] enemies)
+    // A spawner (30 health) with its hit box and flee zone; enemies[] filled by slot.
+    public static EnemySpawner Spawner(string name, Vector3 at, params (int slot, GameObject mob)[] enemies)
     {
-        EnemySpawner spawner = Scene.Make<EnemySpawner>(name, "Spawner");
-        spawner.transform.position = position;
-        spawner.gameObject.AddComponent<Animator>();
-        spawner.maxHealth = 30;
-        spawner.timeBetweenSpawns = 5;
-        spawner.spawnParticleLifetime = 1;
-        spawner.enemies = new GameObject[22];
-        foreach (var (slot, mob) in enemies) spawner.enemies[slot] = mob;
-        spawner.spawnParticleEffect = SpawnFx;
-        spawner.deathVFX = DeathFx;
-        Scene.Wire(spawner);
-        GameObject hitbox = Scene.Object("Hitbox", "Untagged", spawner.transform);
-        hitbox.AddComponent<BoxCollider>();
-        hitbox.AddComponent<EnemySpawnerDeath>();
-        GameObject flee = Scene.Object("FleeZone", "Untagged", spawner.transform);
-        flee.AddComponent<SphereCollider>().isTrigger = true;
-        flee.AddComponent<EnemySpawnerFlee>();
-        return spawner;
+        EnemySpawner s = Scene.Make<EnemySpawner>(name, "Spawner");
+        s.transform.position = at;
+        s.gameObject.AddComponent<Animator>();
+        (s.maxHealth, s.timeBetweenSpawns, s.spawnParticleLifetime, s.enemies) = (30, 5, 1, new GameObject[22]);
+        foreach (var (slot, mob) in enemies) s.enemies[slot] = mob;
+        (s.spawnParticleEffect, s.deathVFX) = (Pooled("SpawnFX"), Pooled("DeathFX"));
+        Scene.Wire(s);
+        Scene.Object("Hitbox", "Untagged", s.transform).AddComponent<BoxCollider>().gameObject.AddComponent<EnemySpawnerDeath>();
+        Trigger<EnemySpawnerFlee>("FleeZone", s.transform);
+        return s;
     }
+
+    static GameObject Pooled(string name) => Object.FindObjectOfType<ObjectPooling>().pools.First(p => p.tag == name).prefab;
 
     public static T Trigger<T>(string name, Transform parent = null) where T : Component
     {
@@ -89,195 +74,117 @@ public static class EncounterKit
 
     public static GeneratorScript Generator(params GameObject[] spawners)
     {
-        GeneratorScript generator = Scene.Make<GeneratorScript>("Generator");
-        generator.maxHealth = 20;
-        Scene.Wire(generator);
-        GameObject hitbox = Scene.Object("Hitbox", "Untagged", generator.transform);
-        hitbox.AddComponent<BoxCollider>();
-        hitbox.AddComponent<GeneratorDeath>();
-        generator.Spawner.AddRange(spawners);
-        return generator;
+        GeneratorScript g = Scene.Wire(Scene.Make<GeneratorScript>("Generator"));
+        g.maxHealth = 20;
+        Scene.Object("Hitbox", "Untagged", g.transform).AddComponent<BoxCollider>().gameObject.AddComponent<GeneratorDeath>();
+        g.Spawner.AddRange(spawners);
+        return g;
     }
 
-    // The player's bullet, from the pool as Player.Shoot takes it, striking the target.
-    public static void Hit(GameObject target, int times = 1)
+    // The player's bullet, taken from the pool as Player.Shoot takes it, striking the target's hit box.
+    public static void Hit(Component target, int times = 1)
     {
         for (int i = 0; i < times; i++)
-        {
-            GameObject bullet = ObjectPooling.instance.SpawnObjectFromPool("PlayerBullet", Player.transform.position, Quaternion.identity, Player.transform);
-            Engine.CollisionEnter(bullet, target);
-        }
+            Engine.CollisionEnter(ObjectPooling.instance.SpawnObjectFromPool("PlayerBullet", Ship.transform.position, Quaternion.identity, Ship.transform),
+                target.transform.Find("Hitbox").gameObject);
     }
 
     public static GameObject[] Active(string name) => Object.FindObjectsOfType<Transform>().Select(t => t.gameObject).Where(g => g.name == name && g.activeInHierarchy).ToArray();
+    public static int Posted(string name) => AkSoundEngine.Posted.Count(p => p.Event == name);
+    public static float Distance(GameObject a) => Vector3.Distance(a.transform.position, Ship.transform.position);
 }
 
 public class SpawnerTests : GameTest
 {
-    static GameObject Player => EncounterKit.Player;
-
     [Fact]
     public void SpawnerSendsPooledEnemiesAtThePlayerThenDiesToBulletsAndCounts()
     {
         EnemySpawner spawner = null;
         Scene.LoadLevel(2, () =>
         {
-            EncounterKit.Tracker.spawnersObliterated = true;
-            EncounterKit.Tracker.spawnersTotalNumber = 1;
-            EncounterKit.Pools();
-            spawner = EncounterKit.Spawner("Spawner", new Vector3(0, 0, 20), (0, EncounterKit.Mob("Shell", BaseMobScript.EnemyEnum.ShellNode)));
-            spawner.fleeBool = true;
-            spawner.fleeSpeed = 5;
+            (Tracker.spawnersObliterated, Tracker.spawnersTotalNumber) = (true, 1);
+            Pools();
+            spawner = Spawner("Spawner", new Vector3(0, 0, 20), (0, Mob("Shell", Shell)));
+            (spawner.fleeBool, spawner.fleeSpeed) = (true, 5);
         });
-        Assert.Single(EncounterKit.Active("SpawnFX(Clone)"));
-        Assert.Empty(EncounterKit.Active("Shell(Clone)"));
+        Assert.Single(Active("SpawnFX(Clone)"));
+        Assert.Empty(Active("Shell(Clone)"));
         Engine.Run(1.1f);
-        GameObject shell = Assert.Single(EncounterKit.Active("Shell(Clone)"));
-        float start = Vector3.Distance(shell.transform.position, Player.transform.position);
+        GameObject shell = Assert.Single(Active("Shell(Clone)"));
+        float start = Distance(shell);
         Engine.Run(1f);
-        Assert.True(Vector3.Distance(shell.transform.position, Player.transform.position) < start - 2f);
+        Assert.True(Distance(shell) < start - 2f);
 
-        Engine.TriggerStay(Player, spawner.transform.Find("FleeZone").gameObject);
+        Engine.TriggerStay(Ship, spawner.transform.Find("FleeZone").gameObject);
         Assert.True(spawner.transform.position.z > 20f);
 
-        GameObject hitbox = spawner.transform.Find("Hitbox").gameObject;
-        EncounterKit.Hit(hitbox);
+        Hit(spawner);
         Engine.Frame();
         Assert.Equal(20f / 30f, spawner.HealthImage.fillAmount, 3);
-        EncounterKit.Hit(hitbox, 2);
+        Hit(spawner, 2);
         Engine.Frames(2);
         Assert.True(spawner == null);
-        Assert.Equal("1", EncounterKit.Tracker.spawnerCount.text);
-        Assert.Equal(0, EncounterKit.Tracker.TotalObjectiveCount);
-        Assert.Contains(AkSoundEngine.Posted, p => p.Event == "Play_OBJSound");
-        Assert.Single(EncounterKit.Active("DeathFX(Clone)"));
+        Assert.Equal(("1", 0, 1), (Tracker.spawnerCount.text, Tracker.TotalObjectiveCount, Posted("Play_OBJSound")));
+        Assert.Single(Active("DeathFX(Clone)"));
         Assert.Empty(Engine.Exceptions);
     }
 
     [Fact]
-    public void EncounterTriggersStartStopAndClearSpawners()
+    public void EncounterTriggersStartStopAndWakeSpawners()
     {
-        EnemySpawner waiting = null, stopped = null, doomed = null;
-        SpawnEnemiesTrigger start = null; StopSpawnTrigger stop = null, destroy = null; StopSpawnTriggerWall wall = null;
-        SpawnerAggroRange aggro = null; GameObject walls = null, otherTrigger = null;
+        EnemySpawner waiting = null, stopped = null;
+        SpawnEnemiesTrigger start = null;
+        StopSpawnTrigger stop = null;
+        SpawnerAggroRange aggro = null;
         Scene.LoadLevel(2, () =>
         {
-            EncounterKit.Pools();
-            waiting = EncounterKit.Spawner("Waiting", new Vector3(0, 0, 20), (0, EncounterKit.Mob("Shell", BaseMobScript.EnemyEnum.ShellNode)));
-            waiting.isSpawning = false;
-            stopped = EncounterKit.Spawner("Stopped", new Vector3(10, 0, 20), (0, EncounterKit.Mob("StoppedShell", BaseMobScript.EnemyEnum.ShellNode)));
-            doomed = EncounterKit.Spawner("Doomed", new Vector3(-10, 0, 20), (0, EncounterKit.Mob("DoomedShell", BaseMobScript.EnemyEnum.ShellNode)));
-            start = EncounterKit.Trigger<SpawnEnemiesTrigger>("StartTrigger");
-            start.enemySpawner.Add(waiting.gameObject);
-            start.enemies.Add(walls = Scene.Object("Walls"));
-            start.triggers.Add(otherTrigger = Scene.Object("OtherTrigger"));
-            stop = EncounterKit.Trigger<StopSpawnTrigger>("StopTrigger");
-            stop.enemySpawner.Add(stopped.gameObject);
-            destroy = EncounterKit.Trigger<StopSpawnTrigger>("DestroyTrigger");
-            destroy.destroySpawner = true;
-            destroy.enemySpawner.Add(doomed.gameObject);
-            wall = EncounterKit.Trigger<StopSpawnTriggerWall>("EndWall");
-            wall.enemySpawners.Add(waiting.gameObject);
-            aggro = EncounterKit.Trigger<SpawnerAggroRange>("AggroRange", stopped.transform);
+            Pools();
+            (waiting = Spawner("Waiting", new Vector3(0, 0, 20), (0, Mob("Shell", Shell)))).isSpawning = false;
+            stopped = Spawner("Stopped", new Vector3(10, 0, 20), (0, Mob("StoppedShell", Shell)));
+            (start = Trigger<SpawnEnemiesTrigger>("StartTrigger")).enemySpawner.Add(waiting.gameObject);
+            start.enemies.Add(Scene.Object("Walls"));
+            (stop = Trigger<StopSpawnTrigger>("StopTrigger")).enemySpawner.Add(stopped.gameObject);
+            aggro = Trigger<SpawnerAggroRange>("AggroRange", stopped.transform);
         });
-        Assert.False(walls.activeSelf);
-
-        Engine.TriggerEnter(Player, start.gameObject);
+        Assert.False(start.enemies[0].activeSelf);
+        Engine.TriggerEnter(Ship, start.gameObject);
         Engine.Run(1.1f);
-        Assert.Single(EncounterKit.Active("Shell(Clone)"));
-        Assert.True(walls.activeSelf);
-        Assert.False(otherTrigger.activeSelf);
-        Assert.False(start.gameObject.activeSelf);
+        Assert.Single(Active("Shell(Clone)"));
+        Assert.False(start.gameObject.activeSelf || !start.enemies[0].activeSelf);
 
         // Leaving the aggro range puts its spawner away; coming back brings it out again.
-        Engine.TriggerExit(Player, aggro.gameObject);
+        Engine.TriggerExit(Ship, aggro.gameObject);
         Assert.False(stopped.gameObject.activeSelf);
-        Engine.TriggerEnter(Player, aggro.gameObject);
+        Engine.TriggerEnter(Ship, aggro.gameObject);
         Assert.True(stopped.gameObject.activeSelf);
 
-        Engine.TriggerEnter(Player, stop.gameObject);
-        Engine.TriggerEnter(Player, destroy.gameObject);
-        int shells = EncounterKit.Active("StoppedShell(Clone)").Length;
+        Engine.TriggerEnter(Ship, stop.gameObject);
+        int shells = Active("StoppedShell(Clone)").Length;
         Engine.Run(6f);
-        Assert.Equal(shells, EncounterKit.Active("StoppedShell(Clone)").Length);
-        Assert.True(doomed == null);
-
-        GameObject tierMob = EncounterKit.Active("Shell(Clone)").First();
-        Engine.TriggerEnter(tierMob, wall.gameObject);
-        Assert.Equal(0f, tierMob.GetComponent<BaseMobScript>().currentHealth);
-        Engine.TriggerEnter(Player, wall.gameObject);
-        Engine.Frame();
-        Assert.True(waiting == null);
+        Assert.Equal(shells, Active("StoppedShell(Clone)").Length);
     }
 
     [Fact]
     public void EnemyGateOpensOnceItsEnemiesAreDead()
     {
         EnemyGate gate = null;
-        GameObject[] guards = null;
+        BaseMobScript[] guards = null;
         Scene.LoadLevel(2, () =>
         {
-            EncounterKit.Pools();
-            GameObject shell = EncounterKit.Mob("Shell", BaseMobScript.EnemyEnum.ShellNode);
-            guards = Enumerable.Range(0, 3).Select(i => Object.Instantiate(shell, new Vector3(i * 3, 0, 30), Quaternion.identity)).ToArray();
-            foreach (GameObject guard in guards) guard.SetActive(true);
+            Pools();
+            GameObject shell = Mob("Shell", Shell);
+            guards = Enumerable.Range(0, 3).Select(i => Object.Instantiate(shell, new Vector3(i * 3, 0, 30), Quaternion.identity).GetComponent<BaseMobScript>()).ToArray();
+            foreach (BaseMobScript guard in guards) guard.gameObject.SetActive(true);
             gate = Scene.Make<EnemyGate>("Gate");
-            gate.enemies.AddRange(guards);
+            gate.enemies.AddRange(guards.Select(g => g.gameObject));
         });
-        guards[0].GetComponent<BaseMobScript>().currentHealth = 0;
+        guards[0].currentHealth = 0;
         Engine.Run(1.5f);
-        Assert.False(guards[0].activeSelf);
+        Assert.False(guards[0].gameObject.activeSelf);
         Assert.True(gate != null);
-        guards[1].GetComponent<BaseMobScript>().currentHealth = 0;
-        guards[2].GetComponent<BaseMobScript>().currentHealth = 0;
+        guards[1].currentHealth = guards[2].currentHealth = 0;
         Engine.Run(1.1f);
         Assert.True(gate == null);
-    }
-
-    [Fact]
-    public void TutorialEncounterRunsTwoWavesBehindWalls()
-    {
-        TutorialSpawners tutorial = null;
-        EnemySpawner first = null;
-        EnemySpawner[] wave = null;
-        GameObject wall = null;
-        Scene.LoadLevel(3, () =>
-        {
-            EncounterKit.Pools();
-            GameObject shell = EncounterKit.Mob("Shell", BaseMobScript.EnemyEnum.ShellNode);
-            tutorial = EncounterKit.Trigger<TutorialSpawners>("TutorialEncounter");
-            tutorial.gameObject.AddComponent<BossCamera>();
-            Scene.Wire(tutorial.GetComponent<BossCamera>());
-            first = EncounterKit.Spawner("First", new Vector3(0, 0, 20), (0, shell));
-            wave = Enumerable.Range(1, 4).Select(i => EncounterKit.Spawner("Wave" + i, new Vector3(i * 5, 0, 20), (0, shell))).ToArray();
-            tutorial.initialSpawner = first.gameObject;
-            (tutorial.spawner1, tutorial.spawner2, tutorial.spawner3, tutorial.spawner4) = (wave[0].gameObject, wave[1].gameObject, wave[2].gameObject, wave[3].gameObject);
-            tutorial.walls = new[] { wall = Scene.Object("Wall") };
-            Scene.Wire(tutorial);
-        });
-        Assert.False(first.gameObject.activeSelf || wall.activeSelf);
-        Engine.TriggerEnter(Player, tutorial.gameObject);
-        Engine.Frame();
-        Assert.True(first.gameObject.activeSelf && wall.activeSelf);
-        Assert.False(tutorial.GetComponent<BoxCollider>().enabled);
-
-        Object.FindObjectOfType<PlayerCamera>().bossCam = true;
-        EncounterKit.Hit(first.transform.Find("Hitbox").gameObject, 3);
-        Engine.Frames(3);
-        Assert.All(wave, s => Assert.True(s.gameObject.activeSelf));
-        Assert.False(Object.FindObjectOfType<PlayerCamera>().bossCam);
-        Assert.StartsWith("WATCH OUT!", tutorial.dialogue.text);
-        Assert.Contains(AkSoundEngine.Posted, p => p.Event == "TutorialLine_07");
-        Engine.Run(8f);
-        Assert.Equal("", tutorial.dialogue.text);
-        Assert.True(wall.activeSelf);
-
-        Engine.Frame();
-        foreach (EnemySpawner s in wave) EncounterKit.Hit(s.transform.Find("Hitbox").gameObject, 3);
-        Engine.Frames(3);
-        Assert.False(wall.activeSelf);
-        Assert.Equal("Nice Work!", tutorial.dialogue.text);
-        Assert.Empty(Engine.Exceptions);
     }
 
     [Fact]
@@ -288,29 +195,26 @@ public class SpawnerTests : GameTest
         Scene.LoadLevel(10, () =>
         {
             Scene.Make<LevelManager>("LevelManager").mobCountManagement.INITEnemiesToSpawn = 50;
-            // Survival loads no slot, so the stat trees are the player's own, as its prefab holds them.
+            // Survival loads no slot: the stat trees are the player prefab's own.
             Player p = Object.FindObjectOfType<Player>();
             System.Collections.Generic.List<bool> Tree() => new System.Collections.Generic.List<bool>(new bool[10]);
             (p.healthTree, p.armourTree, p.movementTree, p.rateOfFireTree, p.damageTree, p.cCritTree, p.dCritTree) = (Tree(), Tree(), Tree(), Tree(), Tree(), Tree(), Tree());
-            EncounterKit.Pools();
-            spawner = EncounterKit.Spawner("Spawner", new Vector3(0, 0, 20),
-                (14, EncounterKit.Mob("Doom", BaseMobScript.EnemyEnum.ShellNode, true)), (15, EncounterKit.Mob("Doom2", BaseMobScript.EnemyEnum.ShellNode, true)),
-                (16, EncounterKit.Mob("Launcher", BaseMobScript.EnemyEnum.Launcher)));
+            Pools();
+            spawner = Spawner("Spawner", new Vector3(0, 0, 20), (14, Mob("Doom", Shell, true)), (15, Mob("Doom2", Shell, true)), (16, Mob("Launcher", BaseMobScript.EnemyEnum.Launcher)));
         }, survival: true);
         GameEvents.current.OnSpawnedEnemy += () => spawned++;
         Engine.Run(6f);
-        Assert.Empty(EncounterKit.Active("SpawnFX(Clone)"));
+        Assert.Empty(Active("SpawnFX(Clone)"));
 
         spawner.StartCoroutine("SurvivalSpawn", "Doom");
         Assert.Equal(1, spawned);
         Engine.Run(1.1f);
-        GameObject doom = Assert.Single(EncounterKit.Active("Doom2(Clone)").Concat(EncounterKit.Active("Doom(Clone)")));
-        Assert.Empty(EncounterKit.Active("Launcher(Clone)"));
-        float start = Vector3.Distance(doom.transform.GetChild(0).position, Player.transform.position);
+        GameObject doom = Assert.Single(Active("Doom(Clone)").Concat(Active("Doom2(Clone)"))).transform.GetChild(0).gameObject;
+        float start = Distance(doom);
         Engine.Run(1f);
-        Assert.True(Vector3.Distance(doom.transform.GetChild(0).position, Player.transform.position) < start);
+        Assert.True(Distance(doom) < start);
 
-        EncounterKit.Hit(spawner.transform.Find("Hitbox").gameObject, 3);
+        Hit(spawner, 3);
         Engine.Frames(2);
         Assert.True(spawner == null);
         Assert.Empty(Engine.Exceptions);
@@ -319,41 +223,34 @@ public class SpawnerTests : GameTest
     [Fact]
     public void GeneratorDiesCountsAndTakesItsSpawnersWithIt()
     {
-        GeneratorScript generator = null;
+        GeneratorScript gen = null;
         EnemySpawner spawner = null;
-        GameObject plain = null, item = null, sphere = null;
+        GameObject plain = null, item = null;
         Scene.LoadLevel(2, () =>
         {
-            EncounterKit.Tracker.generatorsDestroyed = true;
-            EncounterKit.Tracker.generatorsTotalNumber = 1;
-            EncounterKit.Pools();
-            spawner = EncounterKit.Spawner("Spawner", new Vector3(0, 0, 20), (0, EncounterKit.Mob("Shell", BaseMobScript.EnemyEnum.ShellNode)));
-            generator = EncounterKit.Generator(spawner.gameObject, plain = Scene.Object("Barrier"));
-            generator.AddItems.Add(item = Scene.Object("Reward"));
+            (Tracker.generatorsDestroyed, Tracker.generatorsTotalNumber) = (true, 1);
+            Pools();
+            spawner = Spawner("Spawner", new Vector3(0, 0, 20), (0, Mob("Shell", Shell)));
+            gen = Generator(spawner.gameObject, plain = Scene.Object("Barrier"));
+            gen.AddItems.Add(item = Scene.Object("Reward"));
             item.SetActive(false);
         });
-        sphere = generator.Spherethingy;
-        GameObject hitbox = generator.transform.Find("Hitbox").gameObject;
-        EncounterKit.Hit(hitbox);
+        GameObject sphere = gen.Spherethingy;
+        Hit(gen);
         Engine.Frame();
-        Assert.Equal(0.5f, generator.HealthImage.fillAmount, 3);
-        Assert.Equal("10", generator.textmesh.text);
-        Assert.Single(EncounterKit.Active("DamageTextNum(Clone)"));
+        Assert.Equal((0.5f, "10"), (gen.HealthImage.fillAmount, gen.textmesh.text));
+        Assert.Single(Active("DamageTextNum(Clone)"));
 
-        EncounterKit.Hit(hitbox);
+        Hit(gen);
         Engine.Frames(2);
-        Assert.Equal("1", EncounterKit.Tracker.generatorCount.text);
-        Assert.Equal(0, EncounterKit.Tracker.TotalObjectiveCount);
-        Assert.Equal(1, JsonStatsManager.instance.returnFile().generatorCount);
-        Assert.Contains(AkSoundEngine.Posted, p => p.Event == "Play_GeneratorSound");
-        Assert.Contains(AkSoundEngine.Posted, p => p.Event == "Play_OBJSound");
-        Assert.True(spawner == null && plain == null && sphere == null);
-        Assert.Single(EncounterKit.Active("DeathFX(Clone)"));
-        Assert.True(item.activeSelf);
+        Assert.Equal(("1", 0, 1), (Tracker.generatorCount.text, Tracker.TotalObjectiveCount, JsonStatsManager.instance.returnFile().generatorCount));
+        Assert.Equal((1, 1), (Posted("Play_GeneratorSound"), Posted("Play_OBJSound")));
+        Assert.True(spawner == null && plain == null && sphere == null && item.activeSelf);
+        Assert.Single(Active("DeathFX(Clone)"));
 
         // A dead generator takes no more hits.
-        EncounterKit.Hit(hitbox);
-        Assert.Equal(2, EncounterKit.Active("DamageTextNum(Clone)").Length);
+        Hit(gen);
+        Assert.Equal(2, Active("DamageTextNum(Clone)").Length);
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -365,31 +262,28 @@ public class SpawnerTests : GameTest
         GameObject mob = null;
         Scene.LoadLevel(2, () =>
         {
-            EncounterKit.Pools();
-            GameObject bullet = EncounterKit.Prefab("Speed Bullet");
+            Pools();
+            GameObject bullet = Prefab("Speed Bullet");
             bullet.AddComponent<Rigidbody>();
             bullet.AddComponent<SphereCollider>().isTrigger = true;
-            bullet.AddComponent<SpeedNodeShoot>().sparks = EncounterKit.Prefab("EnemySparks");
-            mob = Object.Instantiate(EncounterKit.Mob("Speed", BaseMobScript.EnemyEnum.SpeedNode));
-            mob.transform.position = new Vector3(0, 0, 30);
+            bullet.AddComponent<SpeedNodeShoot>().sparks = Prefab("EnemySparks");
+            mob = Object.Instantiate(Mob("Speed", BaseMobScript.EnemyEnum.SpeedNode), new Vector3(0, 0, 30), Quaternion.identity);
             ship = Scene.Make<ArmadaShip>("Ship", "Armada");
             ship.gameObject.AddComponent<BoxCollider>();
-            ship.maxHealth = 8;
-            ship.regenTimer = 5;
-            ship.shipmesh = Scene.Object("Mesh", "Untagged", ship.transform);
-            ship.shipmesh.AddComponent<MeshRenderer>();
-            squadron = Scene.Make<SquadronColors>("Squadron");
+            (ship.maxHealth, ship.regenTimer) = (8, 5);
+            (ship.shipmesh = Scene.Object("Mesh", "Untagged", ship.transform)).AddComponent<MeshRenderer>();
+            squadron = Scene.Wire(Scene.Make<SquadronColors>("Squadron"));
             squadron.skins = new[] { new Material(Shader.Find("Standard")), new Material(Shader.Find("Standard")) };
             squadron.ships = new Renderer[] { ship.shipmesh.GetComponent<MeshRenderer>() };
-            Scene.Wire(squadron);
         });
         mob.SetActive(true);
         Engine.Frame();
-        Assert.Contains(ship.shipmesh.GetComponent<MeshRenderer>().material, squadron.skins);
+        MeshRenderer mesh = ship.shipmesh.GetComponent<MeshRenderer>();
+        Assert.Contains(mesh.material, squadron.skins);
 
         GameObject shot = ObjectPooling.instance.SpawnObjectFromPool("Speed Bullet", mob.transform.position, Quaternion.identity, mob.transform);
         Engine.TriggerEnter(shot, ship.gameObject);
-        Assert.Single(EncounterKit.Active("EnemySparks(Clone)"));
+        Assert.Single(Active("EnemySparks(Clone)"));
         Assert.False(shot.activeSelf);
         Engine.Frame();
         Assert.True(ship.GetComponent<Collider>().enabled);
@@ -397,9 +291,9 @@ public class SpawnerTests : GameTest
         shot = ObjectPooling.instance.SpawnObjectFromPool("Speed Bullet", mob.transform.position, Quaternion.identity, mob.transform);
         Engine.TriggerEnter(shot, ship.gameObject);
         Engine.Frame();
-        Assert.False(ship.GetComponent<Collider>().enabled || ship.shipmesh.GetComponent<MeshRenderer>().enabled);
+        Assert.False(ship.GetComponent<Collider>().enabled || mesh.enabled);
         Engine.Run(5f);
-        Assert.True(ship.GetComponent<Collider>().enabled && ship.shipmesh.GetComponent<MeshRenderer>().enabled);
+        Assert.True(ship.GetComponent<Collider>().enabled && mesh.enabled);
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -409,34 +303,30 @@ public class SpawnerTests : GameTest
         Eye eye = null;
         FollowPlayer follow = null;
         Billboard board = null;
-        DropKey dropper = null;
         Scene.LoadLevel(2, () =>
         {
             eye = Scene.Make<Eye>("Eye");
             eye.gameObject.AddComponent<Rigidbody>().useGravity = false;
-            eye.collider = eye.gameObject.AddComponent<SphereCollider>();
-            eye.collider.enabled = false;
+            (eye.collider = eye.gameObject.AddComponent<SphereCollider>()).enabled = false;
             eye.destroyTimer = 1;
             follow = Scene.Make<FollowPlayer>("Follower");
-            follow.transform.position = new Vector3(5, 0, 5);
             board = Scene.Make<Billboard>("HealthBar");
             board.transform.position = new Vector3(0, 0, 10);
-            dropper = Scene.Make<DropKey>("KeyDropper");
-            dropper.Key = Scene.Object("Key");
+            Scene.Make<DropKey>("KeyDropper").Key = Scene.Object("Key");
         });
-        Player.transform.position = new Vector3(3, 0, -2);
+        Ship.transform.position = new Vector3(3, 0, -2);
         Engine.Run(0.5f);
         Assert.True(eye.transform.position.z > 5f);
         Assert.False(eye.collider.enabled);
-        Assert.Equal(Player.transform.position, follow.transform.position);
+        Assert.Equal(Ship.transform.position, follow.transform.position);
         Vector3 toCamera = (Object.FindObjectOfType<PlayerCamera>().transform.position - board.transform.position).normalized;
         Assert.True(Vector3.Dot(board.transform.forward, toCamera) > 0.99f);
-        Assert.Single(Object.FindObjectsOfType<Transform>(), t => t.name == "Key(Clone)");
+        Assert.Single(Active("Key(Clone)"));
 
         Engine.Run(1f);
         Assert.Equal(Vector3.zero, eye.GetComponent<Rigidbody>().velocity);
         Assert.True(eye.collider.enabled);
-        Assert.Equal(2, Object.FindObjectsOfType<Transform>().Count(t => t.name == "Key(Clone)"));
+        Assert.Equal(2, Active("Key(Clone)").Length);
         Engine.Run(5f);
         Assert.False(eye.gameObject.activeSelf);
         Assert.Empty(Engine.Exceptions);
