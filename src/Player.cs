@@ -338,6 +338,7 @@ public class Player : MonoBehaviour
     public Image bimgEB;
     public Image bimgVZ;
     public Image bimgFl;
+    public Image bimgTT;
     public Image bimgLiS;
     public Animator UIStats;
 
@@ -1125,8 +1126,7 @@ public class Player : MonoBehaviour
         if (skillTree.TT || skillTree.TTT)
         {
             goTT.SetActive(true);
-            // The TT block writes its progress into the Fl fill image.
-            bimgFl.fillAmount = skillTree.attackTTCountDown / (skillTree.baseAttackTTCountDown * (1f - (skillTree.CDRstat + skillTree.passiveCDR)));
+            bimgTT.fillAmount = skillTree.attackTTCountDown / (skillTree.baseAttackTTCountDown * (1f - (skillTree.CDRstat + skillTree.passiveCDR)));
 
             if (skillTree.attackTTCountDown >= 1)
             {
