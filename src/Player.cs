@@ -2235,8 +2235,8 @@ public class Player : MonoBehaviour
                     if (skillTree.insideCG)
                     {
                         // Inside a charge gate the shield takes 80% of the hit (40 damage removes
-                        // 32). This branch does not carry any remainder into health.
-                        shield -= damage - (damage * 0.20f);
+                        // 32), down to 0. This branch does not carry any remainder into health.
+                        shield = Mathf.Max(shield - (damage - (damage * 0.20f)), 0);
                     }
                     else
                     {
