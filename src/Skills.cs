@@ -2928,8 +2928,8 @@ public class Skills : MonoBehaviour
 	}
 	public float DataHackC()
 	{
-		// Records DH usage on every call, even when DH is not equipped.
-		if (SteamAchievements.script.usedPower[4] == false && SaveGame.instance.skillsUsed[45] == false)
+		// Records the first DH use while DH is equipped.
+		if (DH && SteamAchievements.script.usedPower[4] == false && SaveGame.instance.skillsUsed[45] == false)
 		{
 
 			SaveGame.instance.skillsUsed[45] = true;
