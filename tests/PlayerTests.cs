@@ -280,7 +280,7 @@ public class PlayerTests : GameTest
     {
         Own(f =>
         {
-            f.SyRe = f.VR = f.SShi = f.DP = f.JoAT = f.DH = f.SingB = owned;
+            f.SyRe = f.VR = f.SShi = f.DP = f.JoAT = f.DH = f.SingB = f.CP = f.CF = owned;
             for (int i = 0; i < 3; i++) f.rateOfFireTree[i] = owned;
         });
         Player p = Level((pl, s) => { pl.baseArmour = 10f; pl.baseCriticalChance = 5f; });
@@ -288,24 +288,25 @@ public class PlayerTests : GameTest
         Assert.Equal(owned ? 275f : 150f, p.maxHealth); // SyRe 50, VR 50, SShi 25
         Assert.Equal(p.maxHealth, p.currentHealth);
         Assert.Equal(owned ? 36f : 10f, p.armour); // SShi 6, DP 20
-        Assert.Equal(owned ? 5.25f : 4f, p.attackRate, 3); // 3 tiers of 0.15, SingB 20% of base
-        Assert.Equal(owned ? 35f : 10f, p.damage); // SingB 15, JoAT 10
+        Assert.Equal(owned ? 5.85f : 4f, p.attackRate, 3); // 3 tiers of 0.15, SingB 20% and CF 15% of base
+        Assert.Equal(owned ? 36f : 10f, p.damage); // CP 10% of base, SingB 15, JoAT 10
         Assert.Equal(owned ? 65f : 5f, p.criticalChance); // JoAT 10, DH 50
         Assert.Equal(owned ? 1.95f : 1.5f, p.criticalDamage, 3); // JoAT 0.3, DH 0.15
-        foreach (var (skill, index) in new[] { ("JoAT", 44), ("DH", 45), ("SingB", 56) })
+        foreach (var (skill, index) in new[] { ("CP", 25), ("CF", 26), ("JoAT", 44), ("DH", 45), ("SingB", 56) })
         {
             Assert.Equal(owned, SaveGame.instance.skillsUsed[index]);
             Assert.Equal(owned ? 1 : 0, PlayerPrefs.GetInt(skill));
         }
-        Assert.Equal(owned ? 3 : 0, PlayerPrefs.GetInt("SkillCount"));
+        Assert.Equal(owned ? 5 : 0, PlayerPrefs.GetInt("SkillCount"));
         Assert.Empty(Engine.Exceptions);
     }
 
-    // The calls an enemy hit makes (BaseMobDeath): restore, shell shield, protocol, overclock and agility stacks.
+    // The calls an enemy hit or kill makes (BaseMobDeath, BaseMobScript): restore, shell shield, protocol, the stacks, the agility,
+    // regeneration and screen procs.
     [Fact]
     public void EnemyHitProcsAndStacksChangeTheStats()
     {
-        Own(f => f.SyRe = f.DP = f.SShi = f.O = f.AA2 = f.VR = f.PSC = true);
+        Own(f => f.SyRe = f.DP = f.SShi = f.O = f.AA2 = f.VR = f.PSC = f.AU = f.RF = f.AoV = true);
         Player p = Level(); // max health 150 + 50 + 25 + 50, armour 6 + 20 + 20
         Skills s = p.GetComponent<Skills>();
         s.SyRecount = 14f;
@@ -323,15 +324,20 @@ public class PlayerTests : GameTest
         s.DefensiveProtocol();
         Assert.True(s.DPSlow);
         for (int i = 0; i < 4; i++) { s.AddOStack(); s.attackOCountDown = 7f; }
+        for (int i = 0; i < 2; i++) { s.AddStack(); s.attackAUCountDown = 5f; s.AddAoVStack(); s.attackAoVCountDown = 2.5f; }
+        s.AddRFStack();
+        s.attackRFCountDown = s.baseAttackRFCountDown;
         s.AAAttack2();
         Engine.Frames(1);
-        Assert.Equal(4.4f, p.attackRate, 3);
-        Assert.Equal(11.5f, p.movementSpeed, 3);
-        Assert.Equal(60.5f, p.armour, 3);
+        Assert.Equal(5.8f, p.attackRate, 3); // O 4 x 2.5%, RF 35%
+        Assert.Equal(11.5f, p.movementSpeed, 3); // AA2 15%
+        Assert.Equal(65f, p.armour, 3); // AA2 9 + 2% of max health, AU 2 x 2.25
+        Assert.Equal(14.2f, p.damage, 3); // AoV 2 x (2 + 1% of the damage before)
         Engine.Run(7.5f);
         Assert.Equal(4f, p.attackRate);
         Assert.Equal(10f, p.movementSpeed);
         Assert.Equal(46f, p.armour);
+        Assert.Equal(10f, p.damage);
         // after 8 s below full health the regeneration and the screen wait for the next hit, which heals over 2.5 s
         Assert.False(s.VRhealAttack || s.PSChealAttack);
         Engine.Run(0.6f);
@@ -341,11 +347,28 @@ public class PlayerTests : GameTest
         Engine.Run(3f);
         Assert.Equal(133.875f, p.currentHealth, 3);
         Assert.Equal(39.725f, p.shield, 3);
-        foreach (var (skill, index) in new[] { ("SyRe", 0), ("DP", 1), ("SShi", 2), ("AA2", 3), ("VR", 16), ("PSC", 17), ("O", 21) })
+        foreach (var (skill, index) in new[] { ("SyRe", 0), ("DP", 1), ("SShi", 2), ("AA2", 3), ("AU", 5), ("VR", 16), ("PSC", 17), ("O", 21), ("RF", 22), ("AoV", 41) })
         {
             Assert.True(SaveGame.instance.skillsUsed[index]);
             Assert.Equal(1, PlayerPrefs.GetInt(skill));
         }
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // Perfect Durability and Pulse Blast set the base cooldown as they start; Update then sets the reduced one the HUD divides by.
+    [Fact]
+    public void PerfectDurabilityAndPulseBlastKeepTheReducedCooldown()
+    {
+        Own(f => f.PD = f.PB = f.Co = true);
+        Player p = Level();
+        Skills s = p.GetComponent<Skills>();
+        Devices.Perform(Map, "VitalityActive");
+        Devices.Perform(Map, "UtilityActive");
+        Engine.Frames(2);
+        Assert.InRange(s.PerfectDurabilityCooldown, 93.4f, 93.5f); // 110 x 0.85
+        Assert.InRange(s.PulseBlastCooldown, 12.7f, 12.75f); // 15 x 0.85
+        Assert.InRange(p.bimgPD.fillAmount, 0.99f, 1f);
+        Assert.InRange(p.bimgPB.fillAmount, 0.99f, 1f);
         Assert.Empty(Engine.Exceptions);
     }
 
