@@ -21,14 +21,20 @@ public class PlayerTests : GameTest
     }
 
     // A level (build index 2) as its scene holds it: the player's inspector values, a renderer, a top-down camera,
-    // inactive dash objects and a bullet pool for every skin.
+    // inactive dash objects and a bullet pool for every skin. Prefabs sit under an inactive holder: only their clones run.
     Player player;
+    Transform assets;
     Player Level(Action<Player, Skills> setup = null)
     {
         Engine.RegisterScene(2, () =>
         {
             player = Scene.Level();
             Skills s = player.GetComponent<Skills>();
+            // The scene's SteamAchievements holds a slot per skill of each tree (the code reads up to 20, 21 and 20).
+            SteamAchievements steam = GameObject.Find("SteamAchievements").GetComponent<SteamAchievements>();
+            steam.usedVital = new bool[21]; steam.usedUtil = new bool[22]; steam.usedPower = new bool[21];
+            assets = Scene.Object("Assets").transform;
+            assets.gameObject.SetActive(false);
             player.gameObject.AddComponent<MeshRenderer>();
             player.baseMovementSpeed = 10f; player.baseAttackRate = 4f; player.baseDamage = 10f;
             player.baseCriticalDamage = 1.5f; player.deathExplosionWaitTime = 1f;
@@ -43,8 +49,7 @@ public class PlayerTests : GameTest
             cam.position = new Vector3(0, 20, 0);
             cam.rotation = Quaternion.Euler(90, 0, 0);
             var pool = GameObject.Find("ObjectPooling").GetComponent<ObjectPooling>();
-            GameObject sparks = Scene.Object("Sparks");
-            sparks.SetActive(false);
+            GameObject sparks = Scene.Object("Sparks", "Untagged", assets);
             GameObject main = Bullet("Player Bullet", false, sparks), side = Bullet("Player Side Bullet", true, sparks);
             pool.pools.Add(new ObjectPooling.Pool { tag = sparks.name, prefab = sparks, size = 5 });
             pool.pools.Add(new ObjectPooling.Pool { tag = main.name, prefab = main, size = 30 });
@@ -59,14 +64,13 @@ public class PlayerTests : GameTest
 
     static GameObject Bullet(string name, bool side, GameObject sparks)
     {
-        GameObject b = Scene.Object(name, "PlayerBullet");
+        GameObject b = Scene.Object(name, "PlayerBullet", sparks.transform.parent);
         b.AddComponent<Rigidbody>().useGravity = false;
         b.AddComponent<BoxCollider>();
         Shoot shoot = b.AddComponent<Shoot>();
         shoot.destroyTimer = 5f;
         shoot.triBBullets = side;
         shoot.sparks = sparks;
-        b.SetActive(false);
         return b;
     }
 
@@ -423,7 +427,7 @@ public class PlayerTests : GameTest
     public void DashVariantsMakeThePlayerInvincibleAndAddTheirEffect(string variant, int used)
     {
         Own(f => { f.SSD = variant == "SSD"; f.CS = variant == "CS"; f.FA = variant == "FA"; });
-        Player p = Level((pl, s) => s.EmberObj = Scene.Make<EmberDash>("Ember").gameObject);
+        Player p = Level((pl, s) => s.EmberObj = Scene.Make<EmberDash>("Ember", "Untagged", assets).gameObject);
         Skills s = p.GetComponent<Skills>();
         Devices.Perform(Map, "Move", new Vector2(0, 1));
         Engine.Run(0.2f);
@@ -440,7 +444,7 @@ public class PlayerTests : GameTest
             Engine.TriggerEnter(s.RingDashObj, p.gameObject);
             Assert.Equal(v + 2.5f, p.MyRb.velocity.z, 3);
         }
-        Assert.Equal(variant == "FA" ? 1 : 0, AkSoundEngine.Posted.Count(e => e.Event == "Play_Ember" && e.Obj.name == "Ember(Clone)"));
+        Assert.Equal(variant == "FA" ? 1 : 0, Posted("Play_Ember"));
         Engine.Run(0.3f);
         Assert.False(p.isInvincible);
         Assert.False(s.SuperSonic.activeSelf);
@@ -452,7 +456,7 @@ public class PlayerTests : GameTest
     [Fact]
     public void AnAfterburnerTrailPieceGoesAfterTwoSeconds()
     {
-        Player p = Level((pl, s) => s.AfterburnerTrailElement.AddComponent<AfterburnerTrail>());
+        Player p = Level((pl, s) => s.AfterburnerTrailElement = Scene.Make<AfterburnerTrail>("Trail", "Untagged", assets).gameObject);
         GameObject trail = UnityEngine.Object.Instantiate(p.GetComponent<Skills>().AfterburnerTrailElement);
         Engine.Run(1.9f);
         Assert.True(trail != null);
