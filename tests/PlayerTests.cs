@@ -24,11 +24,11 @@ public class PlayerTests : GameTest
     // inactive dash objects and a bullet pool for every skin. Prefabs sit under an inactive holder: only their clones run.
     Player player;
     Transform assets;
-    Player Level(Action<Player, Skills> setup = null)
+    Player Level(Action<Player, Skills> setup = null, bool survival = false)
     {
         Engine.RegisterScene(2, () =>
         {
-            player = Scene.Level();
+            player = Scene.Level(survival);
             Skills s = player.GetComponent<Skills>();
             // The scene's SteamAchievements holds a slot per skill of each tree (the code reads up to 20, 21 and 20).
             SteamAchievements steam = GameObject.Find("SteamAchievements").GetComponent<SteamAchievements>();
@@ -403,21 +403,24 @@ public class PlayerTests : GameTest
         Assert.Empty(Engine.Exceptions);
     }
 
-    // C: 0.25 off, before FS: 0.5 off; otherwise the active reduction (Co 0.15).
+    // C: 0.25 off, before FS: 0.5 off; otherwise the active reduction (Co 0.15); survival: the base, always.
     [Theory]
-    [InlineData(false, false, false, 10f)]
-    [InlineData(true, false, false, 7.5f)]
-    [InlineData(false, true, false, 5f)]
-    [InlineData(true, true, false, 7.5f)]
-    [InlineData(false, false, true, 8.5f)]
-    public void WaveDashCooldownRules(bool c, bool fs, bool co, float cooldown)
+    [InlineData(false, false, false, false, 10f)]
+    [InlineData(true, false, false, false, 7.5f)]
+    [InlineData(false, true, false, false, 5f)]
+    [InlineData(true, true, false, false, 7.5f)]
+    [InlineData(false, false, true, false, 8.5f)]
+    [InlineData(false, true, false, true, 10f)]
+    public void WaveDashCooldownRules(bool c, bool fs, bool co, bool survival, float cooldown)
     {
         Own(f => { f.C = c; f.FS = fs; f.Co = co; });
-        Player p = Level();
+        // survival loads no save: the skills are the scene's
+        Player p = Level((pl, s) => { s.WD = true; s.C = c; s.FS = fs; s.Co = co; }, survival);
         Devices.Perform(Map, "WaveDash");
         Engine.Frames(1);
         Assert.InRange(p.GetComponent<Skills>().waveDashCooldown, cooldown - 0.05f, cooldown);
-        Assert.Equal(fs && !c, SaveGame.instance.skillsUsed[32]);
+        Assert.Equal(fs && !c && !survival, SaveGame.instance.skillsUsed[32]);
+        Assert.Empty(Engine.Exceptions);
     }
 
     [Theory]
