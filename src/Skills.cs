@@ -2649,8 +2649,8 @@ public class Skills : MonoBehaviour
 	{
 		Instantiate(ChargeGateCircle.transform, player.bulletSpawnPoint.transform.position, ChargeGateCircle.transform.rotation);
 		AkSoundEngine.PostEvent("Play_PDACtive", gameObject);
-		// Overwrites the reduced cooldown set in Update with the plain base value, so cooldown
-		// reduction has no effect on PD.
+		// Sets the plain base value; Update sets the reduced cooldown as soon as StartCoroutine
+		// returns, so the reduced one holds.
 		PerfectDurabilityCooldown = basePerfectDurabilityCooldown;
 		yield return new WaitForSeconds(2.5f);
 		if (SteamAchievements.script.usedVital[15] == false && SaveGame.instance.skillsUsed[15] == false)
@@ -2692,7 +2692,7 @@ public class Skills : MonoBehaviour
 	IEnumerator PulseBlastFunction()
 	{
 		Instantiate(PulseBlast.transform, player.bulletSpawnPoint.transform.position, player.transform.rotation);
-		// As with PD, this resets to the unreduced base after Update applied cooldown reduction.
+		// As with PD, Update sets the reduced cooldown right after this.
 		PulseBlastCooldown = basePulseBlastCooldown;
 		AkSoundEngine.PostEvent("Play_BoomBox", gameObject);
 		yield return new WaitForSeconds(0.5f);
