@@ -218,32 +218,36 @@ public class PlayerTests : GameTest
     [Fact]
     public void TheHudShowsHealthAndShieldInSegmentsOf25()
     {
+        Own(f => f.SyRe = true); // max health 200: 8 segments
         HealthUpdate hud = null;
         Player p = Level((pl, s) =>
         {
-            hud = pl.gameObject.AddComponent<HealthUpdate>();
-            Scene.Wire(hud);
-            for (int i = 0; i < 6; i++)
+            // the HUD holds segments for the largest health; it keeps as many as the maximum needs
+            hud = Scene.Wire(pl.gameObject.AddComponent<HealthUpdate>());
+            for (int i = 0; i < 21; i++)
             {
                 hud.healthBar.Add(Scene.Make<Image>("H" + i, "Untagged", pl.transform));
                 hud.shieldBar.Add(Scene.Make<Image>("S" + i, "Untagged", pl.transform));
+                hud.activeHealthSegments.Add(Scene.Make<Image>("F" + i, "Untagged", pl.transform));
             }
         });
+        Engine.Frames(2);
+        Assert.Equal(8, hud.activeHealthSegments.Count);
+        Assert.False(hud.inactiveHealthSegments[0].gameObject.activeSelf);
+        Assert.Equal(8, hud.healthBar.Count);
+        Assert.Equal(1f, hud.healthBar[7].fillAmount);
+        Assert.Equal(160f, hud.HealthBarWidth.rectTransform.sizeDelta.x);
         p.currentHealth = 60f;
         p.shield = 30f;
         Engine.Frames(2);
         Assert.Equal("60", p.playerHealth.text);
-        Assert.Equal("/150", p.playerMaxHealth.text);
+        Assert.Equal("/200", p.playerMaxHealth.text);
         Assert.Equal("30", p.playerShield.text);
+        Assert.Equal(30f, AkSoundEngine.RTPCs["playerHealth"], 3);
         Assert.Equal(3, hud.healthBar.Count);
         Assert.Equal(0.4f, hud.healthBar[2].fillAmount, 3);
         Assert.Equal(2, hud.shieldBar.Count);
         Assert.Equal(0.2f, hud.shieldBar[1].fillAmount, 3);
-        Assert.Equal(120f, hud.HealthBarWidth.rectTransform.sizeDelta.x);
-        p.currentHealth = 150f;
-        Engine.Frames(1);
-        Assert.Equal(6, hud.healthBar.Count);
-        Assert.Equal(1f, hud.healthBar[5].fillAmount);
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -397,6 +401,11 @@ public class PlayerTests : GameTest
         Engine.Frames(2);
         Assert.Equal(1, Posted("Play_WaveDash"));
         Engine.Run(10f);
+        p.lockControls = true;
+        Devices.Perform(Map, "WaveDash");
+        Engine.Frames(2);
+        Assert.Equal(1, Posted("Play_WaveDash"));
+        p.lockControls = false;
         Devices.Perform(Map, "WaveDash");
         Engine.Frames(2);
         Assert.Equal(2, Posted("Play_WaveDash"));
