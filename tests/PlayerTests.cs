@@ -30,9 +30,6 @@ public class PlayerTests : GameTest
         {
             player = Scene.Level(survival);
             Skills s = player.GetComponent<Skills>();
-            // The scene's SteamAchievements holds a slot per skill of each tree (the code reads up to 20, 21 and 20).
-            SteamAchievements steam = GameObject.Find("SteamAchievements").GetComponent<SteamAchievements>();
-            steam.usedVital = new bool[21]; steam.usedUtil = new bool[22]; steam.usedPower = new bool[21];
             assets = Scene.Object("Assets").transform;
             assets.gameObject.SetActive(false);
             player.gameObject.AddComponent<MeshRenderer>();
