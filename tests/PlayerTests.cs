@@ -177,11 +177,12 @@ public class PlayerTests : GameTest
     [Fact]
     public void InsideAChargeGateHitsAreCutAndTheShieldStopsAtZero()
     {
+        // chargeGateCalled is the scene's: no code sets it
         Player p = Level((pl, s) => s.chargeGateCalled = true);
         GameObject gate = Scene.Make<BoxCollider>("Gate", "ChargeGate").gameObject;
         Engine.TriggerEnter(p.gameObject, gate);
         p.shield = 10f;
-        Hit(p);
+        Hit(p); // 80% of 15 into the shield of 10, nothing beyond it
         Assert.Equal(0f, p.shield);
         Assert.Equal(150f, p.currentHealth);
         Hit(p);
