@@ -338,6 +338,7 @@ public class Player : MonoBehaviour
     public Image bimgEB;
     public Image bimgVZ;
     public Image bimgFl;
+    public Image bimgTT;
     public Image bimgLiS;
     public Animator UIStats;
 
@@ -1125,8 +1126,7 @@ public class Player : MonoBehaviour
         if (skillTree.TT || skillTree.TTT)
         {
             goTT.SetActive(true);
-            // The TT block writes its progress into the Fl fill image.
-            bimgFl.fillAmount = skillTree.attackTTCountDown / (skillTree.baseAttackTTCountDown * (1f - (skillTree.CDRstat + skillTree.passiveCDR)));
+            bimgTT.fillAmount = skillTree.attackTTCountDown / (skillTree.baseAttackTTCountDown * (1f - (skillTree.CDRstat + skillTree.passiveCDR)));
 
             if (skillTree.attackTTCountDown >= 1)
             {
@@ -2235,8 +2235,8 @@ public class Player : MonoBehaviour
                     if (skillTree.insideCG)
                     {
                         // Inside a charge gate the shield takes 80% of the hit (40 damage removes
-                        // 32). This branch does not carry any remainder into health.
-                        shield -= damage - (damage * 0.20f);
+                        // 32), down to 0. This branch does not carry any remainder into health.
+                        shield = Mathf.Max(shield - (damage - (damage * 0.20f)), 0);
                     }
                     else
                     {
