@@ -365,9 +365,7 @@ public class JsonStatsManager : MonoBehaviour
 
     bool InSurvival()
     {
-        // GameManager sets survival only in its Start, so the scene's SurvivalMode tag is checked too
-        return (GameManager.instance != null && GameManager.instance.survival)
-            || GameObject.FindGameObjectWithTag("SurvivalMode") != null;
+        return GameManager.instance != null && GameManager.instance.survival;
     }
 
     Stats GetSlot(int slot)
