@@ -11,7 +11,6 @@ namespace UnityEngine.InputSystem
         public struct CallbackContext
         {
             internal InputAction m_Action;
-            public InputAction action { get { return m_Action; } }
             public TValue ReadValue<TValue>() where TValue : struct { return m_Action.ReadValue<TValue>(); }
         }
 
@@ -20,7 +19,6 @@ namespace UnityEngine.InputSystem
         public event Action<CallbackContext> canceled;
 
         private readonly string m_Name;
-        private readonly InputActionType m_Type;
         private readonly bool m_ReleaseOnly;
         internal InputActionMap m_Map;
         private bool m_Enabled;
@@ -31,13 +29,11 @@ namespace UnityEngine.InputSystem
         public InputAction(string name = null, InputActionType type = default, string binding = null, string interactions = null)
         {
             m_Name = name;
-            m_Type = type;
             // "Press(behavior=1)" is Unity's release-only press: started on press, performed on release.
             m_ReleaseOnly = interactions != null && interactions.Replace(" ", "").ToLowerInvariant().Contains("press(behavior=1)");
         }
 
         public string name { get { return m_Name; } }
-        public InputActionType type { get { return m_Type; } }
         public InputActionMap actionMap { get { return m_Map; } }
         public bool enabled { get { return m_Enabled; } }
         public bool triggered { get { return m_Enabled && m_PerformedFrame == Time.frameCount; } }
@@ -107,7 +103,6 @@ namespace UnityEngine.InputSystem
         public InputActionMap(string name = null) { m_Name = name; }
 
         public string name { get { return m_Name; } }
-        public IReadOnlyList<InputAction> actions { get { return m_Actions; } }
         public bool enabled { get { return m_Actions.Exists(a => a.enabled); } }
 
         public InputAction AddAction(string name, InputActionType type = default, string binding = null, string interactions = null)
@@ -115,11 +110,6 @@ namespace UnityEngine.InputSystem
             var action = new InputAction(name, type, binding, interactions) { m_Map = this };
             m_Actions.Add(action);
             return action;
-        }
-
-        public InputAction FindAction(string nameOrId)
-        {
-            return m_Actions.Find(a => string.Equals(a.name, nameOrId, StringComparison.OrdinalIgnoreCase));
         }
 
         public void Enable() { foreach (var a in m_Actions) a.Enable(); }
