@@ -5,8 +5,7 @@ using UnityEngine;
 public enum AKRESULT
 {
     AK_NotImplemented = 0,
-    AK_Success = 1,
-    AK_Fail = 2
+    AK_Success = 1
 }
 
 public static class AkSoundEngine
@@ -30,12 +29,6 @@ public static class AkSoundEngine
     }
 
     public static AKRESULT SetRTPCValue(string in_pszRtpcName, float in_value)
-    {
-        RTPCs[in_pszRtpcName] = in_value;
-        return AKRESULT.AK_Success;
-    }
-
-    public static AKRESULT SetRTPCValue(string in_pszRtpcName, float in_value, GameObject in_gameObjectID)
     {
         RTPCs[in_pszRtpcName] = in_value;
         return AKRESULT.AK_Success;

@@ -3,14 +3,5 @@ public enum WwiseObjectType
 {
     None,
     AcousticTexture,
-    AuxBus,
-    Bus,
-    Event,
-    GameParameter,
-    Soundbank,
-    State,
-    StateGroup,
-    Switch,
-    SwitchGroup,
-    Trigger
+    AuxBus
 }

@@ -7,7 +7,6 @@ namespace UnityEngine.AI
     {
         public float speed = 3.5f;
         public float angularSpeed = 120f;
-        public float acceleration = 8f;
         public float stoppingDistance;
         [NonSerialized] private bool stopped;
         [NonSerialized] private bool pathSet;
@@ -28,20 +27,8 @@ namespace UnityEngine.AI
         }
 
         public bool isStopped { get { return stopped; } set { stopped = value; } }
-        public bool hasPath { get { return pathSet; } }
         public bool isOnNavMesh { get { return isActiveAndEnabled; } }
         public Vector3 velocity { get { return m_Velocity; } set { m_Velocity = value; } }
-
-        public float remainingDistance { get { return pathSet ? Vector3.Distance(transform.position, target) : 0f; } }
-
-        public void ResetPath() { pathSet = false; }
-
-        public bool Warp(Vector3 newPosition)
-        {
-            transform.position = newPosition;
-            pathSet = false;
-            return true;
-        }
 
         private void Update()
         {

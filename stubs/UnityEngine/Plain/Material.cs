@@ -30,28 +30,15 @@ namespace UnityEngine
             floats = new Dictionary<string, float>(source.floats);
             keywords = new HashSet<string>(source.keywords);
         }
-
-        public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-
-        public void SetColor(string name, Color value) { colors[name] = value; }
-        public Color GetColor(string name) { Color c; return colors.TryGetValue(name, out c) ? c : Color.white; }
-        public void SetFloat(string name, float value) { floats[name] = value; }
-        public float GetFloat(string name) { float f; return floats.TryGetValue(name, out f) ? f : 0f; }
-        public void EnableKeyword(string keyword) { keywords.Add(keyword); }
-        public void DisableKeyword(string keyword) { keywords.Remove(keyword); }
-        public bool IsKeywordEnabled(string keyword) { return keywords.Contains(keyword); }
     }
 
-    public enum FilterMode { Point = 0, Bilinear = 1, Trilinear = 2 }
+    public enum FilterMode { Point = 0, Bilinear = 1 }
 
     public class Texture : Object
     {
         [SerializeField] private int m_Width;
         [SerializeField] private int m_Height;
         public FilterMode filterMode = FilterMode.Bilinear;
-
-        public int width { get { return m_Width; } }
-        public int height { get { return m_Height; } }
 
         protected void SetSize(int width, int height) { m_Width = width; m_Height = height; }
     }
@@ -79,14 +66,7 @@ namespace UnityEngine
             m_PixelsPerUnit = pixelsPerUnit;
         }
 
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit = 100f)
-        {
-            return new Sprite(texture, rect, pivot, pixelsPerUnit);
-        }
-
         public Texture2D texture { get { return m_Texture; } }
-        public Rect rect { get { return m_Rect; } }
-        public float pixelsPerUnit { get { return m_PixelsPerUnit; } }
 
         // The pivot is normalized (0.5, 0.5 is the centre), as Sprite.Create takes it.
         public Bounds bounds

@@ -6,14 +6,9 @@ namespace UnityEngine
     public class ParticleSystem : Component
     {
         [SerializeField] private float m_Duration = 5f;
-        [SerializeField] private bool m_Looping = true;
-        [SerializeField] private bool m_PlayOnAwake = true;
         [SerializeField] private MinMaxCurve m_StartDelay = 0f;
         [SerializeField] private MinMaxCurve m_StartLifetime = 5f;
-        [SerializeField] private MinMaxCurve m_StartSpeed = 5f;
-        [SerializeField] private MinMaxCurve m_StartSize = 1f;
         [SerializeField] private MinMaxGradient m_StartColor = Color.white;
-        [SerializeField] private bool m_EmissionEnabled = true;
         [SerializeField] private MinMaxCurve m_RateOverTime = 10f;
 
         // 0: untouched (playing if playOnAwake), 1: playing, 2: paused, 3: stopped.
@@ -23,14 +18,7 @@ namespace UnityEngine
         public MainModule main { get { return new MainModule(this); } }
         public EmissionModule emission { get { return new EmissionModule(this); } }
 
-        public bool isPlaying { get { return playState == 1 || (playState == 0 && m_PlayOnAwake); } }
-        public bool isPaused { get { return playState == 2; } }
-        public bool isStopped { get { return !isPlaying && !isPaused; } }
-
-        public void Play() { playState = 1; }
-        public void Pause() { playState = 2; }
         public void Stop() { playState = 3; }
-        public void Clear() { particles = new Particle[0]; }
 
         public int particleCount { get { return particles.Length; } }
 
@@ -53,12 +41,8 @@ namespace UnityEngine
             internal MainModule(ParticleSystem ps) { this.ps = ps; }
 
             public float duration { get { return ps.m_Duration; } set { ps.m_Duration = value; } }
-            public bool loop { get { return ps.m_Looping; } set { ps.m_Looping = value; } }
-            public bool playOnAwake { get { return ps.m_PlayOnAwake; } set { ps.m_PlayOnAwake = value; } }
             public MinMaxCurve startDelay { get { return ps.m_StartDelay; } set { ps.m_StartDelay = value; } }
             public MinMaxCurve startLifetime { get { return ps.m_StartLifetime; } set { ps.m_StartLifetime = value; } }
-            public MinMaxCurve startSpeed { get { return ps.m_StartSpeed; } set { ps.m_StartSpeed = value; } }
-            public MinMaxCurve startSize { get { return ps.m_StartSize; } set { ps.m_StartSize = value; } }
             public MinMaxGradient startColor { get { return ps.m_StartColor; } set { ps.m_StartColor = value; } }
         }
 
@@ -67,7 +51,6 @@ namespace UnityEngine
             private readonly ParticleSystem ps;
             internal EmissionModule(ParticleSystem ps) { this.ps = ps; }
 
-            public bool enabled { get { return ps.m_EmissionEnabled; } set { ps.m_EmissionEnabled = value; } }
             public MinMaxCurve rateOverTime { get { return ps.m_RateOverTime; } set { ps.m_RateOverTime = value; } }
         }
 
@@ -106,8 +89,5 @@ namespace UnityEngine
 
     public struct ParticleCollisionEvent
     {
-        public Vector3 intersection;
-        public Vector3 normal;
-        public Vector3 velocity;
     }
 }

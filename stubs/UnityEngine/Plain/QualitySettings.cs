@@ -11,6 +11,5 @@ namespace UnityEngine
 
         public static int GetQualityLevel() { return level; }
         public static void SetQualityLevel(int index) { level = index; PlayerPrefs.SetInt("UnityGraphicsQuality", index); }
-        public static void SetQualityLevel(int index, bool applyExpensiveChanges) { SetQualityLevel(index); }
     }
 }

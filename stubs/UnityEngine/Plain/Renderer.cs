@@ -18,31 +18,11 @@ namespace UnityEngine
             set { SetFirst(value); }
         }
 
-        public Material[] sharedMaterials
-        {
-            get { return (Material[])m_Materials.Clone(); }
-            set { m_Materials = value == null ? new Material[0] : (Material[])value.Clone(); }
-        }
-
         // Like Unity, the first read of material gives this renderer its own copy of the shared one.
         public Material material
         {
             get { return m_Materials.Length > 0 ? Instance(0) : null; }
             set { SetFirst(value); Own(value); }
-        }
-
-        public Material[] materials
-        {
-            get
-            {
-                for (int i = 0; i < m_Materials.Length; i++) Instance(i);
-                return (Material[])m_Materials.Clone();
-            }
-            set
-            {
-                sharedMaterials = value;
-                foreach (var m in m_Materials) Own(m);
-            }
         }
 
         void SetFirst(Material value)
@@ -82,14 +62,7 @@ namespace UnityEngine
     public class LineRenderer : Renderer
     {
         public float startWidth = 1f;
-        public float endWidth = 1f;
         [SerializeField] private Vector3[] m_Positions = { Vector3.zero, new Vector3(0f, 0f, 1f) };
-
-        public int positionCount
-        {
-            get { return m_Positions.Length; }
-            set { Array.Resize(ref m_Positions, value); }
-        }
 
         public void SetPosition(int index, Vector3 position) { m_Positions[index] = position; }
         public Vector3 GetPosition(int index) { return m_Positions[index]; }

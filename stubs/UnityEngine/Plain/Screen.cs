@@ -2,7 +2,7 @@
 // and kept in PlayerPrefs for the next start as Unity's standalone player keeps them ("Screenmanager ..." keys).
 namespace UnityEngine
 {
-    public enum FullScreenMode { ExclusiveFullScreen = 0, FullScreenWindow = 1, MaximizedWindow = 2, Windowed = 3 }
+    public enum FullScreenMode { ExclusiveFullScreen = 0, FullScreenWindow = 1, Windowed = 3 }
 
     public struct Resolution
     {

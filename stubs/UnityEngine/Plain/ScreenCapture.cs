@@ -9,7 +9,6 @@ namespace UnityEngine
 
         internal static void StandInReset() { screenshots.Clear(); }
 
-        public static void CaptureScreenshot(string filename) { screenshots.Add(filename); }
         public static void CaptureScreenshot(string filename, int superSize) { screenshots.Add(filename); }
     }
 }
