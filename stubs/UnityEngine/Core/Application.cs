@@ -6,8 +6,6 @@ using System.IO;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform { LinuxPlayer, WindowsPlayer, OSXPlayer }
-
     public static class Application
     {
         public static string persistentDataPath
@@ -20,16 +18,10 @@ namespace UnityEngine
                 return path;
             }
         }
-        public static string dataPath { get { return AppContext.BaseDirectory; } }
         public static int targetFrameRate { get; set; } = -1;
-        public static bool isPlaying { get { return true; } }
-        public static bool isEditor { get { return false; } }
-        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
-        public static string version { get { return "1.0"; } }
         public static int quitCount { get; private set; }
         public static bool quitRequested { get { return quitCount > 0; } }
         public static void Quit() { quitCount++; }
-        public static void OpenURL(string url) { }
         internal static void Reset() { quitCount = 0; targetFrameRate = -1; }
     }
 
@@ -67,12 +59,9 @@ namespace UnityEngine
 
         public static void SetInt(string key, int value) { Set(key, 'i', value.ToString(CultureInfo.InvariantCulture)); }
         public static void SetFloat(string key, float value) { Set(key, 'f', value.ToString("R", CultureInfo.InvariantCulture)); }
-        public static void SetString(string key, string value) { Set(key, 's', value); }
         public static int GetInt(string key, int defaultValue = 0) { return TryGet(key, 'i', out string v) ? int.Parse(v, CultureInfo.InvariantCulture) : defaultValue; }
         public static float GetFloat(string key, float defaultValue = 0f) { return TryGet(key, 'f', out string v) ? float.Parse(v, CultureInfo.InvariantCulture) : defaultValue; }
-        public static string GetString(string key, string defaultValue = "") { return TryGet(key, 's', out string v) ? v : defaultValue; }
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
-        public static void DeleteKey(string key) { if (Values.Remove(key)) Save(); }
         public static void DeleteAll() { Values.Clear(); Save(); }
         public static void Save()
         {

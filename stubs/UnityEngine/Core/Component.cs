@@ -16,16 +16,12 @@ namespace UnityEngine
 
         public bool CompareTag(string tag) { return owner.CompareTag(tag); }
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return owner.GetComponent(type); }
         public Component GetComponent(string type) { return owner.GetComponent(type); }
         public bool TryGetComponent<T>(out T component) { return owner.TryGetComponent(out component); }
-        public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
         public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
-        public T GetComponentInChildren<T>(bool includeInactive) { return owner.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>() { return owner.GetComponentsInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return owner.GetComponentsInChildren<T>(includeInactive); }
         public T GetComponentInParent<T>() { return owner.GetComponentInParent<T>(); }
-        public void SendMessage(string methodName, object value = null) { owner.SendMessage(methodName, value); }
     }
 
     public class Behaviour : Component
@@ -57,9 +53,7 @@ namespace UnityEngine
             var routine = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
             return Coroutines.Start(this, routine, methodName);
         }
-        public void StopCoroutine(Coroutine routine) { Coroutines.Stop(this, c => c == routine); }
         public void StopCoroutine(IEnumerator routine) { Coroutines.Stop(this, c => c.routine == routine); }
-        public void StopCoroutine(string methodName) { Coroutines.Stop(this, c => c.methodName == methodName); }
         public void StopAllCoroutines() { Coroutines.Stop(this, c => true); }
 
         public void Invoke(string methodName, float time) { Invokes.Add(this, methodName, time, -1f); }

@@ -57,7 +57,6 @@ namespace UnityEngine
         public bool isDone { get { return finished; } }
         public float progress { get { return finished ? 1f : 0.9f; } }
         public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
         public event Action<AsyncOperation> completed;
         internal void Finish() { finished = true; completed?.Invoke(this); }
     }

@@ -50,7 +50,6 @@ namespace StandIn
 
         // What a scene holds: the builder runs when the scene loads, with Awake and OnEnable held until it returns.
         public static void RegisterScene(int buildIndex, Action build) { sceneBuilders[buildIndex] = build; }
-        public static void RegisterScene(string name, Action build) { sceneBuilders[SceneManager.IndexOf(name)] = build; }
 
         // Loads a scene now, as the player does at start-up.
         public static void LoadScene(int buildIndex) { SceneManager.Load(buildIndex); }
@@ -125,7 +124,6 @@ namespace StandIn
         public static void TriggerStay(GameObject a, GameObject b) { Touch(a, b, "OnTriggerStay"); }
         public static void TriggerExit(GameObject a, GameObject b) { Touch(a, b, "OnTriggerExit"); }
         public static void CollisionEnter(GameObject a, GameObject b) { Touch(a, b, "OnCollisionEnter"); }
-        public static void CollisionStay(GameObject a, GameObject b) { Touch(a, b, "OnCollisionStay"); }
         public static void CollisionExit(GameObject a, GameObject b) { Touch(a, b, "OnCollisionExit"); }
         static void Touch(GameObject a, GameObject b, string message)
         {

@@ -19,10 +19,6 @@ namespace UnityEngine
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, true) { }
-        public GameObject(string name, params Type[] components) : this(name, true)
-        {
-            foreach (Type t in components) AddComponent(t);
-        }
         internal GameObject(string name, bool register, Transform t = null)
         {
             this.name = name;
@@ -47,7 +43,6 @@ namespace UnityEngine
                 return !destroyed;
             }
         }
-        public SceneManagement.Scene scene { get { return SceneManagement.SceneManager.GetActiveScene(); } }
 
         public void SetActive(bool value)
         {
@@ -109,7 +104,6 @@ namespace UnityEngine
             foreach (Transform child in go.transform.children) Collect(child.gameObject, includeInactive, list);
         }
         public T GetComponentInParent<T>() { return GetComponentsInParent<T>().FirstOrDefault(); }
-        public T GetComponentInParent<T>(bool includeInactive) { return GetComponentsInParent<T>(includeInactive).FirstOrDefault(); }
         public T[] GetComponentsInParent<T>(bool includeInactive = false)
         {
             var list = new List<T>();
@@ -118,7 +112,6 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
         public void SendMessage(string methodName, object value, SendMessageOptions options)

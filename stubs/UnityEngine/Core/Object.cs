@@ -42,8 +42,6 @@ namespace UnityEngine
         {
             return (T)Cloner.Clone(original, parent, position, rotation, false);
         }
-        public static Object Instantiate(Object original) { return Cloner.Clone(original, null, null, null, false); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Clone(original, null, position, rotation, false); }
 
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
         public static void Destroy(Object obj, float t)
@@ -79,12 +77,10 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.All)] public sealed class HideInInspector : Attribute { }
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)] public sealed class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
     [AttributeUsage(AttributeTargets.Field)] public sealed class TooltipAttribute : Attribute { public TooltipAttribute(string tooltip) { } }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class RangeAttribute : Attribute { public RangeAttribute(float min, float max) { } }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class SpaceAttribute : Attribute { public SpaceAttribute() { } public SpaceAttribute(float height) { } }
     [AttributeUsage(AttributeTargets.Field)]
-    public sealed class TextAreaAttribute : Attribute { public TextAreaAttribute() { } public TextAreaAttribute(int minLines, int maxLines) { } }
+    public sealed class TextAreaAttribute : Attribute { public TextAreaAttribute() { } }
     [AttributeUsage(AttributeTargets.Class)]
-    public sealed class CreateAssetMenuAttribute : Attribute { public string fileName; public string menuName; public int order; }
+    public sealed class CreateAssetMenuAttribute : Attribute { public string fileName; public string menuName; }
     [AttributeUsage(AttributeTargets.Class)] public sealed class DisallowMultipleComponent : Attribute { }
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class RequireComponent : Attribute

@@ -7,29 +7,24 @@ using StandIn;
 
 namespace UnityEngine
 {
-    public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
+    public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1 }
     [Flags]
     public enum RigidbodyConstraints
     {
-        None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotationX = 16, FreezeRotationY = 32,
-        FreezeRotationZ = 64, FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126
+        None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8
     }
-    public enum QueryTriggerInteraction { UseGlobal, Ignore, Collide }
+    public enum QueryTriggerInteraction { UseGlobal }
 
     public class Rigidbody : Component
     {
         public Vector3 velocity;
-        public Vector3 angularVelocity;
         public float mass = 1f;
         public float drag;
-        public float angularDrag = 0.05f;
         public bool useGravity = true;
         public bool isKinematic;
-        public bool freezeRotation;
         public RigidbodyConstraints constraints;
 
         public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-        public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
 
         public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
         public void AddForce(Vector3 force, ForceMode mode)
@@ -44,12 +39,8 @@ namespace UnityEngine
             }
         }
         public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
-        public void AddRelativeForce(Vector3 force, ForceMode mode = ForceMode.Force) { AddForce(transform.rotation * force, mode); }
-        public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force) { }
         public void MovePosition(Vector3 p) { transform.position = p; }
         public void MoveRotation(Quaternion r) { transform.rotation = r; }
-        public void Sleep() { velocity = Vector3.zero; }
-        public void WakeUp() { }
 
         internal void Step(float dt)
         {
@@ -71,11 +62,6 @@ namespace UnityEngine
         public bool isTrigger;
         public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
         public virtual Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
-        public Vector3 ClosestPoint(Vector3 p)
-        {
-            Bounds b = bounds;
-            return new Vector3(Mathf.Clamp(p.x, b.min.x, b.max.x), Mathf.Clamp(p.y, b.min.y, b.max.y), Mathf.Clamp(p.z, b.min.z, b.max.z));
-        }
     }
     public class BoxCollider : Collider
     {
@@ -98,17 +84,8 @@ namespace UnityEngine
             }
         }
     }
-    public class CapsuleCollider : Collider
-    {
-        public Vector3 center;
-        public float radius = 0.5f;
-        public float height = 2f;
-        public int direction = 1;
-        public override Bounds bounds { get { return new Bounds(transform.TransformPoint(center), Vector3.Scale(new Vector3(2 * radius, height, 2 * radius), BoxCollider.Abs(transform.lossyScale))); } }
-    }
     public class MeshCollider : Collider
     {
-        public bool convex;
     }
 
     public struct ContactPoint
@@ -129,11 +106,7 @@ namespace UnityEngine
         public GameObject gameObject { get; }
         public Collider collider { get; }
         public Rigidbody rigidbody { get; }
-        public Transform transform { get { return gameObject.transform; } }
         public ContactPoint[] contacts { get; }
-        public int contactCount { get { return contacts.Length; } }
-        public Vector3 relativeVelocity { get { return rigidbody != null ? rigidbody.velocity : Vector3.zero; } }
-        public ContactPoint GetContact(int index) { return contacts[index]; }
     }
 
     public struct RaycastHit
@@ -143,15 +116,12 @@ namespace UnityEngine
         public Vector3 normal { get; internal set; }
         public float distance { get; internal set; }
         public Transform transform { get { return collider?.transform; } }
-        public Rigidbody rigidbody { get { return collider?.attachedRigidbody; } }
     }
 
     public static class Physics
     {
         public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
         public const int DefaultRaycastLayers = -5;
-        public const int AllLayers = -1;
-        public const int IgnoreRaycastLayer = 4;
         // Every pair passed to IgnoreCollision, for the host to read.
         public static readonly List<(Collider, Collider, bool)> Ignored = new List<(Collider, Collider, bool)>();
 
@@ -167,16 +137,11 @@ namespace UnityEngine
         public static void IgnoreCollision(Collider collider1, Collider collider2) { IgnoreCollision(collider1, collider2, true); }
         public static void IgnoreCollision(Collider collider1, Collider collider2, bool ignore) { Ignored.Add((collider1, collider2, ignore)); }
 
-        public static bool Raycast(Vector3 origin, Vector3 direction) { return Raycast(origin, direction, out _, Mathf.Infinity, DefaultRaycastLayers); }
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) { return Raycast(origin, direction, out _, maxDistance, DefaultRaycastLayers); }
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo) { return Raycast(origin, direction, out hitInfo, Mathf.Infinity, DefaultRaycastLayers); }
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance) { return Raycast(origin, direction, out hitInfo, maxDistance, DefaultRaycastLayers); }
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask, QueryTriggerInteraction query = QueryTriggerInteraction.UseGlobal)
         {
             return Raycast(new Ray(origin, direction), out hitInfo, maxDistance, layerMask);
         }
-        public static bool Raycast(Ray ray) { return Raycast(ray, out _, Mathf.Infinity, DefaultRaycastLayers); }
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, Mathf.Infinity, DefaultRaycastLayers); }
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { return Raycast(ray, out hitInfo, maxDistance, DefaultRaycastLayers); }
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
         {

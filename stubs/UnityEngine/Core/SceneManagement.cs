@@ -7,17 +7,13 @@ using StandIn;
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single, Additive }
+    public enum LoadSceneMode { Single }
 
     public struct Scene
     {
         internal int index;
         public int buildIndex { get { return index; } }
         public string name { get { return SceneManager.NameOf(index); } }
-        public bool isLoaded { get { return index >= 0; } }
-        public bool IsValid() { return index >= 0; }
-        public static bool operator ==(Scene a, Scene b) { return a.index == b.index; }
-        public static bool operator !=(Scene a, Scene b) { return a.index != b.index; }
         public override bool Equals(object o) { return o is Scene s && s.index == index; }
         public override int GetHashCode() { return index; }
     }
@@ -51,9 +47,7 @@ namespace UnityEngine.SceneManagement
             if (i < 0) i = Names.FindIndex(n => Path.GetFileNameWithoutExtension(n) == name);
             return i;
         }
-        public static int sceneCountInBuildSettings { get { return Names.Count; } }
         public static Scene GetActiveScene() { return new Scene { index = active }; }
-        public static Scene GetSceneByBuildIndex(int index) { return new Scene { index = index }; }
 
         public static void LoadScene(int sceneBuildIndex) { LoadScene(sceneBuildIndex, LoadSceneMode.Single); }
         public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode) { Request(sceneBuildIndex); }

@@ -8,14 +8,10 @@ namespace UnityEngine
         static float scale = 1f;
         public static float deltaTime { get { return inFixedStep ? fixedDeltaTime : frameDelta * scale; } }
         public static float unscaledDeltaTime { get { return frameDelta; } }
-        public static float smoothDeltaTime { get { return deltaTime; } }
         public static float time { get; internal set; }
         public static float unscaledTime { get; internal set; }
-        public static float realtimeSinceStartup { get { return unscaledTime; } }
-        public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
         internal static float levelLoadTime;
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float fixedUnscaledDeltaTime { get { return fixedDeltaTime; } }
         public static float fixedTime { get; internal set; }
         public static int frameCount { get; internal set; }
         public static float timeScale

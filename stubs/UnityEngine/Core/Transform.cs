@@ -20,14 +20,8 @@ namespace UnityEngine
         public Transform root { get { Transform t = this; while (t.parentTransform != null) t = t.parentTransform; return t; } }
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
-        public int GetSiblingIndex() { return parentTransform == null ? 0 : parentTransform.children.IndexOf(this); }
-        public void SetAsLastSibling() { if (parentTransform != null) { parentTransform.children.Remove(this); parentTransform.children.Add(this); } }
-        public void SetAsFirstSibling() { if (parentTransform != null) { parentTransform.children.Remove(this); parentTransform.children.Insert(0, this); } }
         public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
-        public void DetachChildren() { foreach (Transform c in children.ToArray()) c.SetParent(null, true); }
-        public bool IsChildOf(Transform other) { for (Transform t = this; t != null; t = t.parentTransform) if (t == other) return true; return false; }
 
-        public void SetParent(Transform p) { SetParent(p, true); }
         public void SetParent(Transform p, bool worldPositionStays)
         {
             if (p == parentTransform) return;
@@ -59,7 +53,6 @@ namespace UnityEngine
             }
             return t;
         }
-        public Transform FindChild(string n) { return Find(n); }
 
         public Vector3 position
         {
@@ -72,7 +65,6 @@ namespace UnityEngine
             set { localRotation = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
         }
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-        public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
         public Vector3 lossyScale
         {
             get { return parentTransform == null ? localScale : Vector3.Scale(parentTransform.lossyScale, localScale); }
@@ -93,15 +85,12 @@ namespace UnityEngine
             return new Vector3(Div(v.x, localScale.x), Div(v.y, localScale.y), Div(v.z, localScale.z));
         }
         public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-        public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
-        public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
         public void Translate(Vector3 translation, Space relativeTo)
         {
             position += relativeTo == Space.World ? translation : TransformDirection(translation);
         }
         public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
-        public void Translate(float x, float y, float z, Space relativeTo) { Translate(new Vector3(x, y, z), relativeTo); }
         public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
         public void Rotate(Vector3 eulers, Space relativeTo)
         {
@@ -110,41 +99,20 @@ namespace UnityEngine
             else rotation = q * rotation;
         }
         public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
-        public void Rotate(float x, float y, float z, Space relativeTo) { Rotate(new Vector3(x, y, z), relativeTo); }
-        public void Rotate(Vector3 axis, float angle) { Rotate(axis, angle, Space.Self); }
-        public void Rotate(Vector3 axis, float angle, Space relativeTo)
-        {
-            Quaternion q = Quaternion.AngleAxis(angle, axis);
-            if (relativeTo == Space.Self) localRotation = localRotation * q; else rotation = q * rotation;
-        }
-        public void RotateAround(Vector3 point, Vector3 axis, float angle)
-        {
-            Quaternion q = Quaternion.AngleAxis(angle, axis);
-            position = point + q * (position - point);
-            rotation = q * rotation;
-        }
         public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
-        public void LookAt(Transform target, Vector3 worldUp) { LookAt(target.position, worldUp); }
         public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
         public void LookAt(Vector3 worldPosition, Vector3 worldUp)
         {
             Vector3 dir = worldPosition - position;
             if (dir != Vector3.zero) rotation = Quaternion.LookRotation(dir, worldUp);
         }
-        public void SetPositionAndRotation(Vector3 p, Quaternion r) { position = p; rotation = r; }
     }
 
     public class RectTransform : Transform
     {
         public Vector2 anchoredPosition;
         public Vector2 sizeDelta = new Vector2(100, 100);
-        public Vector2 anchorMin = new Vector2(0.5f, 0.5f), anchorMax = new Vector2(0.5f, 0.5f), pivot = new Vector2(0.5f, 0.5f);
-        public Vector2 offsetMin, offsetMax;
+        public Vector2 pivot = new Vector2(0.5f, 0.5f);
         public Rect rect { get { return new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y); } }
-        public void SetSizeWithCurrentAnchors(Axis axis, float size)
-        {
-            if (axis == Axis.Horizontal) sizeDelta = new Vector2(size, sizeDelta.y); else sizeDelta = new Vector2(sizeDelta.x, size);
-        }
-        public enum Axis { Horizontal, Vertical }
     }
 }
