@@ -29,26 +29,6 @@ namespace UnityEngine
             return point.x >= lo.x && point.x <= hi.x && point.y >= lo.y && point.y <= hi.y && point.z >= lo.z && point.z <= hi.z;
         }
 
-        public void Encapsulate(Vector3 point) { SetMinMax(Vector3.Min(min, point), Vector3.Max(max, point)); }
-
-        public void Encapsulate(Bounds bounds)
-        {
-            Encapsulate(bounds.center - bounds.extents);
-            Encapsulate(bounds.center + bounds.extents);
-        }
-
-        public bool Intersects(Bounds bounds)
-        {
-            Vector3 a0 = min, a1 = max, b0 = bounds.min, b1 = bounds.max;
-            return a0.x <= b1.x && a1.x >= b0.x && a0.y <= b1.y && a1.y >= b0.y && a0.z <= b1.z && a1.z >= b0.z;
-        }
-
-        public bool IntersectRay(Ray ray)
-        {
-            float distance;
-            return IntersectRay(ray, out distance);
-        }
-
         // distance is where the ray enters the box; it is negative when the ray starts inside.
         public bool IntersectRay(Ray ray, out float distance)
         {

@@ -13,17 +13,10 @@ namespace UnityEngine
         public float a;
 
         public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
-        public Color(float r, float g, float b) { this.r = r; this.g = g; this.b = b; a = 1f; }
 
         public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
-        public static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
         public static Color red { get { return new Color(1f, 0f, 0f, 1f); } }
-        public static Color green { get { return new Color(0f, 1f, 0f, 1f); } }
-        public static Color blue { get { return new Color(0f, 0f, 1f, 1f); } }
-        public static Color yellow { get { return new Color(1f, 0.92f, 0.016f, 1f); } }
         public static Color grey { get { return new Color(0.5f, 0.5f, 0.5f, 1f); } }
-        public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f, 1f); } }
-        public static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
 
         public static Color Lerp(Color a, Color b, float t)
         {
@@ -32,11 +25,6 @@ namespace UnityEngine
         }
 
         public static Color operator +(Color a, Color b) { return new Color(a.r + b.r, a.g + b.g, a.b + b.b, a.a + b.a); }
-        public static Color operator -(Color a, Color b) { return new Color(a.r - b.r, a.g - b.g, a.b - b.b, a.a - b.a); }
-        public static Color operator *(Color a, Color b) { return new Color(a.r * b.r, a.g * b.g, a.b * b.b, a.a * b.a); }
-        public static Color operator *(Color a, float f) { return new Color(a.r * f, a.g * f, a.b * f, a.a * f); }
-        public static Color operator *(float f, Color a) { return new Color(a.r * f, a.g * f, a.b * f, a.a * f); }
-        public static Color operator /(Color a, float f) { return new Color(a.r / f, a.g / f, a.b / f, a.a / f); }
 
         public static bool operator ==(Color x, Color y)
         {
@@ -66,17 +54,10 @@ namespace UnityEngine
 
         public Color32(byte r, byte g, byte b, byte a) { this.r = r; this.g = g; this.b = b; this.a = a; }
 
-        public static implicit operator Color32(Color c)
-        {
-            return new Color32(ToByte(c.r), ToByte(c.g), ToByte(c.b), ToByte(c.a));
-        }
-
         public static implicit operator Color(Color32 c)
         {
             return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f);
         }
-
-        static byte ToByte(float f) { return (byte)Math.Round(Mathf.Clamp01(f) * 255f); }
 
         public bool Equals(Color32 other) { return r == other.r && g == other.g && b == other.b && a == other.a; }
         public override bool Equals(object other) { return other is Color32 c && Equals(c); }
@@ -87,52 +68,5 @@ namespace UnityEngine
 
     public static class ColorUtility
     {
-        public static string ToHtmlStringRGB(Color color)
-        {
-            Color32 c = color;
-            return c.r.ToString("X2") + c.g.ToString("X2") + c.b.ToString("X2");
-        }
-
-        public static string ToHtmlStringRGBA(Color color)
-        {
-            Color32 c = color;
-            return c.r.ToString("X2") + c.g.ToString("X2") + c.b.ToString("X2") + c.a.ToString("X2");
-        }
-
-        // Accepts #RGB, #RGBA, #RRGGBB, #RRGGBBAA and a few colour names.
-        public static bool TryParseHtmlString(string htmlString, out Color color)
-        {
-            color = new Color(0f, 0f, 0f, 1f);
-            if (string.IsNullOrEmpty(htmlString)) return false;
-            string s = htmlString;
-            if (s[0] != '#')
-            {
-                switch (s.ToLowerInvariant())
-                {
-                    case "red": color = Color.red; return true;
-                    case "green": color = Color.green; return true;
-                    case "blue": color = Color.blue; return true;
-                    case "white": color = Color.white; return true;
-                    case "black": color = Color.black; return true;
-                    case "grey":
-                    case "gray": color = Color.grey; return true;
-                    case "yellow": color = Color.yellow; return true;
-                    case "clear": color = Color.clear; return true;
-                    default: return false;
-                }
-            }
-            s = s.Substring(1);
-            if (s.Length == 3 || s.Length == 4)
-            {
-                string wide = "";
-                foreach (char ch in s) wide += new string(ch, 2);
-                s = wide;
-            }
-            if (s.Length != 6 && s.Length != 8) return false;
-            if (!uint.TryParse(s, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out uint v)) return false;
-            if (s.Length == 6) v = (v << 8) | 0xFF;
-            color = new Color32((byte)(v >> 24), (byte)(v >> 16), (byte)(v >> 8), (byte)v);
-            return true;
-        }
     }
 }

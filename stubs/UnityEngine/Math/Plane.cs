@@ -14,17 +14,6 @@ namespace UnityEngine
             m_Distance = -Vector3.Dot(m_Normal, inPoint);
         }
 
-        public Plane(Vector3 inNormal, float d)
-        {
-            m_Normal = inNormal.normalized;
-            m_Distance = d;
-        }
-
-        public Vector3 normal { get { return m_Normal; } set { m_Normal = value; } }
-        public float distance { get { return m_Distance; } set { m_Distance = value; } }
-
-        public float GetDistanceToPoint(Vector3 point) { return Vector3.Dot(m_Normal, point) + m_Distance; }
-
         // False with enter 0 when the ray is parallel; false with a negative enter when the plane is behind the ray.
         public bool Raycast(Ray ray, out float enter)
         {

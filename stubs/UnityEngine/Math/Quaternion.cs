@@ -24,11 +24,6 @@ namespace UnityEngine
             set { this = Euler(value); }
         }
 
-        public Quaternion normalized { get { return Normalize(this); } }
-
-        public void Set(float newX, float newY, float newZ, float newW) { x = newX; y = newY; z = newZ; w = newW; }
-        public void Normalize() { this = Normalize(this); }
-
         public static Quaternion Normalize(Quaternion q)
         {
             float mag = (float)Math.Sqrt(Dot(q, q));
