@@ -1,4 +1,4 @@
-// Stand-in for TMPro.TMP_Dropdown (TextMesh Pro): holds its options and value; onValueChanged fires when the value changes.
+// Stand-in for TMPro.TMP_Dropdown (TextMesh Pro): src/ only declares fields of this type, so it is a plain Selectable.
 using UnityEngine.UI;
 
 namespace TMPro

@@ -1,18 +1,6 @@
-// Stand-in for UnityEngine.Audio.AudioMixer and AudioMixerGroup: exposed parameters are stored and read back; no sound.
-using System.Collections.Generic;
-
+// Stand-in for UnityEngine.Audio: src/ only imports the namespace (ObjTrackerCollision, SaveGame) and uses none of its types,
+// so this one type stands for it.
 namespace UnityEngine.Audio
 {
-    public class AudioMixer : Object
-    {
-        private readonly Dictionary<string, float> values = new Dictionary<string, float>();
-
-        public bool SetFloat(string name, float value) { values[name] = value; return true; }
-        public bool GetFloat(string name, out float value) { return values.TryGetValue(name, out value); }
-    }
-
-    public class AudioMixerGroup : Object
-    {
-        public AudioMixer audioMixer;
-    }
+    public class AudioMixer : Object { }
 }

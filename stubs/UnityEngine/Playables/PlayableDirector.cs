@@ -1,17 +1,6 @@
-// Stand-in for UnityEngine.Playables.PlayableDirector and PlayState: holds its play state and time; no timeline runs.
+// Stand-in for UnityEngine.Playables: src/ only imports the namespace (DataWalHPManager, TurnOnLevelOBJ) and uses none
+// of its types, so this one component stands for it.
 namespace UnityEngine.Playables
 {
-    public enum PlayState { Paused = 0, Playing = 1 }
-
-    public class PlayableDirector : Behaviour
-    {
-        public double time;
-        public double duration;
-        [System.NonSerialized] private PlayState playState;
-
-        public PlayState state { get { return playState; } }
-
-        public void Play() { playState = PlayState.Playing; }
-        public void Stop() { playState = PlayState.Paused; time = 0; }
-    }
+    public class PlayableDirector : Behaviour { }
 }
