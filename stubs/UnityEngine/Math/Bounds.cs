@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Bounds: an axis-aligned box (center and extents) with Contains, Encapsulate and IntersectRay.
+// Stand-in for UnityEngine.Bounds: an axis-aligned box (center and extents) with Contains and IntersectRay.
 using System;
 
 namespace UnityEngine

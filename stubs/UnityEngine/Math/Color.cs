@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Color, Color32 and ColorUtility: RGBA colours with Unity's named colours, Lerp, arithmetic and conversions.
+// Stand-in for UnityEngine.Color, Color32 and ColorUtility: RGBA colours with the named colours src uses, Lerp, + and Color32 to Color.
 using System;
 using System.Globalization;
 

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.UI.Slider (Unity's UI package): holds its value clamped to min/max (rounded when wholeNumbers); onValueChanged fires when it changes.
+// Stand-in for UnityEngine.UI.Slider (Unity's UI package): holds its value clamped to its range; onValueChanged fires when it changes.
 using System;
 using UnityEngine.Events;
 
