@@ -19,9 +19,6 @@ public class ActivesTests : GameTest
     {
         player = Scene.LoadLevel(2, () =>
         {
-            // The scene's SteamAchievements holds a slot per skill of each tree (the code reads up to 20, 21 and 20).
-            SteamAchievements steam = Object.FindObjectOfType<SteamAchievements>();
-            steam.usedVital = new bool[21]; steam.usedUtil = new bool[22]; steam.usedPower = new bool[21];
             Scene.Object("AbilityManager");
             Camera cam = GameObject.FindWithTag("PlayerCamera").GetComponent<Camera>();
             cam.orthographic = true; cam.orthographicSize = 10;

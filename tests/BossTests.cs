@@ -38,7 +38,6 @@ public class BossTests : GameTest
         {
             Player p = Object.FindObjectOfType<Player>();
             p.baseHealth = 1000; p.baseMovementSpeed = 10;
-            Object.FindObjectOfType<SaveGame>().gameObject.name = "SaveManager";
             GameObject bullet = Prefab("Bullet", "PlayerBullet");
             Add<Rigidbody>(bullet).useGravity = false;
             Add<SphereCollider>(bullet);
