@@ -246,6 +246,15 @@ public class SkillTree : MonoBehaviour
         playerSkills.CC = false;
         playerSkills.OH = false;
         playerSkills.AoV = false;
+        // Loaded Weapon's crit-chance tiers give their crit chance back instead of damage.
+        for (int i = 0; playerSkills.LW && i < playerScript.cCritTree.Count; i++)
+        {
+            if (playerScript.cCritTree[i] == true)
+            {
+                playerScript.baseCriticalChance += stats.cCritUp;
+                playerScript.baseDamage -= stats.damageUp;
+            }
+        }
         playerSkills.LW = false;
         playerSkills.JoAT = false;
         playerSkills.DH = false;

@@ -2385,7 +2385,8 @@ public class Skills : MonoBehaviour
 	}
 	public void AddRFStack()
 	{
-		if (SteamAchievements.script.usedUtil[1] == false && SaveGame.instance.skillsUsed[22] == false)
+		// Records the first RF use while RF is equipped.
+		if (RF && SteamAchievements.script.usedUtil[1] == false && SaveGame.instance.skillsUsed[22] == false)
 		{
 
 

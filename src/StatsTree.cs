@@ -590,7 +590,12 @@ public class StatsTree : MonoBehaviour
         
         for (int i = 0; i < playerScript.cCritTree.Count; i++)
         {
-            if (playerScript.cCritTree[i] == true)
+            // Under Loaded Weapon a bought crit-chance tier was turned into damage.
+            if (playerScript.cCritTree[i] == true && pSkills.LW)
+            {
+                playerScript.baseDamage -= damageUp;
+            }
+            else if (playerScript.cCritTree[i] == true)
             {
                 playerScript.baseCriticalChance -= cCritUp;
             }

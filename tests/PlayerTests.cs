@@ -307,6 +307,21 @@ public class PlayerTests : GameTest
         Assert.Empty(Engine.Exceptions);
     }
 
+    // A mob shot dead adds a Rapid Fury stack; its first use is recorded only when RF is owned.
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void AKillRecordsRapidFuryOnlyWhenOwned(bool owned)
+    {
+        Own(f => f.RF = owned);
+        Player p = Mobs.Level(BaseMobScript.EnemyEnum.SpeedNode, new Vector3(0, 0, 20), out BaseMobScript mob);
+        Mobs.Kill(mob.gameObject, p);
+        Assert.False(mob.gameObject.activeSelf);
+        Assert.Equal(owned, SaveGame.instance.skillsUsed[22]);
+        Assert.Equal(owned ? 1 : 0, PlayerPrefs.GetInt("RF"));
+        Assert.Empty(Engine.Exceptions);
+    }
+
     // The calls an enemy hit or kill makes (BaseMobDeath, BaseMobScript): restore, shell shield, protocol, the stacks, the agility,
     // regeneration and screen procs.
     [Fact]

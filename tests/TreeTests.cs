@@ -181,6 +181,26 @@ public class TreeTests : GameTest
         Assert.False(player.dCritTree[0]);
         Assert.Equal(1, SaveGame.instance.statPoints);
         Assert.Equal(2f, player.baseDamage);
+
+        stats.ClearStats();
+        Assert.Equal((0f, 0f, 0f), (player.baseCriticalChance, player.baseCriticalDamage, player.baseDamage));
+        Assert.Equal(2, SaveGame.instance.statPoints);
+    }
+
+    [Fact]
+    public void ClearingSkillsGivesLoadedWeaponsDamageBackAsCritChance()
+    {
+        SeedSlot(2, 1);
+        Player player = Hub();
+        Click(stats.critChanceTree[0]);
+        Click(skill["Amplify the Volume"]);
+        Click(skill["Loaded Weapon"]);
+        Assert.Equal((0f, 2f), (player.baseCriticalChance, player.baseDamage));
+        tree.ClearSkills();
+        Engine.Frames(2);                   // the hub reloads from the saved slot
+        player = UnityEngine.Object.FindObjectOfType<Player>();
+        Assert.Equal((1f, 0f), (player.baseCriticalChance, player.baseDamage));
+        Assert.Empty(Engine.Exceptions);
     }
 
     [Fact]
