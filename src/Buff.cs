@@ -36,4 +36,6 @@ public class Buff
         IncreaseAttackSpeed,
         IncreaseHealth
     }
+
+    public Buffs buff;
 }

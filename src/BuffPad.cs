@@ -75,7 +75,7 @@ public class BuffPad : IPurchasable
             // Fires before the buff is applied, so BuyBuff listeners such as LevelManager see
             // state from before this purchase.
             GameEvents.current.BuyBuff();
-            EnableBuff(targetBuffPad, player);
+            EnableBuff(targetBuffPad.ThisBuff, player);
             DisableBuffPad(player);
         }
 
@@ -90,11 +90,11 @@ public class BuffPad : IPurchasable
     /// One-off buffs set a flag on the player's Skills component; repeatable stat buffs change
     /// player stats and raise this pad's cost.
     /// </summary>
-    private void EnableBuff(BuffPad targetBuffPad, Player player)
+    public void EnableBuff(Buff.Buffs buff, Player player)
     {
         var playerBuffs = player.GetComponent<Skills>();
 
-        switch (targetBuffPad.ThisBuff)
+        switch (buff)
         {
             case Buff.Buffs.SonicRifts:
                 if (!playerBuffs.SR)

@@ -10,14 +10,55 @@ public class StateManager : MonoBehaviour
 {
     public MysteryBoxData SOBoxData;
     public PlayerPerksData SOPlayerPerks;
+    public string UIText;
 
     bool isActive;
+    Player player;
+    Buff rolledPerk;
 
     void Start()
     {
         isActive = false;
         GameEvents.current.OnBuyMysteryBox += BeginSequence;
         GameEvents.current.OnReloadScene += ForceReset;
+        GameEvents.current.OnGetSkillBox += GivePerk;
+    }
+
+    // While the player stands at the box, an idle box can be bought and an offered perk taken.
+    void Update()
+    {
+        if (player != null)
+        {
+            player.inMysteryBox = SOBoxData.GetCurrentState() == MysteryBoxData.States.Idle;
+            player.isBoxOpen = SOBoxData.GetCurrentState() == MysteryBoxData.States.PromtSwap;
+        }
+    }
+
+    void OnTriggerEnter(Collider other)
+    {
+        if (other.CompareTag("Player"))
+        {
+            player = other.GetComponent<Player>();
+            GameEvents.current.DisplayPurchaseUI(UIText);
+        }
+    }
+
+    void OnTriggerExit(Collider other)
+    {
+        if (other.CompareTag("Player"))
+        {
+            GameEvents.current.DisablePurchaseUI();
+            player.inMysteryBox = false;
+            player.isBoxOpen = false;
+            player = null;
+        }
+    }
+
+    // The rolled perk becomes the player's active perk, enabled as a buff pad enables its buff.
+    public void GivePerk()
+    {
+        SOPlayerPerks.CurrentActivePerk = rolledPerk;
+        FindObjectOfType<BuffPad>().EnableBuff(rolledPerk.buff, player);
     }
 
     public void BeginSequence()
@@ -44,6 +85,8 @@ public class StateManager : MonoBehaviour
     IEnumerator RollState()
     {
         SOBoxData.SetState(MysteryBoxData.States.RollingPerk);
+        // Perks are the one-off buffs; the stat buffs from IncreasedDamage on stay with their pads.
+        rolledPerk = new Buff { buff = (Buff.Buffs)Random.Range(0, (int)Buff.Buffs.IncreasedDamage) };
         // The purchase UI is disabled again at every phase, so it stays off for the whole
         // sequence.
         GameEvents.current.DisablePurchaseUI();
