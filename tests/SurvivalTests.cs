@@ -176,29 +176,73 @@ public class SurvivalTests : GameTest
     }
 
     [Fact]
-    public void TheMysteryBoxRunsItsPhasesAndAReloadResetsIt()
+    public void TheMysteryBoxIsBoughtAtItsPromptGivesItsPerkAndAReloadResetsIt()
     {
         LoadSurvival(() => new[] { MakeRoom(1, true) });
         var box = ScriptableObject.CreateInstance<MysteryBoxData>();
         box.TimeToRoll = 1; box.TimeToPromptUI = 1; box.TimeToReposition = 1;
         StateManager states = null;
-        Engine.Build(() => { states = Scene.Make<StateManager>("Box"); states.SOBoxData = box; });
+        Engine.Build(() =>
+        {
+            states = Scene.Make<StateManager>("Box");
+            states.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+            states.SOBoxData = box;
+            states.SOPlayerPerks = ScriptableObject.CreateInstance<PlayerPerksData>();
+            states.UIText = "E Mystery Box";
+            Scene.Wire(Scene.Make<BuffPad>("Pad")).uiManager = ui;
+            Scene.Make<SpriteRenderer>("Sprite", "Untagged", GameObject.Find("Pad").transform);
+            Scene.Make<SphereCollider>("Trigger", "Untagged", GameObject.Find("Pad").transform);
+        });
         Engine.Frame();
-        GameEvents.current.BuyMysteryBox();
+        Engine.TriggerEnter(states.gameObject, player.gameObject);
+        Assert.Equal("E Mystery Box", ui.promptText.text);
+        Assert.True(ui.promptUI.activeSelf);
+        Engine.Frame();
+        Devices.Perform("PlayerControls", "SurvivalDoor");
+        Engine.Frame();
         Assert.Equal(MysteryBoxData.States.RollingPerk, box.GetCurrentState());
-        Assert.True(states.IsActive());
+        Assert.False(ui.promptUI.activeSelf);
+        Assert.Contains(AkSoundEngine.Posted, p => p.Item1 == "Play_BuySound");
         Engine.Run(1.05f);
         Assert.Equal(MysteryBoxData.States.PromtSwap, box.GetCurrentState());
+        Devices.Perform("PlayerControls", "SurvivalDoor");
+        Engine.Frame();
+        Assert.Equal(Buff.Buffs.VoltZap, states.SOPlayerPerks.CurrentActivePerk.buff);
+        Assert.True(player.GetComponent<Skills>().VZ);
         Engine.Run(1.05f);
         Assert.Equal(MysteryBoxData.States.Repositioning, box.GetCurrentState());
         Engine.Run(1.05f);
         Assert.Equal(MysteryBoxData.States.Idle, box.GetCurrentState());
         Assert.False(states.IsActive());
 
-        GameEvents.current.BuyMysteryBox();
-        GameEvents.current.ReloadScene();
+        Devices.Perform("PlayerControls", "SurvivalDoor");
+        Engine.Frame();
+        Assert.Equal(MysteryBoxData.States.RollingPerk, box.GetCurrentState());
+        player.ReloadScene();
         Assert.Equal(MysteryBoxData.States.Idle, box.GetCurrentState());
         Engine.Run(2f);
         Assert.Equal(MysteryBoxData.States.Idle, box.GetCurrentState());
+    }
+
+    [Fact]
+    public void ThePowerSwitchOpensThePowerDoorsRooms()
+    {
+        Room second = null;
+        LoadSurvival(() => new[] { MakeRoom(1, true, 2), second = MakeRoom(2, false) });
+        SurvivalDoor door = null;
+        Engine.Build(() =>
+        {
+            door = Scene.Make<SurvivalDoor>("PowerDoor");
+            door.IdOfRoomsToOpen = new[] { 2 };
+            door.OpensWithPower = true;
+            door.spawnManager = spawns;
+            Scene.Make<PowerSwitchTrigger>("PowerSwitch").gameObject.AddComponent<BoxCollider>().isTrigger = true;
+        });
+        Engine.Frame();
+        Engine.TriggerEnter(GameObject.Find("PowerSwitch"), player.gameObject);
+        Devices.Perform("PlayerControls", "SurvivalDoor");
+        Engine.Frame();
+        Assert.True(second.isUnlocked);
+        Assert.False(door.gameObject.activeSelf);
     }
 }
