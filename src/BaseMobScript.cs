@@ -603,6 +603,7 @@ public class BaseMobScript : MonoBehaviour, IPooledObject
         player.GetComponent<Skills>().attackRFCountDown = player.GetComponent<Skills>().baseAttackRFCountDown;
         
         if (dropObject != null)
+        dropObject = dropScript ? dropScript.Roll() : null;
         {
             Instantiate(dropObject, gameObject.transform.position, gameObject.transform.rotation);
         }

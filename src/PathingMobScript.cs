@@ -349,7 +349,7 @@ public class PathingMobScript : MonoBehaviour
         player.GetComponent<Skills>().AddRFStack();
         player.GetComponent<Skills>().attackRFCountDown = 5;
 
-        // dropObject is never assigned here, so no drop spawns from this branch.
+        dropObject = dropScript ? dropScript.Roll() : null;
         if (dropObject != null)
         {
             Instantiate(dropObject, gameObject.transform.position, gameObject.transform.rotation);

@@ -526,6 +526,22 @@ public class EnemyTests : GameTest
     }
 
     [Fact]
+    public void MobsKilledWithAFullDropTableDropTheirItem()
+    {
+        PathingMobScript runner = null;
+        Player player = Mobs.Level(Speed, new Vector3(0, 0, 30), out BaseMobScript mob, m =>
+        {
+            RandomDrop table = Scene.Make<RandomDrop>("Drops", "Untagged", Mobs.Find<Player>().transform);
+            table.drops = new[] { new RandomDrop.DropRates { powerUp = Mobs.Prefab("Health"), dropChance = 100 } };
+            runner = Mobs.Runner(PathingMobScript.EnemyEnum.KeyRunner, new Vector3(10, 0, 0), new Vector3(10, 0, 0));
+        });
+        Mobs.Kill(mob.gameObject, player);
+        Mobs.Kill(runner.gameObject, player);
+        Assert.Equal(2, Object.FindObjectsOfType<Transform>().Count(t => t.name == "Health(Clone)"));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
     public void PathingSpeedNodeShotsHurtThePlayer()
     {
         PathingMobScript node = null;
