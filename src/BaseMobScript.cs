@@ -298,15 +298,16 @@ public class BaseMobScript : MonoBehaviour, IPooledObject
         }    
 
         // Slow leaves 40% of base speed, or 25% while the player has isTimeCap.
+        float slow = 1;
         if(slowed)
         {
             if (skillsScript.isTimeCap)
             {
-                agent.speed = agentmovement * 0.25f;
+                slow = 0.25f;
             }
             else
             {
-                agent.speed = agentmovement * 0.4f;
+                slow = 0.4f;
             }
         }
 
@@ -317,7 +318,7 @@ public class BaseMobScript : MonoBehaviour, IPooledObject
         }
         else
         {
-            agent.speed = moveSpeed;
+            agent.speed = moveSpeed * slow;
 
             if (agent.speed != 0)
             {
@@ -367,7 +368,7 @@ public class BaseMobScript : MonoBehaviour, IPooledObject
                 if (enemyType == EnemyEnum.BoomBox && currentHealth > 0)
                 {
                     LookAtTarget(player);
-                    agent.speed = moveSpeed;
+                    agent.speed = moveSpeed * slow;
                     if(!feared )
                         agent.destination = player.transform.position;
                     else if (feared)
@@ -382,7 +383,7 @@ public class BaseMobScript : MonoBehaviour, IPooledObject
                 if (distanceToPlayer > attackRange && currentHealth > 0)
                 {
                     LookAtTarget(player);
-                    agent.speed = moveSpeed;
+                    agent.speed = moveSpeed * slow;
                     if(!feared)
                         agent.destination = player.transform.position;
                     else if (feared)
@@ -602,8 +603,8 @@ public class BaseMobScript : MonoBehaviour, IPooledObject
         player.GetComponent<Skills>().AddRFStack();   //This adds Rapid Fire Stacks
         player.GetComponent<Skills>().attackRFCountDown = player.GetComponent<Skills>().baseAttackRFCountDown;
         
-        if (dropObject != null)
         dropObject = dropScript ? dropScript.Roll() : null;
+        if (dropObject != null)
         {
             Instantiate(dropObject, gameObject.transform.position, gameObject.transform.rotation);
         }

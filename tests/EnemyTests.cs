@@ -542,6 +542,25 @@ public class EnemyTests : GameTest
     }
 
     [Fact]
+    public void ACooledMobChasesAtFortyPercentOfItsSpeed()
+    {
+        Player player = Mobs.Level(Speed, new Vector3(0, 0, 30), out BaseMobScript mob);
+        Skills skills = player.GetComponent<Skills>();
+        skills.CC = true;
+        skills.CoolingCellObject.tag = "CoolingCell";
+        skills.CoolingCellObject.AddComponent<SphereCollider>().isTrigger = true;
+        Engine.TriggerEnter(mob.AggroScript.gameObject, player.gameObject);
+        Devices.Perform("PlayerControls", "UtilityActive");
+        Engine.Frames(2);
+        Engine.TriggerEnter(mob.gameObject, GameObject.Find("CoolingCellObject(Clone)"));
+        Engine.Frame();
+        float z = mob.transform.position.z;
+        Engine.Run(1f);
+        Assert.Equal(4 * 0.4f, z - mob.transform.position.z, 1);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
     public void PathingSpeedNodeShotsHurtThePlayer()
     {
         PathingMobScript node = null;
