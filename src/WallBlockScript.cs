@@ -57,6 +57,7 @@ public class WallBlockScript : MonoBehaviour
             for (int i = 0; i < deathBlock.firewallBalls.Count - deathBlock.nextToRemove + 1; i++)
             {
                 deathBlock.firewallBalls.Remove(gameObject);
+                deathBlock.nextToRemove = deathBlock.firewallBalls.Count;
                 Destroy(this.gameObject);
                 // Damage text appears 0.25 units above the block.
                 Vector3 spawnPoint = new Vector3(transform.position.x, transform.position.y + 0.25f, transform.position.z);

@@ -348,4 +348,23 @@ public class LevelTests : GameTest
         Assert.True(oneWay == null && GameObject.Find("OneWayFrame") == null && !a.GetPortalState());
         Assert.Empty(Engine.Exceptions);
     }
+
+    [Fact]
+    public void TwoFirewallBlocksHitInOneStepBothGo()
+    {
+        WallBlockDeath firewall = null;
+        Scene.LoadLevel(2, () =>
+        {
+            Pools();
+            firewall = Scene.Make<WallBlockDeath>("Firewall");
+            for (int i = 0; i < 3; i++) firewall.firewallBalls.Add(Scene.Wire(Trigger<WallBlockScript>("Block" + i, firewall.transform)).gameObject);
+        });
+        GameObject[] hit = { firewall.firewallBalls[0], firewall.firewallBalls[2] };
+        foreach (GameObject block in hit)
+            Engine.TriggerEnter(block, ObjectPooling.instance.SpawnObjectFromPool("PlayerBullet", Ship.transform.position, Quaternion.identity, Ship.transform));
+        Engine.Frame();
+        Assert.True(hit[0] == null && hit[1] == null);
+        Assert.Single(firewall.firewallBalls);
+        Assert.Empty(Engine.Exceptions);
+    }
 }
