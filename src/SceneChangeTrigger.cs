@@ -15,7 +15,7 @@ public class BarrelExplodeFX : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        if (other.CompareTag("PlayerBullet"))
+        if (other.CompareTag("PlayerBullet") && Barrel.activeSelf)
         {
             // Only the barrel mesh is hidden; this object stays alive so the coroutine can run.
             Barrel.SetActive(false);
@@ -34,8 +34,6 @@ public class BarrelExplodeFX : MonoBehaviour
 
         JsonStatsManager.instance.AddBarrel();
         Explosion.SetActive(false);
-        // Destroying this object also ends any coroutine still running on it, so a second hit
-        // before this point starts another explosion.
         Destroy(gameObject);
     }
 

@@ -251,4 +251,17 @@ public class HazardTests : GameTest
         Assert.True(tutWall == null);
         Assert.Empty(Engine.Exceptions);
     }
+
+    [Fact]
+    public void ABarrelHitByTwoBulletsAtOnceCountsOnce()
+    {
+        BarrelExplodeFX barrel = null;
+        Player player = Scene.LoadLevel(2, () => { Mobs.LevelParts(); barrel = Scene.Wire(Make<BarrelExplodeFX>("Barrel", Vector3.zero)); });
+        Engine.TriggerEnter(barrel.gameObject, Mobs.Fire(player));
+        Engine.TriggerEnter(barrel.gameObject, Mobs.Fire(player));
+        Engine.Run(2.1f);
+        Assert.Equal(1, JsonStatsManager.instance.returnFile().barrelCount);
+        Assert.Single(AkSoundEngine.Posted, p => p.Event == "BarrelEx");
+        Assert.Empty(Engine.Exceptions);
+    }
 }
