@@ -603,7 +603,7 @@ public class BaseMobScript : MonoBehaviour, IPooledObject
         player.GetComponent<Skills>().AddRFStack();   //This adds Rapid Fire Stacks
         player.GetComponent<Skills>().attackRFCountDown = player.GetComponent<Skills>().baseAttackRFCountDown;
         
-        dropObject = dropScript ? dropScript.Roll() : null;
+        dropObject = dropScript.Roll();
         if (dropObject != null)
         {
             Instantiate(dropObject, gameObject.transform.position, gameObject.transform.rotation);

@@ -349,7 +349,7 @@ public class PathingMobScript : MonoBehaviour
         player.GetComponent<Skills>().AddRFStack();
         player.GetComponent<Skills>().attackRFCountDown = 5;
 
-        dropObject = dropScript ? dropScript.Roll() : null;
+        dropObject = dropScript.Roll();
         if (dropObject != null)
         {
             Instantiate(dropObject, gameObject.transform.position, gameObject.transform.rotation);

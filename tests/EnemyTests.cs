@@ -531,8 +531,7 @@ public class EnemyTests : GameTest
         PathingMobScript runner = null;
         Player player = Mobs.Level(Speed, new Vector3(0, 0, 30), out BaseMobScript mob, m =>
         {
-            RandomDrop table = Scene.Make<RandomDrop>("Drops", "Untagged", Mobs.Find<Player>().transform);
-            table.drops = new[] { new RandomDrop.DropRates { powerUp = Mobs.Prefab("Health"), dropChance = 100 } };
+            Mobs.Find<RandomDrop>().drops = new[] { new RandomDrop.DropRates { powerUp = Mobs.Prefab("Health"), dropChance = 100 } };
             runner = Mobs.Runner(PathingMobScript.EnemyEnum.KeyRunner, new Vector3(10, 0, 0), new Vector3(10, 0, 0));
         });
         Mobs.Kill(mob.gameObject, player);

@@ -80,6 +80,7 @@ public static class Scene
         player.healthTree = Nodes(); player.armourTree = Nodes(); player.movementTree = Nodes(); player.rateOfFireTree = Nodes();
         player.damageTree = Nodes(); player.cCritTree = Nodes(); player.dCritTree = Nodes();
         Wire(go.AddComponent<Skills>());
+        Make<RandomDrop>("Drops", "Untagged", go.transform); // the drop table the mobs roll at death
         Wire(Make<TakeDamageVisual>("DamageFlash", "Untagged", go.transform));
         Transform tracker = Object("ObjectiveTracker", "Untagged", Object("Canvas", "Untagged", go.transform).transform).transform;
         foreach (string row in ObjectiveRows)
