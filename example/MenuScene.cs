@@ -18,6 +18,10 @@ public static class MenuScene
         stats.AddComponent<JsonStatsManager>();
         stats.AddComponent<StatsManager>();
         new GameObject("SteamAchievements").AddComponent<SteamAchievements>();
+        // kept across loads; its materials are the garage's skins in Equip* order
+        SkinManager skins = new GameObject("SkinManager").AddComponent<SkinManager>();
+        skins.playerSkins = new Material[15];
+        for (int i = 0; i < 15; i++) skins.playerSkins[i] = new Material { name = "Skin" + i };
 
         PauseMenu pause = new GameObject("PauseMenu").AddComponent<PauseMenu>();
         Child(pause.gameObject, "PausePanel");

@@ -13,19 +13,6 @@ public class GarageTests : GameTest
     GarageUpdateUI badge;
     Player player;
 
-    // The main menu with the persistent SkinManager holding the fifteen skin materials.
-    void Menu()
-    {
-        Engine.RegisterScene(0, () =>
-        {
-            MenuScene.Build();
-            SkinManager skins = Scene.Make<SkinManager>("SkinManager");
-            skins.playerSkins = Enumerable.Range(0, 15).Select(i => new Material { name = "Skin" + i }).ToArray();
-        });
-        Engine.LoadScene(0);
-        Engine.Frames(2);
-    }
-
     // A level scene as the hub or a level holds it: the player's ship with its renderer and lights, the garage in the hub.
     void Level(bool hub)
     {
@@ -67,7 +54,7 @@ public class GarageTests : GameTest
     [Fact]
     public void UnlockedSkinIsEquippedAndKeptLockedOneIsNot()
     {
-        Menu();
+        StartMenu();
         SteamAchievements.script.BeatFirstBoss();
         Play();
         Assert.False(garage.skin3.activeSelf);
@@ -94,7 +81,7 @@ public class GarageTests : GameTest
         Assert.Contains("Achievement_26", SteamUserStats.Achievements);
 
         Restart();
-        Menu();
+        StartMenu();
         Play();
         Assert.True(SaveGame.instance.phantomSkin);
         Assert.False(SaveGame.instance.redSkin);
@@ -102,11 +89,24 @@ public class GarageTests : GameTest
         Assert.Empty(Engine.Exceptions);
     }
 
+    // The start's menu holds the SkinManager, so Blue, which needs no unlock, equips in the garage.
+    [Fact]
+    public void BlueEquipsWithTheStartMenusSkinManager()
+    {
+        StartMenu();
+        Play();
+        EnterGarage();
+        garage.EquipBlue();
+        Assert.True(SaveGame.instance.blueSkin);
+        Assert.Equal("Skin1", player.GetComponent<Renderer>().sharedMaterial.name);
+        Assert.Empty(Engine.Exceptions);
+    }
+
     [Fact]
     public void SavedSkinLightsEveryLaterPlayer()
     {
         PlayerPrefs.SetInt("Bumble", 1);
-        Menu();
+        StartMenu();
         Play();
         EnterGarage();
         garage.EquipSkinOrange();
@@ -122,7 +122,7 @@ public class GarageTests : GameTest
     [Fact]
     public void SkillTreeCanvasBadgeAndIdleAchievement()
     {
-        Menu();
+        StartMenu();
         Play();
         Assert.False(badge.transform.GetChild(0).gameObject.activeSelf);
         SaveGame.instance.abilityPoints = 1;
