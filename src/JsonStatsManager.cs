@@ -21,8 +21,8 @@ public class JsonStatsManager : MonoBehaviour
         public int abilityPoints, statPoints, totalSkillPoints, totalStatPoints;
         public int world1lvlCount, world2lvlCount, world3lvlCount, world4lvlCount, world5lvlCount;
 
-        // equipped skin, as in SaveGame
-        public bool redSkin, blueSkin, phantomSkin, superSonicOrange, poisonPurple, electricBlue, venom,
+        // equipped skin, as in SaveGame; a new slot wears red, the skin that needs no unlock
+        public bool redSkin = true, blueSkin, phantomSkin, superSonicOrange, poisonPurple, electricBlue, venom,
             superSonicWhite, Passion, rainbow, destinationZero, Space, lava, ghost, gold;
 
         public bool dial1, dial2, dial3, dial4, dial5, dial6, dial7, dial8, dial9,

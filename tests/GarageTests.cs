@@ -20,6 +20,14 @@ public class GarageTests : GameTest
         player.gameObject.AddComponent<MeshRenderer>();
         Scene.Make<Light>("Light1", "Untagged", player.transform);
         Scene.Make<Light>("Light2", "Untagged", player.transform);
+        // the pool holds the red skin's bullets; the other skins' are not pooled here
+        player.baseAttackRate = 4f;
+        GameObject red = Scene.Object("Red Bullet");
+        red.SetActive(false);
+        red.AddComponent<Rigidbody>();
+        red.AddComponent<Shoot>().destroyTimer = 5f;
+        Object.FindObjectOfType<ObjectPooling>().pools.Add(new ObjectPooling.Pool { tag = red.name, prefab = red, size = 10 });
+        player.bulletvfxskins = Enumerable.Range(0, 15).Select(i => new BulletSkins { bullet = new[] { i == 0 ? red : null } }).ToArray();
         if (!hub) return;
         Scene.Make<EventSystem>("EventSystem");
         GameObject canvas = Scene.Object("GarageCanvas");
@@ -86,6 +94,22 @@ public class GarageTests : GameTest
         Assert.True(SaveGame.instance.phantomSkin);
         Assert.False(SaveGame.instance.redSkin);
         Assert.Equal(new[] { 1000f, 1000f }, Lights());
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // A new slot wears red: in a level, holding Shoot fires the red skin's pooled bullets.
+    [Fact]
+    public void NewSlotFiresPooledRedBullets()
+    {
+        StartMenu();
+        Play();
+        SceneManager.LoadScene(2);
+        Engine.Frames(2);
+        Devices.Perform("PlayerControls", "Shoot");
+        Engine.Run(1f);
+        Shoot[] shots = Object.FindObjectsOfType<Shoot>();
+        Assert.True(shots.Length > 1);
+        Assert.All(shots, b => Assert.Equal("Red Bullet(Clone)", b.name));
         Assert.Empty(Engine.Exceptions);
     }
 
