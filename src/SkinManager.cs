@@ -58,6 +58,12 @@ public class SkinManager : MonoBehaviour
 
             // Change player lights
             ChangePlayerLights();
+
+            // and its material: the saved skin's, first flag set in the chain's order, which is playerSkins' order
+            SaveGame s = SaveGame.instance;
+            thePlayer.GetComponent<Renderer>().material = playerSkins[System.Array.IndexOf(new[] { s.redSkin, s.blueSkin, s.phantomSkin,
+                s.superSonicOrange, s.poisonPurple, s.electricBlue, s.venom, s.superSonicWhite, s.Passion, s.rainbow,
+                s.destinationZero, s.Space, s.lava, s.ghost, s.gold }, true)];
         }
     }
     /// <summary>

@@ -13,11 +13,10 @@ public class GarageTests : GameTest
     GarageUpdateUI badge;
     Player player;
 
-    // A level scene as the hub or a level holds it: the player's ship with its renderer and lights, the garage in the hub.
+    // A level scene as the hub or a level holds it: the player's ship with its lights, the garage in the hub.
     void Level(bool hub)
     {
         player = Scene.Level();
-        player.gameObject.AddComponent<MeshRenderer>();
         Scene.Make<Light>("Light1", "Untagged", player.transform);
         Scene.Make<Light>("Light2", "Untagged", player.transform);
         // the pool holds the red skin's bullets; the other skins' are not pooled here
@@ -94,6 +93,7 @@ public class GarageTests : GameTest
         Assert.True(SaveGame.instance.phantomSkin);
         Assert.False(SaveGame.instance.redSkin);
         Assert.Equal(new[] { 1000f, 1000f }, Lights());
+        Assert.Equal("Skin2", player.GetComponent<Renderer>().sharedMaterial.name);
         Assert.Empty(Engine.Exceptions);
     }
 
