@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// Holds the skin materials and sets the player's lights for whichever skin flag is set in
+/// Holds the skin materials and sets the player's material and lights for whichever skin flag is set in
 /// SaveGame; one instance is kept alive from the main menu onward.
 /// </summary>
 public class SkinManager : MonoBehaviour
