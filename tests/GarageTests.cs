@@ -13,26 +13,20 @@ public class GarageTests : GameTest
     GarageUpdateUI badge;
     Player player;
 
-    // The main menu with the persistent SkinManager holding the fifteen skin materials.
-    void Menu()
-    {
-        Engine.RegisterScene(0, () =>
-        {
-            MenuScene.Build();
-            SkinManager skins = Scene.Make<SkinManager>("SkinManager");
-            skins.playerSkins = Enumerable.Range(0, 15).Select(i => new Material { name = "Skin" + i }).ToArray();
-        });
-        Engine.LoadScene(0);
-        Engine.Frames(2);
-    }
-
-    // A level scene as the hub or a level holds it: the player's ship with its renderer and lights, the garage in the hub.
+    // A level scene as the hub or a level holds it: the player's ship with its lights, the garage in the hub.
     void Level(bool hub)
     {
         player = Scene.Level();
-        player.gameObject.AddComponent<MeshRenderer>();
         Scene.Make<Light>("Light1", "Untagged", player.transform);
         Scene.Make<Light>("Light2", "Untagged", player.transform);
+        // the pool holds the red skin's bullets; the other skins' are not pooled here
+        player.baseAttackRate = 4f;
+        GameObject red = Scene.Object("Red Bullet");
+        red.SetActive(false);
+        red.AddComponent<Rigidbody>();
+        red.AddComponent<Shoot>().destroyTimer = 5f;
+        Object.FindObjectOfType<ObjectPooling>().pools.Add(new ObjectPooling.Pool { tag = red.name, prefab = red, size = 10 });
+        player.bulletvfxskins = Enumerable.Range(0, 15).Select(i => new BulletSkins { bullet = new[] { i == 0 ? red : null } }).ToArray();
         if (!hub) return;
         Scene.Make<EventSystem>("EventSystem");
         GameObject canvas = Scene.Object("GarageCanvas");
@@ -67,7 +61,7 @@ public class GarageTests : GameTest
     [Fact]
     public void UnlockedSkinIsEquippedAndKeptLockedOneIsNot()
     {
-        Menu();
+        StartMenu();
         SteamAchievements.script.BeatFirstBoss();
         Play();
         Assert.False(garage.skin3.activeSelf);
@@ -94,11 +88,41 @@ public class GarageTests : GameTest
         Assert.Contains("Achievement_26", SteamUserStats.Achievements);
 
         Restart();
-        Menu();
+        StartMenu();
         Play();
         Assert.True(SaveGame.instance.phantomSkin);
         Assert.False(SaveGame.instance.redSkin);
         Assert.Equal(new[] { 1000f, 1000f }, Lights());
+        Assert.Equal("Skin2", player.GetComponent<Renderer>().sharedMaterial.name);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // A new slot wears red: in a level, holding Shoot fires the red skin's pooled bullets.
+    [Fact]
+    public void NewSlotFiresPooledRedBullets()
+    {
+        StartMenu();
+        Play();
+        SceneManager.LoadScene(2);
+        Engine.Frames(2);
+        Devices.Perform("PlayerControls", "Shoot");
+        Engine.Run(1f);
+        Shoot[] shots = Object.FindObjectsOfType<Shoot>();
+        Assert.True(shots.Length > 1);
+        Assert.All(shots, b => Assert.Equal("Red Bullet(Clone)", b.name));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    // The start's menu holds the SkinManager, so Blue, which needs no unlock, equips in the garage.
+    [Fact]
+    public void BlueEquipsWithTheStartMenusSkinManager()
+    {
+        StartMenu();
+        Play();
+        EnterGarage();
+        garage.EquipBlue();
+        Assert.True(SaveGame.instance.blueSkin);
+        Assert.Equal("Skin1", player.GetComponent<Renderer>().sharedMaterial.name);
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -106,7 +130,7 @@ public class GarageTests : GameTest
     public void SavedSkinLightsEveryLaterPlayer()
     {
         PlayerPrefs.SetInt("Bumble", 1);
-        Menu();
+        StartMenu();
         Play();
         EnterGarage();
         garage.EquipSkinOrange();
@@ -122,7 +146,7 @@ public class GarageTests : GameTest
     [Fact]
     public void SkillTreeCanvasBadgeAndIdleAchievement()
     {
-        Menu();
+        StartMenu();
         Play();
         Assert.False(badge.transform.GetChild(0).gameObject.activeSelf);
         SaveGame.instance.abilityPoints = 1;
