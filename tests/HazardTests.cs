@@ -171,7 +171,6 @@ public class HazardTests : GameTest
             (other = Make<WindTunnel>("Tunnel2", Vector3.zero)).zForce = 100;
             edge = Mobs.Trigger("Falloff");
             GameObject p = UnityEngine.Object.FindObjectOfType<Player>().gameObject;
-            p.AddComponent<MeshRenderer>(); // the ship's model, hidden at death
             p.AddComponent<FallOff>().timer = 1;
         });
         GameObject p = player.gameObject;

@@ -32,7 +32,6 @@ public class PlayerTests : GameTest
             Skills s = player.GetComponent<Skills>();
             assets = Scene.Object("Assets").transform;
             assets.gameObject.SetActive(false);
-            player.gameObject.AddComponent<MeshRenderer>();
             player.baseMovementSpeed = 10f; player.baseAttackRate = 4f; player.baseDamage = 10f;
             player.baseCriticalDamage = 1.5f; player.deathExplosionWaitTime = 1f;
             s.waveDashForce = 20f;

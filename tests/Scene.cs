@@ -75,7 +75,7 @@ public static class Scene
         GameObject go = Object("Player", "Player");
         go.AddComponent<Rigidbody>().useGravity = false;
         go.AddComponent<BoxCollider>();
-        go.AddComponent<MeshRenderer>();
+        go.AddComponent<MeshRenderer>(); // the ship's model
         Player player = Wire(go.AddComponent<Player>());
         // The prefab's stat trees hold ten nodes each; a story save replaces them at load.
         player.healthTree = Nodes(); player.armourTree = Nodes(); player.movementTree = Nodes(); player.rateOfFireTree = Nodes();

@@ -188,7 +188,6 @@ public class SettingsTests : GameTest
         Engine.RegisterScene(0, () => { });
         Player player = Scene.LoadLevel(3, () =>
         {
-            GameObject.Find("Player").AddComponent<MeshRenderer>();
             GameObject.Find("Player").GetComponent<Player>().deathExplosionWaitTime = 3f;
             death = Scene.Wire(Scene.Make<DeathMenu>("DeathCanvas"));
             Scene.Make<Text>("DeadText", "Untagged", death.deathMenu.transform);
