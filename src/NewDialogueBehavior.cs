@@ -1421,6 +1421,7 @@ public class NewDialogueBehavior : MonoBehaviour
                     // dial1 is saved only after the full intro plays. Leaving early replays it on
                     // the next load.
                     SaveGame.instance.dial1 = true;
+                    playerScript.lockControls = false;
                     SaveGame.instance.isPlayingDial = false;
                     JsonStatsManager.instance.SaveToFile();
                     //Back to Idle

@@ -80,6 +80,21 @@ public class DialogueTests : GameTest
     }
 
     [Fact]
+    public void AfterTheHubIntroTheShipMoves()
+    {
+        LoadWithDialogue(100, 1);
+        player.baseMovementSpeed = 10f;
+        Engine.TriggerEnter(dialogue.gameObject, player.gameObject);
+        Engine.Run(1f);
+        Assert.True(player.lockControls);
+        Engine.Run(102f);
+        Assert.True(SaveGame.instance.dial1);
+        Devices.Perform("PlayerControls", "Move", new Vector2(1, 0));
+        Engine.Run(0.5f);
+        Assert.True(player.transform.position.x > 0);
+    }
+
+    [Fact]
     public void SaveFlagsOpenAndCloseTheStoryZones()
     {
         Scene.LoadLevel(1);
