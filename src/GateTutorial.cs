@@ -34,16 +34,15 @@ public class GateTutorial : MonoBehaviour
         {
             for (int i = 0; i < enemies.Count; i++)
             {
-                if (enemies[i] == null)
+                if (enemies[i] == null || !enemies[i].activeSelf)
                 {
                     enemies.Remove(enemies[i]);
                 }
             }
-            // Nothing stops the checks, so the coroutine is started again every checkTimer seconds
-            // while the list stays empty.
             if (enemies.Count == 0)
             {
                 StartCoroutine("Dialogue");
+                enabled = false;
             }
             internalCheckTimer = checkTimer;
         }

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using StandIn;
@@ -120,20 +122,31 @@ public class DialogueTests : GameTest
     }
 
     [Fact]
-    public void GateTutorialSpeaksOnceItsEnemiesAreGone()
+    public void GateTutorialSpeaksOnceItsMobsAreShotDown()
     {
-        Scene.LoadLevel(2);
+        Directory.CreateDirectory(DataPath);
+        File.WriteAllText(Path.Combine(DataPath, "saveSlot1.json"), JsonUtility.ToJson(new JsonStatsManager.Stats { redSkin = true }));
         GateTutorial gate = null;
-        Engine.Build(() =>
+        Mobs.Level(BaseMobScript.EnemyEnum.SpeedNode, new Vector3(0, 0, 20), out BaseMobScript mob, m =>
         {
             gate = Scene.Wire(Scene.Make<GateTutorial>("Gate"));
-            gate.enemies.Add(Scene.Object("Enemy"));
+            gate.enemies.Add(m.gameObject);
+            Player pl = Object.FindObjectOfType<Player>();
+            pl.baseAttackRate = 4f;
+            pl.bulletvfxskins = new[] { new BulletSkins { bullet = new[] { Mobs.Pooled("Player Bullet", 0) } } };
         });
-        Object.Destroy(gate.enemies[0]);
-        Engine.Run(1.1f);
-        Assert.Equal("Logan", gate.names.text);
-        Assert.True(gate.DialogueBox.GetBool("IsUp"));
-        Assert.DoesNotContain(Debug.Lines, l => l.Contains("couldn't be started"));
+        // Each bullet the held Shoot fires reaches the mob once.
+        var hit = new HashSet<Shoot>();
+        Devices.Perform("PlayerControls", "Shoot");
+        Assert.True(Engine.RunUntil(() =>
+        {
+            foreach (Shoot b in Object.FindObjectsOfType<Shoot>()) if (hit.Add(b)) Engine.TriggerEnter(mob.gameObject, b.gameObject);
+            return !mob.gameObject.activeSelf;
+        }, 10f));
+        Devices.Release("PlayerControls", "Shoot");
+        Engine.Run(7f);
+        Assert.Equal(1, AkSoundEngine.Posted.Count(e => e.Item1 == "TutorialLine_05"));
+        Assert.Equal("", gate.names.text);
     }
 
     [Fact]
