@@ -22,8 +22,8 @@ public class NewDialogueBehavior : MonoBehaviour
     public string dialoguecatalog;
     public ObjTrackerCollision ObjectTrack;
     /// <summary>
-    /// The objective count read in Start. Update compares the live count with this number to spot
-    /// progress made since the level loaded.
+    /// The objective count read in Start, raised by Update when a row is turned on. Update compares
+    /// the live count with this number to spot an objective completed.
     /// </summary>
     public int ObjNum;
     public Animator DialogueBox;
@@ -113,6 +113,10 @@ public class NewDialogueBehavior : MonoBehaviour
     /// </summary>
     private void Update()
     {
+        if (ObjectTrack != null && ObjectTrack.TotalObjectiveCount > ObjNum)
+        {
+            ObjNum = ObjectTrack.TotalObjectiveCount;
+        }
         // Build index 20 uses a single fixed Logan line in place of the random quips. It plays
         // once, on the first drop in objectives while at least one is still left.
         if (SceneManager.GetActiveScene().buildIndex == 20)

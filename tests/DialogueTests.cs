@@ -150,6 +150,27 @@ public class DialogueTests : GameTest
     }
 
     [Fact]
+    public void TurningARowOnPlaysNoQuipAndCompletingItDoes()
+    {
+        TriggerObjective zone = null;
+        Player p = Mobs.Level(BaseMobScript.EnemyEnum.SpeedNode, new Vector3(0, 0, 20), out BaseMobScript mob, m =>
+        {
+            var tracker = Object.FindObjectOfType<ObjTrackerCollision>();
+            tracker.enemiesKilled = false;
+            tracker.enemiesTotalNumber = 1;
+            zone = Scene.Make<TriggerObjective>("EnemyRowZone");
+            zone.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+            zone.enemy = true;
+        });
+        Engine.TriggerEnter(zone.gameObject, p.gameObject);
+        Engine.Run(1f);
+        Assert.DoesNotContain(AkSoundEngine.Posted, e => e.Item1.StartsWith("ObjComplete"));
+        Mobs.Kill(mob.gameObject, p);
+        Engine.Run(1f);
+        Assert.Single(AkSoundEngine.Posted, e => e.Item1.StartsWith("ObjComplete"));
+    }
+
+    [Fact]
     public void ConversationTriggerRaisesItsEventOnceWhenOneShot()
     {
         Player p = Scene.LoadLevel(2);
