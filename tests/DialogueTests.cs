@@ -170,44 +170,44 @@ public class DialogueTests : GameTest
         Assert.Single(AkSoundEngine.Posted, e => e.Item1.StartsWith("ObjComplete"));
     }
 
-    [Fact]
-    public void ConversationTriggerRaisesItsEventOnceWhenOneShot()
+    static Line Say(string who, string text)
     {
-        Player p = Scene.LoadLevel(2);
+        var c = ScriptableObject.CreateInstance<Character>();
+        c.FullName = who;
+        c.Portrait = new Sprite { name = who };
+        return new Line { character = c, text = text };
+    }
+
+    [Fact]
+    public void AConversationZoneShowsItsLinesInTurnThenFreesTheControlsOnce()
+    {
         var convo = ScriptableObject.CreateInstance<ConversationData>();
-        convo.ShouldTriggerOnce = true;
+        convo.ShouldLockControls = convo.ShouldTriggerOnce = true;
+        convo.lines = new[] { Say("Pete", "Hey!"), Say("Damon", "Yo") };
+        DialogueManager dm = null;
         TriggerDialogueCollision zone = null;
-        Engine.Build(() =>
+        Player p = Scene.LoadLevel(2, () =>
         {
+            dm = Scene.Wire(Scene.Make<DialogueManager>("DialogueManager"));
+            dm.dialogueAnimator = Scene.Wire(Scene.Make<DialogueAnimator>("DialogueAnimator"));
+            dm.dialogueText.gameObject.AddComponent<TypewriterEffect>();
             zone = Scene.Make<TriggerDialogueCollision>("Zone");
             zone.gameObject.AddComponent<BoxCollider>().isTrigger = true;
             zone.ConvoToTrigger = convo;
         });
-        int raised = 0;
-        GameEvents.current.OnTriggerConversation += c => { Assert.Same(convo, c); raised++; };
         Engine.TriggerEnter(zone.gameObject, p.gameObject);
+        Assert.Equal(("Pete", "Pete", "H"), (dm.speakerName.text, dm.portrait.sprite.name, dm.dialogueText.text));
+        Assert.True(dm.dialogueAnimator.TextLeftUIAnimator.GetBool("_FadeInUp"));
+        Assert.True(p.lockControls);
+        Engine.Run(1f);
+        Assert.Equal("Hey!", dm.dialogueText.text);
+        Engine.Run(4.5f);
+        Assert.Equal(("Damon", "Damon", "Yo"), (dm.speakerName.text, dm.portrait.sprite.name, dm.dialogueText.text));
+        Engine.Run(5f);
+        Assert.False(dm.dialogueAnimator.PortraitLeftUIAnimator.GetBool("_FadeInUp"));
+        Assert.False(p.lockControls);
         Engine.TriggerEnter(zone.gameObject, p.gameObject);
-        Assert.Equal(1, raised);
-    }
-
-    [Fact]
-    public void TypewriterRevealsOneCharacterPerDelayAndAgainOnAdvance()
-    {
-        Scene.LoadLevel(2);
-        TextMeshProUGUI text = null;
-        Engine.Build(() =>
-        {
-            text = Scene.Make<TextMeshProUGUI>("Line");
-            text.text = "Hey!";
-            text.gameObject.AddComponent<TypewriterEffect>().delay = 0.1f;
-        });
-        Assert.Equal("H", text.text);
-        Engine.Run(0.11f);
-        Assert.Equal("He", text.text);
-        Engine.Run(0.3f);
-        Assert.Equal("Hey!", text.text);
-        text.text = "Go";
-        GameEvents.current.AdvanceDialogueEvent();
-        Assert.Equal("G", text.text);
+        Assert.False(p.lockControls);
+        Assert.Empty(Engine.Exceptions);
     }
 }
