@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using StandIn;
@@ -80,6 +82,21 @@ public class DialogueTests : GameTest
     }
 
     [Fact]
+    public void AfterTheHubIntroTheShipMoves()
+    {
+        LoadWithDialogue(100, 1);
+        player.baseMovementSpeed = 10f;
+        Engine.TriggerEnter(dialogue.gameObject, player.gameObject);
+        Engine.Run(1f);
+        Assert.True(player.lockControls);
+        Engine.Run(102f);
+        Assert.True(SaveGame.instance.dial1);
+        Devices.Perform("PlayerControls", "Move", new Vector2(1, 0));
+        Engine.Run(0.5f);
+        Assert.True(player.transform.position.x > 0);
+    }
+
+    [Fact]
     public void SaveFlagsOpenAndCloseTheStoryZones()
     {
         Scene.LoadLevel(1);
@@ -105,60 +122,92 @@ public class DialogueTests : GameTest
     }
 
     [Fact]
-    public void GateTutorialSpeaksOnceItsEnemiesAreGone()
+    public void GateTutorialSpeaksOnceItsMobsAreShotDown()
     {
-        Scene.LoadLevel(2);
+        Directory.CreateDirectory(DataPath);
+        File.WriteAllText(Path.Combine(DataPath, "saveSlot1.json"), JsonUtility.ToJson(new JsonStatsManager.Stats { redSkin = true }));
         GateTutorial gate = null;
-        Engine.Build(() =>
+        Mobs.Level(BaseMobScript.EnemyEnum.SpeedNode, new Vector3(0, 0, 20), out BaseMobScript mob, m =>
         {
             gate = Scene.Wire(Scene.Make<GateTutorial>("Gate"));
-            gate.enemies.Add(Scene.Object("Enemy"));
+            gate.enemies.Add(m.gameObject);
+            Player pl = Object.FindObjectOfType<Player>();
+            pl.baseAttackRate = 4f;
+            pl.bulletvfxskins = new[] { new BulletSkins { bullet = new[] { Mobs.Pooled("Player Bullet", 0) } } };
         });
-        Object.Destroy(gate.enemies[0]);
-        Engine.Run(1.1f);
-        Assert.Equal("Logan", gate.names.text);
-        Assert.True(gate.DialogueBox.GetBool("IsUp"));
-        Assert.DoesNotContain(Debug.Lines, l => l.Contains("couldn't be started"));
+        // Each bullet the held Shoot fires reaches the mob once.
+        var hit = new HashSet<Shoot>();
+        Devices.Perform("PlayerControls", "Shoot");
+        Assert.True(Engine.RunUntil(() =>
+        {
+            foreach (Shoot b in Object.FindObjectsOfType<Shoot>()) if (hit.Add(b)) Engine.TriggerEnter(mob.gameObject, b.gameObject);
+            return !mob.gameObject.activeSelf;
+        }, 10f));
+        Devices.Release("PlayerControls", "Shoot");
+        Engine.Run(7f);
+        Assert.Equal(1, AkSoundEngine.Posted.Count(e => e.Item1 == "TutorialLine_05"));
+        Assert.Equal("", gate.names.text);
     }
 
     [Fact]
-    public void ConversationTriggerRaisesItsEventOnceWhenOneShot()
+    public void TurningARowOnPlaysNoQuipAndCompletingItDoes()
     {
-        Player p = Scene.LoadLevel(2);
-        var convo = ScriptableObject.CreateInstance<ConversationData>();
-        convo.ShouldTriggerOnce = true;
-        TriggerDialogueCollision zone = null;
-        Engine.Build(() =>
+        TriggerObjective zone = null;
+        Player p = Mobs.Level(BaseMobScript.EnemyEnum.SpeedNode, new Vector3(0, 0, 20), out BaseMobScript mob, m =>
         {
+            var tracker = Object.FindObjectOfType<ObjTrackerCollision>();
+            tracker.enemiesKilled = false;
+            tracker.enemiesTotalNumber = 1;
+            zone = Scene.Make<TriggerObjective>("EnemyRowZone");
+            zone.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+            zone.enemy = true;
+        });
+        Engine.TriggerEnter(zone.gameObject, p.gameObject);
+        Engine.Run(1f);
+        Assert.DoesNotContain(AkSoundEngine.Posted, e => e.Item1.StartsWith("ObjComplete"));
+        Mobs.Kill(mob.gameObject, p);
+        Engine.Run(1f);
+        Assert.Single(AkSoundEngine.Posted, e => e.Item1.StartsWith("ObjComplete"));
+    }
+
+    static Line Say(string who, string text)
+    {
+        var c = ScriptableObject.CreateInstance<Character>();
+        c.FullName = who;
+        c.Portrait = new Sprite { name = who };
+        return new Line { character = c, text = text };
+    }
+
+    [Fact]
+    public void AConversationZoneShowsItsLinesInTurnThenFreesTheControlsOnce()
+    {
+        var convo = ScriptableObject.CreateInstance<ConversationData>();
+        convo.ShouldLockControls = convo.ShouldTriggerOnce = true;
+        convo.lines = new[] { Say("Pete", "Hey!"), Say("Damon", "Yo") };
+        DialogueManager dm = null;
+        TriggerDialogueCollision zone = null;
+        Player p = Scene.LoadLevel(2, () =>
+        {
+            dm = Scene.Wire(Scene.Make<DialogueManager>("DialogueManager"));
+            dm.dialogueAnimator = Scene.Wire(Scene.Make<DialogueAnimator>("DialogueAnimator"));
+            dm.dialogueText.gameObject.AddComponent<TypewriterEffect>();
             zone = Scene.Make<TriggerDialogueCollision>("Zone");
             zone.gameObject.AddComponent<BoxCollider>().isTrigger = true;
             zone.ConvoToTrigger = convo;
         });
-        int raised = 0;
-        GameEvents.current.OnTriggerConversation += c => { Assert.Same(convo, c); raised++; };
         Engine.TriggerEnter(zone.gameObject, p.gameObject);
+        Assert.Equal(("Pete", "Pete", "H"), (dm.speakerName.text, dm.portrait.sprite.name, dm.dialogueText.text));
+        Assert.True(dm.dialogueAnimator.TextLeftUIAnimator.GetBool("_FadeInUp"));
+        Assert.True(p.lockControls);
+        Engine.Run(1f);
+        Assert.Equal("Hey!", dm.dialogueText.text);
+        Engine.Run(4.5f);
+        Assert.Equal(("Damon", "Damon", "Yo"), (dm.speakerName.text, dm.portrait.sprite.name, dm.dialogueText.text));
+        Engine.Run(5f);
+        Assert.False(dm.dialogueAnimator.PortraitLeftUIAnimator.GetBool("_FadeInUp"));
+        Assert.False(p.lockControls);
         Engine.TriggerEnter(zone.gameObject, p.gameObject);
-        Assert.Equal(1, raised);
-    }
-
-    [Fact]
-    public void TypewriterRevealsOneCharacterPerDelayAndAgainOnAdvance()
-    {
-        Scene.LoadLevel(2);
-        TextMeshProUGUI text = null;
-        Engine.Build(() =>
-        {
-            text = Scene.Make<TextMeshProUGUI>("Line");
-            text.text = "Hey!";
-            text.gameObject.AddComponent<TypewriterEffect>().delay = 0.1f;
-        });
-        Assert.Equal("H", text.text);
-        Engine.Run(0.11f);
-        Assert.Equal("He", text.text);
-        Engine.Run(0.3f);
-        Assert.Equal("Hey!", text.text);
-        text.text = "Go";
-        GameEvents.current.AdvanceDialogueEvent();
-        Assert.Equal("G", text.text);
+        Assert.False(p.lockControls);
+        Assert.Empty(Engine.Exceptions);
     }
 }
