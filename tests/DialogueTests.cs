@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using StandIn;
@@ -124,8 +123,6 @@ public class DialogueTests : GameTest
     [Fact]
     public void GateTutorialSpeaksOnceItsMobsAreShotDown()
     {
-        Directory.CreateDirectory(DataPath);
-        File.WriteAllText(Path.Combine(DataPath, "saveSlot1.json"), JsonUtility.ToJson(new JsonStatsManager.Stats { redSkin = true }));
         GateTutorial gate = null;
         Mobs.Level(BaseMobScript.EnemyEnum.SpeedNode, new Vector3(0, 0, 20), out BaseMobScript mob, m =>
         {
