@@ -83,9 +83,9 @@ public class NewDialogueBehavior : MonoBehaviour
         {
             // The scene text and voice run on their own over many seconds, so the box is raised
             // now and the coroutine closes it when it ends.
-            StartCoroutine(Type());
             DialogueBox.SetBool("IsUp", true);
             ActiveBox.SetBool("IsUp", true);
+            StartCoroutine(Type());
 
             // The player is looked up again because the reference taken in Start may point at an
             // object that was respawned since.
@@ -388,9 +388,11 @@ public class NewDialogueBehavior : MonoBehaviour
         // scene. A value with no branch and not 101 leaves like 0.
         do
         {
-            // 0 leaves at once. The box was already raised by OnTriggerEnter and stays up.
+            // 0 leaves at once and lowers the box OnTriggerEnter raised.
             if (DialogueChar == 0)
             {
+                DialogueBox.SetBool("IsUp", false);
+                ActiveBox.SetBool("IsUp", false);
                 yield break;
             }
             if (DialogueChar == 1)
@@ -1442,6 +1444,8 @@ public class NewDialogueBehavior : MonoBehaviour
             }
             if (DialogueChar != 101)
             {
+                DialogueBox.SetBool("IsUp", false);
+                ActiveBox.SetBool("IsUp", false);
                 yield break;
             }
         } while (DialogueChar != 101);

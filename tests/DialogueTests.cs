@@ -69,7 +69,19 @@ public class DialogueTests : GameTest
         Task enter = Task.Run(() => Engine.TriggerEnter(dialogue.gameObject, player.gameObject));
         Assert.True(enter.Wait(5000));
         Engine.Frames(3);
+        Assert.False(dialogue.DialogueBox.GetBool("IsUp"));
         Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void AnIntroAlreadySeenLeavesTheBoxDown()
+    {
+        LoadWithDialogue(100);
+        SaveGame.instance.dial1 = true;
+        Engine.TriggerEnter(dialogue.gameObject, player.gameObject);
+        Engine.Frame();
+        Assert.False(dialogue.DialogueBox.GetBool("IsUp"));
+        Assert.False(dialogue.ActiveBox.GetBool("IsUp"));
     }
 
     [Fact]
