@@ -1079,9 +1079,7 @@ public class NewDialogueBehavior : MonoBehaviour
                 imgDamon.SetActive(false);
                 DialogueBox.SetBool("IsUp", false);
                 ActiveBox.SetBool("IsUp", false);
-                // dial8 is also the flag HUBText checks before the "Confetti" paint hint. Setting
-                // it here means that hint is skipped once this scene has played.
-                SaveGame.instance.dial8 = true;                
+                SaveGame.instance.dial3 = true;                
                 SaveGame.instance.isPlayingDial = false;
                 JsonStatsManager.instance.SaveToFile();
                 //Back to Idle
