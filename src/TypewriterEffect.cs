@@ -10,6 +10,10 @@ public class TypewriterEffect : MonoBehaviour
     {
         GameEvents.current.OnAdvanceDialogue += CallShowText;
     }
+    private void OnDestroy()
+    {
+        GameEvents.current.OnAdvanceDialogue -= CallShowText;
+    }
 
     private void OnEnable()
     {
@@ -24,6 +28,7 @@ public class TypewriterEffect : MonoBehaviour
         if (enabled)
         {
             fullText = GetComponent<TextMeshProUGUI>().text;
+            StopAllCoroutines();
             StartCoroutine(ShowText());
         }
     }

@@ -192,7 +192,8 @@ public class DialogueTests : GameTest
     {
         var convo = ScriptableObject.CreateInstance<ConversationData>();
         convo.ShouldLockControls = convo.ShouldTriggerOnce = true;
-        convo.lines = new[] { Say("Pete", "Hey!"), Say("Damon", "Yo") };
+        // A line longer than the 5 s of a line at 0.1 s a character is still being revealed when the next comes.
+        convo.lines = new[] { Say("Pete", "Hey! The garage is open, come by for a new coat of paint soon."), Say("Damon", "Yo") };
         DialogueManager dm = null;
         TriggerDialogueCollision zone = null;
         Player p = Scene.LoadLevel(2, () =>
@@ -209,7 +210,7 @@ public class DialogueTests : GameTest
         Assert.True(dm.dialogueAnimator.TextLeftUIAnimator.GetBool("_FadeInUp"));
         Assert.True(p.lockControls);
         Engine.Run(1f);
-        Assert.Equal("Hey!", dm.dialogueText.text);
+        Assert.StartsWith("Hey! The", dm.dialogueText.text);
         Engine.Run(4.5f);
         Assert.Equal(("Damon", "Damon", "Yo"), (dm.speakerName.text, dm.portrait.sprite.name, dm.dialogueText.text));
         Engine.Run(5f);
