@@ -38,10 +38,14 @@ public class InputStringChange : MonoBehaviour
 
     public void ChangeUI(PlayerInput input)
     {
-        // Checks specific controller types before the general scheme. When no gamepad is
-        // connected, Gamepad.current is null, every type check fails, and the scheme decides the
-        // icon.
-        if (Gamepad.current is DualShock4GamepadHID) {
+        // The keyboard scheme wins; otherwise checks specific controller types before the general
+        // scheme. When no gamepad is connected, Gamepad.current is null, every type check fails,
+        // and the scheme decides the icon.
+        if (input.currentControlScheme == "Keyboard")
+        {
+            StringToChange.GetComponent<Image>().sprite = KeyboardBind;
+        }
+        else if (Gamepad.current is DualShock4GamepadHID) {
             StringToChange.GetComponent<Image>().sprite = PS4Bind;
         }
         else if (Gamepad.current is XInputController)
@@ -55,10 +59,6 @@ public class InputStringChange : MonoBehaviour
         else if (input.currentControlScheme == "Gamepad")
         {
             StringToChange.sprite = GamePadBind;
-        }
-        else if (input.currentControlScheme == "Keyboard")
-        {
-            StringToChange.GetComponent<Image>().sprite = KeyboardBind;
         }
     }
     private void Update()

@@ -166,9 +166,10 @@ public class LoadingTests : GameTest
         Assert.Equal(0.4f, dropDown.GetComponent<ScrollRect>().normalizedPosition.y, 3);
     }
 
-    // The prompt's sprite follows the gamepad's make, else the control scheme.
+    // The prompt's sprite follows the keyboard scheme, else the gamepad's make, else the control scheme.
     [Theory]
     [InlineData(null, "Keyboard", "Keyboard")]
+    [InlineData(typeof(XInputController), "Keyboard", "Keyboard")]
     [InlineData(null, "Gamepad", "GamePad")]
     [InlineData(typeof(DualShock4GamepadHID), "Gamepad", "PS4")]
     [InlineData(typeof(XInputController), "Gamepad", "Xbox")]
