@@ -106,7 +106,7 @@ public class OpenGarage : MonoBehaviour
         if (inGarage)
         {
             garageTimer += Time.deltaTime;
-            if(garageTimer >= 300)
+            if(garageTimer >= 300 && garageTimer - Time.deltaTime < 300)
             {
                 SteamAchievements.script.GarageIdle();
             }
