@@ -17,7 +17,7 @@ public class SkinManager : MonoBehaviour
 
     /// <summary>
     /// Singleton setup only happens when the scene named "MainMenu" is active; a copy started in
-    /// any other scene never sets instance, yet ChangePlayerLights writes through instance.
+    /// any other scene never sets instance.
     /// </summary>
     private void Start()
     {
@@ -74,12 +74,10 @@ public class SkinManager : MonoBehaviour
     {
         if (SaveGame.instance.redSkin)
         {
-            // The color is set through this object's array and intensity through
-            // instance.theLights; these only match when this object is the singleton.
             for (int i = 0; i < theLights.Length; i++)
             {
                 theLights[i].color = new Color32(255, 255, 255, 255);
-                instance.theLights[i].intensity = 1000;
+                theLights[i].intensity = 1000;
             }
         }
 
@@ -89,7 +87,7 @@ public class SkinManager : MonoBehaviour
             for (int i = 0; i < theLights.Length; i++)
             {
                 theLights[i].color = new Color32(255, 255, 255, 255);
-                instance.theLights[i].intensity = 1000;
+                theLights[i].intensity = 1000;
             }
         }
 
@@ -98,7 +96,7 @@ public class SkinManager : MonoBehaviour
             for (int i = 0; i < theLights.Length; i++)
             {
                 theLights[i].color = new Color32(255, 255, 255, 255);
-                instance.theLights[i].intensity = 1000;
+                theLights[i].intensity = 1000;
             }
         }
 
@@ -107,7 +105,7 @@ public class SkinManager : MonoBehaviour
             for (int i = 0; i < theLights.Length; i++)
             {
                 theLights[i].color = new Color32(255, 255, 255, 255);
-                instance.theLights[i].intensity = 0;
+                theLights[i].intensity = 0;
             }
         }  
 
@@ -116,7 +114,7 @@ public class SkinManager : MonoBehaviour
             for (int i = 0; i < theLights.Length; i++)
             {
                 theLights[i].color = new Color32(255, 255, 255, 255);
-                instance.theLights[i].intensity = 0;
+                theLights[i].intensity = 0;
             }
         }
 
@@ -125,7 +123,7 @@ public class SkinManager : MonoBehaviour
             for (int i = 0; i < theLights.Length; i++)
             {
                 theLights[i].color = new Color32(255, 255, 255, 255);
-                instance.theLights[i].intensity = 1000;
+                theLights[i].intensity = 1000;
             }
         }
 
@@ -134,7 +132,7 @@ public class SkinManager : MonoBehaviour
             for (int i = 0; i < theLights.Length; i++)
             {
                 theLights[i].color = new Color32(255, 255, 255, 255);
-                instance.theLights[i].intensity = 0;
+                theLights[i].intensity = 0;
             }
         }
 
@@ -143,7 +141,7 @@ public class SkinManager : MonoBehaviour
             for (int i = 0; i < theLights.Length; i++)
             {
                 theLights[i].color = new Color32(255, 255, 255, 255);
-                instance.theLights[i].intensity = 0;
+                theLights[i].intensity = 0;
             }
         }
 
@@ -152,7 +150,7 @@ public class SkinManager : MonoBehaviour
             for (int i = 0; i < theLights.Length; i++)
             {
                 theLights[i].color = new Color32(255, 255, 255, 255);
-                instance.theLights[i].intensity = 0;
+                theLights[i].intensity = 0;
             }
         }
 
@@ -161,7 +159,7 @@ public class SkinManager : MonoBehaviour
             for (int i = 0; i < theLights.Length; i++)
             {
                 theLights[i].color = new Color32(255, 255, 255, 255);
-                instance.theLights[i].intensity = 0;
+                theLights[i].intensity = 0;
             }
         }
 
@@ -170,7 +168,7 @@ public class SkinManager : MonoBehaviour
             for (int i = 0; i < theLights.Length; i++)
             {
                 theLights[i].color = new Color32(255, 255, 255, 255);
-                instance.theLights[i].intensity = 1000;
+                theLights[i].intensity = 1000;
             }
         }
 
@@ -179,7 +177,7 @@ public class SkinManager : MonoBehaviour
             for (int i = 0; i < theLights.Length; i++)
             {
                 theLights[i].color = new Color32(255, 255, 255, 255);
-                instance.theLights[i].intensity = 0;
+                theLights[i].intensity = 0;
             }
         }
         else if (SaveGame.instance.lava)
@@ -187,7 +185,7 @@ public class SkinManager : MonoBehaviour
             for (int i = 0; i < theLights.Length; i++)
             {
                 theLights[i].color = new Color32(255, 255, 255, 255);
-                instance.theLights[i].intensity = 1000;
+                theLights[i].intensity = 1000;
             }
         }
 
@@ -196,7 +194,7 @@ public class SkinManager : MonoBehaviour
             for (int i = 0; i < theLights.Length; i++)
             {
                 theLights[i].color = new Color32(255, 255, 255, 255);
-                instance.theLights[i].intensity = 1000;
+                theLights[i].intensity = 1000;
             }
         }
 
@@ -205,7 +203,7 @@ public class SkinManager : MonoBehaviour
             for (int i = 0; i < theLights.Length; i++)
             {
                 theLights[i].color = new Color32(255, 255, 255, 255);
-                instance.theLights[i].intensity = 1000;
+                theLights[i].intensity = 1000;
             }
         }
     }
