@@ -24,7 +24,7 @@ public class PulseBlast : MonoBehaviour {
 			Vector3 dir = other.transform.position - transform.position;
 			dir.Normalize ();
 			rb.AddForce (dir * speed);
-			agent.velocity = -dir;
+			agent.velocity = dir;
 		}
 	}
 }

@@ -360,7 +360,7 @@ public class ActivesTests : GameTest
         other.tag = "Tier2";
         Engine.TriggerEnter(blast, mob);
         Engine.TriggerEnter(blast, other);
-        Assert.True(mob.GetComponent<Rigidbody>().velocity.z > 0);
+        Assert.True(mob.GetComponent<Rigidbody>().velocity.z > 0 && mob.GetComponent<NavMeshAgent>().velocity.z > 0);
         Assert.Equal(Vector3.zero, other.GetComponent<Rigidbody>().velocity);
         Assert.Empty(Engine.Exceptions);
     }
