@@ -416,7 +416,7 @@ public class PathingMobScript : MonoBehaviour
 
     public void BoomBoxPush()
     {
-        if (playerInPushArea == true)
+        if (playerInPushArea == true && fireRate <= 0)
         {
             Instantiate(boomVFX, gameObject.transform.position, gameObject.transform.rotation, gameObject.transform);
 
@@ -429,8 +429,7 @@ public class PathingMobScript : MonoBehaviour
 
             player.GetComponent<Rigidbody>().AddForce(force * pushForce);
             player.GetComponent<Player>().ApplyDamage(bulletDamage);
-            // Writes the shared cooldown, but BoomBoxPush itself never checks fireRate, so it runs
-            // every frame while the player is in range.
+            // One push per attackSpeed seconds while the player is in range.
             fireRate = attackSpeed;
         }
     }
