@@ -25,8 +25,13 @@ public class XV9Bullet : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // target is read every frame with no null check, so Seek must be called before the first
-        // Update.
+        // A target destroyed in flight ends the bullet.
+        if (target == null)
+        {
+            Destroy(gameObject);
+            return;
+        }
+
         Vector3 dir = target.position - transform.position;
         float distanceThisFrame = speed * Time.deltaTime;
 
