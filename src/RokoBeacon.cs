@@ -9,6 +9,15 @@ public class RokoBeacon : MonoBehaviour
 {
     public float destroyTime;
     public SphereCollider colliders;
+    float radius;
+    Vector3 center;
+
+    void Awake()
+    {
+        radius = colliders.radius;
+        center = colliders.center;
+    }
+
     void Start()
     {
         StartCoroutine(DisableObject(destroyTime));
@@ -23,10 +32,12 @@ public class RokoBeacon : MonoBehaviour
     }
 
     /// <summary>
-    /// For pooled reuse; it starts another timer but does not restore the radius or center.
+    /// For pooled reuse; it restores the radius and center and starts another timer.
     /// </summary>
     public void OnObjectSpawn()
     {
+        colliders.radius = radius;
+        colliders.center = center;
         StartCoroutine(DisableObject(destroyTime));
     }
 
