@@ -71,7 +71,7 @@ public class LauncherShoot : MonoBehaviour, IPooledObject
 
         lookRot = Quaternion.LookRotation(dir);
 
-        transform.rotation = Quaternion.Slerp(transform.rotation, lookRot, Time.deltaTime * 10f);
+        transform.rotation = Quaternion.Slerp(transform.rotation, lookRot, Time.deltaTime * rocketRotateSpeed);
     }
 
     private void OnTriggerEnter(Collider other)
