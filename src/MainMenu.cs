@@ -247,6 +247,9 @@ public class MainMenu : MonoBehaviour
             Save1.SetActive(false);
             Save2.SetActive(false);
             Save3.SetActive(false);
+            DeleteFile_1.SetActive(false);
+            DeleteFile_2.SetActive(false);
+            DeleteFile_3.SetActive(false);
             S1Tab.SetActive(false);
             InfoTab.SetActive(false);
             Controls.SetActive(false);

@@ -41,7 +41,7 @@ public class SaveTests : GameTest
         menu.Story();
         Assert.True(menu.Save1.activeSelf && menu.Save3.activeSelf && menu.DeleteFile_2.activeSelf);
         Back();
-        Assert.False(menu.Save1.activeSelf || menu.Save3.activeSelf);
+        Assert.False(menu.Save1.activeSelf || menu.Save3.activeSelf || menu.DeleteFile_2.activeSelf);
         foreach (var (open, panel) in new (System.Action, GameObject)[] {
             (menu.Information, menu.InfoTab), (menu.Controls1, menu.Controls), (menu.Credits1, menu.Credits), (menu.Survival, menu.S1Tab) })
         {
