@@ -66,12 +66,12 @@ public class MoveScrollRect : MonoBehaviour
         {
             //First calculate how big the gap of unseen area of the rect is
             float diff = rectEnd - scrollRectTransform.rect.width;
-            contentPanel.anchoredPosition = -new Vector2(diff, contentPanel.anchoredPosition.y);
+            contentPanel.anchoredPosition = new Vector2(-diff, contentPanel.anchoredPosition.y);
         } else if (Mathf.Abs(selectedRectTransform.anchoredPosition.x) < viewStart)
         {
             // Item left of the view start: content moves so the item's left edge sits at the
             // view's left edge.
-            contentPanel.anchoredPosition = -new Vector2(Mathf.Abs(selectedRectTransform.anchoredPosition.x), contentPanel.anchoredPosition.y);
+            contentPanel.anchoredPosition = new Vector2(-Mathf.Abs(selectedRectTransform.anchoredPosition.x), contentPanel.anchoredPosition.y);
         }
 
         // Set only after the checks above pass, so later frames with the same selection do
