@@ -59,7 +59,7 @@ public class LoadingScreen : MonoBehaviour
                 levelBackgroud.sprite = levelBackgroundImg[2];
                 break;
             case 4:
-                levelText.text = "Solidsadadsd State";
+                levelText.text = "Solid State";
                 levelBackgroud.sprite = levelBackgroundImg[0];
                 break;
             case 5:
