@@ -89,6 +89,11 @@ public class PauseMenu : MonoBehaviour
     {
         inputAction.Enable();
     }
+
+    private void OnDisable()
+    {
+        inputAction.Disable();
+    }
     // Start is called before the first frame update
     void Start()
     {
