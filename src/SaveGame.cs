@@ -76,6 +76,9 @@ public class SaveGame : MonoBehaviour {
 	private void OnEnable () {
 		inputActions.Enable ();
 	}
+	private void OnDisable () {
+		inputActions.Disable ();
+	}
 	// Use this for initialization
 	void Start () {}
 	// Update is called once per frame
