@@ -512,7 +512,7 @@ public class SteamAchievements : MonoBehaviour
     //500 pulse nodes - SteamAchievements.script.PulseAchivement();
     public void PulseAchivement()
     {
-        // pulseNodeCount, speedNodeCount, killCount, launcherCount and doomCount are only set in
+        // pulseNodeCount, speedNodeCount, killCount and launcherCount are only set in
         // Start. Later gains made elsewhere are not seen by these checks in the same session.
         GetAchievementStatus("Achievement_08");
         if (!unlockTest)
@@ -906,11 +906,11 @@ public class SteamAchievements : MonoBehaviour
     //250 doom kills - SteamAchievements.script.KillDoom();
     public void KillDoom()
     {
+        // Each call is one doom kill, counted in this session.
+        doomCount++;
         GetAchievementStatus("Achievement_27");
         if (!unlockTest)
         {
-            // doomCount is never incremented in this class, so it stays at its default unless it
-            // is set elsewhere.
             if (doomCount >= 250)
             {
                 steam_UnlockCounter = 27;

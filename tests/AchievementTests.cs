@@ -23,10 +23,11 @@ public class AchievementTests : GameTest
         for (int i = 0; i < 30; i++) Data.AddKey();
         Data.timerSlot = 5400;
         steam.Mach1();
+        for (int i = 0; i < 250; i++) steam.KillDoom();
 
-        Assert.Equal(new[] { "Achievement_01", "Achievement_02", "Achievement_12", "Achievement_20", "Achievement_31", "Achievement_32" },
+        Assert.Equal(new[] { "Achievement_01", "Achievement_02", "Achievement_12", "Achievement_20", "Achievement_27", "Achievement_31", "Achievement_32" },
             SteamUserStats.Achievements.OrderBy(a => a));
-        Assert.Equal(6, SteamUserStats.StoreStatsCount);
+        Assert.Equal(7, SteamUserStats.StoreStatsCount);
         // skins unlocked by them
         Assert.Equal(1, PlayerPrefs.GetInt("Orange"));
         Assert.Equal(1, PlayerPrefs.GetInt("Venom"));
