@@ -144,6 +144,11 @@ public class SkillTree : MonoBehaviour
     /// </summary>
     public void Update()
     {
+        // Start looks nothing up in the scene with build index 0, so there is nothing to show.
+        if (playerScript == null)
+        {
+            return;
+        }
         //Stats
         HealthStat.text = playerScript.maxHealth.ToString("f0") ?? "";
         ArmorStat.text = playerScript.armour.ToString("f0") ?? "";
@@ -1655,8 +1660,8 @@ public class SkillTree : MonoBehaviour
    {
        var colours = button.GetComponent<Button>().colors;
        colours.normalColor = new Color(0.52f,0.51f,0.51f,0.29f);
-       button.GetComponent<Button>().colors = colours;
        colours.colorMultiplier = 1;
+       button.GetComponent<Button>().colors = colours;
    }
 
    /// <summary>
@@ -1668,8 +1673,8 @@ public class SkillTree : MonoBehaviour
 
        var colours = button.GetComponent<Button>().colors; 
        colours.normalColor = new Color(0.55f,0.55f,0.55f,0.92f);
-       button.GetComponent<Button>().colors = colours;
        colours.colorMultiplier = 1;
+       button.GetComponent<Button>().colors = colours;
    }
    /// <summary>
    /// A locked pick whose tier above has nothing owned: near-black.
@@ -1678,8 +1683,8 @@ public class SkillTree : MonoBehaviour
    {
        var colours = button.GetComponent<Button>().colors;
        colours.normalColor = new Color(0.05f,0.05f,0.05f,0.84f);
-       button.GetComponent<Button>().colors = colours;
        colours.colorMultiplier = 1;
+       button.GetComponent<Button>().colors = colours;
    }
 
    /// <summary>
