@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Shared by the tracking laser and lethal zones: the collider is enabled for one frame each time
-/// deathTimer runs out, then off again.
+/// Shared by the tracking laser and lethal zones: the collider is enabled for one physics step each
+/// time deathTimer runs out, then off again.
 /// </summary>
 public class TomLaser : MonoBehaviour
 {
@@ -35,11 +35,11 @@ public class TomLaser : MonoBehaviour
         }
     }
 
-    // Update is called once per frame
-    void Update()
+    // FixedUpdate is called once per physics step
+    void FixedUpdate()
     {
-        // With deathTimer 2, damage can land only on the frame the timer reaches zero, about every
-        // 2 seconds.
+        // With deathTimer 2, damage can land only on the physics step the timer reaches zero, about
+        // every 2 seconds.
         deathTimer -= Time.deltaTime;
         if (deathTimer <= 0)
         {
@@ -67,7 +67,7 @@ public class TomLaser : MonoBehaviour
         }
     }
     /// <summary>
-    /// Damage depends on the enable timing above, since the collider is live for a single frame.
+    /// Damage depends on the enable timing above, since the collider is live for one physics step.
     /// </summary>
     private void OnTriggerEnter(Collider other)
     {

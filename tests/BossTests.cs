@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using StandIn;
@@ -218,13 +219,21 @@ public class BossTests : GameTest
         Engine.TriggerEnter(shot, player.gameObject);
         Assert.Equal(health - 35, player.currentHealth);
         Assert.False(shot.activeSelf);
-        // A lethal zone hurts only on the frame its collider is live.
+        // A lethal zone over the player hurts each time the physics engine finds its collider turned live at a step.
         GameObject zone = tom.topLeftBottomRight[0];
+        BoxCollider box = zone.GetComponent<BoxCollider>();
+        IEnumerator Steps()
+        {
+            for (bool was = false; ; was = box.enabled)
+            {
+                yield return new WaitForFixedUpdate();
+                if (box.enabled && !was) Engine.TriggerEnter(zone, player.gameObject);
+            }
+        }
+        player.StartCoroutine(Steps());
         zone.SetActive(true);
-        Engine.Frame();
-        Assert.True(Engine.RunUntil(() => zone.GetComponent<BoxCollider>().enabled, 2));
-        Engine.TriggerEnter(zone, player.gameObject);
-        Assert.Equal(health - 45, player.currentHealth);
+        Engine.Run(5.5f);
+        Assert.Equal(health - 85, player.currentHealth);
         Assert.Empty(Engine.Exceptions);
     }
 
