@@ -475,6 +475,7 @@ public class CopierFSM : MonoBehaviour
                     internalChargeCooldown = chargeCooldown;
                     currentState = State.Drop;
                     CargoAnim.SetBool("IdleC", false);
+                    AkSoundEngine.PostEvent("CopierChargeStop", this.gameObject);
                     audioC = false;
                 }
             }

@@ -398,6 +398,7 @@ public class BossTests : GameTest
         Assert.Same(c.CopierMat[1], c.CopierRenderer.sharedMaterial);
         Assert.Equal(tile.transform.position, slab.transform.position);
         Assert.True(Engine.RunUntil(() => c.currentState == CopierFSM.State.Drop, 3));
+        Assert.True(Posted("CopierChargeStop"));
         Engine.Frame();
         Assert.Equal(CopierFSM.State.Charge, c.currentState);
         Assert.Empty(Engine.Exceptions);
