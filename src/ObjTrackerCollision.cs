@@ -359,8 +359,8 @@ public class ObjTrackerCollision : MonoBehaviour
     }
 
     /// <summary>
-    /// Each block runs once per objective, guarded by its latch. The order matters because the key
-    /// and generator blocks return early and skip everything after them.
+    /// Each block runs once per objective, guarded by its latch. The order matters because the
+    /// generator block returns early and would skip everything after it.
     /// </summary>
     private void Update()
     {
@@ -387,14 +387,13 @@ public class ObjTrackerCollision : MonoBehaviour
         //Checks the build index to see if the level is level 7. If so don't activate. Only on level 7 see Modular Level 3 game object
         if (keysCollected == true && keyCurrent == keyTotalNumber && KeyObj == false)
         {
-            // In scene 7 a finished key objective is never latched or counted, and the return also
-            // skips the walls, boombox, rooms and generator checks that frame.
-            if (SceneManager.GetActiveScene().buildIndex == 7)
+            // In scene 7 a finished key objective is never latched or counted; the checks below
+            // still run.
+            if (SceneManager.GetActiveScene().buildIndex != 7)
             {
-                return;
-            }  
-            KeyObj = true;
-            TotalObjectiveCount--;
+                KeyObj = true;
+                TotalObjectiveCount--;
+            }
         }
 
         //Checks if the current amount of kills is equal to the current amount needed and checks if the object hasn't been completed

@@ -228,6 +228,26 @@ public class LevelTests : GameTest
     }
 
     [Fact]
+    public void InSceneSevenTheFinishedKeysLeaveTheOtherObjectivesCounting()
+    {
+        RotateScript key = null;
+        GeneratorScript gen = null;
+        Scene.LoadLevel(7, () =>
+        {
+            (Tracker.keysCollected, Tracker.keyTotalNumber, Tracker.generatorsDestroyed, Tracker.generatorsTotalNumber) = (true, 1, true, 1);
+            Pools();
+            key = Trigger<RotateScript>("Key");
+            gen = Generator();
+        });
+        Assert.Equal(2, Tracker.TotalObjectiveCount);
+        Enter(key);
+        Hit(gen, 2);
+        Engine.Frames(2);
+        Assert.Equal(1, Tracker.TotalObjectiveCount);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
     public void TimedRoomsCountDownThenCountAndStopTheirSpawners()
     {
         TimerManager room = null;
