@@ -92,8 +92,8 @@ public class TripleTimer : MonoBehaviour
                 if (enemyTimer <= 0)
                 {
                     pool.SpawnObjectFromPool(deathSpawn.deathVFX.name, objectsToDestroy[i].transform.position, objectsToDestroy[i].transform.rotation, objectsToDestroy[i].transform);
-                    objectsToDestroy[i].SetActive(false);
                 }
+                objectsToDestroy[i].SetActive(false);
             }
             else
             {

@@ -253,7 +253,7 @@ public class LevelTests : GameTest
         TimerManager room = null;
         TimerTrigger trigger = null;
         TripleTimerTrigger tripleTrigger = null;
-        EnemySpawner spawner = null;
+        EnemySpawner spawner = null, tripleSpawner = null;
         GameObject wall = null, door = null;
         Scene.LoadLevel(2, () =>
         {
@@ -266,9 +266,11 @@ public class LevelTests : GameTest
             TripleTimer triple = Scene.Wire(Scene.Make<TripleTimer>("TripleRoom"));
             triple.enemyTimer = 2;
             triple.objectsToNotDespawn.Add(door = Scene.Object("RoomDoor"));
+            (tripleSpawner = Spawner("TripleSpawner", new Vector3(0, 0, -20))).isSpawning = false;
+            triple.objectsToDestroy.Add(tripleSpawner.gameObject);
             tripleTrigger = Trigger<TripleTimerTrigger>("TripleTrigger", triple.transform);
         });
-        Assert.False(wall.activeSelf || room.timerText.enabled);
+        Assert.False(wall.activeSelf || room.timerText.enabled || tripleSpawner.gameObject.activeSelf);
         Assert.True(spawner.gameObject.activeSelf && door.activeSelf);
 
         Enter(trigger);
@@ -281,7 +283,7 @@ public class LevelTests : GameTest
         Assert.True(Tracker.roomCount.text == "1" && spawner.gameObject.activeSelf);
         Engine.Run(1f);
         Assert.False(spawner.gameObject.activeSelf || wall.activeSelf || room.timerText.enabled || trigger.gameObject.activeSelf);
-        Assert.Single(Active("DeathFX(Clone)"));
+        Assert.Equal(2, Active("DeathFX(Clone)").Length);
         Assert.Equal(("2", 1), (Tracker.roomCount.text, Posted("Play_OBJSound")));
         Assert.Empty(Engine.Exceptions);
     }
