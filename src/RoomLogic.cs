@@ -17,13 +17,12 @@ public class RoomLogic : MonoBehaviour
         {
             // Get room id and set to current room
             RaycastHit hit;
-            // The raycast has no distance limit or layer mask, so the first collider below counts
-            // even if it is not a floor.
+            // The raycast has no distance limit or layer mask, so the first collider below may not
+            // be a floor; the room then stays as it was.
             if (Physics.Raycast(transform.position, Vector3.down, out hit))
             {
-                if (hit.collider != null)
+                if (hit.collider != null && hit.collider.GetComponent<FloorTile>() != null)
                 {
-                    // Throws NullReferenceException if the hit object has no FloorTile component.
                     int thisRoomID = hit.collider.gameObject.GetComponent<FloorTile>().ThisID;
 
                     currentRoomID = thisRoomID;

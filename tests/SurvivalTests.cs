@@ -67,6 +67,10 @@ public class SurvivalTests : GameTest
         Assert.False(File.Exists(Path.Combine(DataPath, "saveSlot1.json")));
         Engine.Run(0.5f);
         Assert.Equal(1, spawns.roomLogic.currentRoomID);
+        Engine.Build(() => Scene.Object("Pad").AddComponent<BoxCollider>().transform.position = new Vector3(0, -0.6f, 0));
+        Engine.Run(0.5f);
+        Assert.Equal(1, spawns.roomLogic.currentRoomID);
+        Assert.DoesNotContain(Engine.Exceptions, e => e.TargetSite.DeclaringType == typeof(RoomLogic));
         Assert.Equal(new[] { "Spawner1" }, spawns.ViableSpawners(spawns.GetRoom(1)).Select(g => g.name));
 
         Engine.Run(8.5f);
