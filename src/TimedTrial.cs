@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Countdown that runs while startPoint is inactive, and resets when endPoint goes inactive or time
-/// runs out.
+/// Countdown that runs while startPoint is inactive and time is left, and resets when endPoint
+/// goes inactive or time runs out.
 /// </summary>
 public class TimedTrial : MonoBehaviour
 {
@@ -32,7 +32,7 @@ public class TimedTrial : MonoBehaviour
     {
         // The start and end markers are expected to switch themselves off when the player passes
         // them, for example with TimedTrialTrigger.
-        if (!startPoint.activeInHierarchy)
+        if (!startPoint.activeInHierarchy && timer > 0)
         {
             BeginTimer();
         }
@@ -42,8 +42,8 @@ public class TimedTrial : MonoBehaviour
             RestartTimer();
         }
 
-        // RestartTimer sets the timer to 0, not below it, so the out-of-time UI shows only once
-        // for each run.
+        // RestartTimer sets the timer to 0, where the countdown stops, so the out-of-time UI shows
+        // only once for each run.
         if (timer < 0)
         {
             timeOutText.text = "Out of Time";
