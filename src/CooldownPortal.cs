@@ -102,6 +102,7 @@ public class CooldownPortal : Portal
         if (portalEnabled && other.CompareTag("Player"))
         {
             Debug.Log("TP");
+            Disable();
             StartCoroutine(TeleportBuffer(CooldownPortalSettings.TeleportDelay,other.gameObject));            
         }
     }
