@@ -36,7 +36,7 @@ public class GateTutorial : MonoBehaviour
             {
                 if (enemies[i] == null || !enemies[i].activeSelf)
                 {
-                    enemies.Remove(enemies[i]);
+                    enemies.RemoveAt(i--);
                 }
             }
             if (enemies.Count == 0)
