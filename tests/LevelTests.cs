@@ -228,12 +228,32 @@ public class LevelTests : GameTest
     }
 
     [Fact]
+    public void InSceneSevenTheFinishedKeysLeaveTheOtherObjectivesCounting()
+    {
+        RotateScript key = null;
+        GeneratorScript gen = null;
+        Scene.LoadLevel(7, () =>
+        {
+            (Tracker.keysCollected, Tracker.keyTotalNumber, Tracker.generatorsDestroyed, Tracker.generatorsTotalNumber) = (true, 1, true, 1);
+            Pools();
+            key = Trigger<RotateScript>("Key");
+            gen = Generator();
+        });
+        Assert.Equal(2, Tracker.TotalObjectiveCount);
+        Enter(key);
+        Hit(gen, 2);
+        Engine.Frames(2);
+        Assert.Equal(1, Tracker.TotalObjectiveCount);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
     public void TimedRoomsCountDownThenCountAndStopTheirSpawners()
     {
         TimerManager room = null;
         TimerTrigger trigger = null;
         TripleTimerTrigger tripleTrigger = null;
-        EnemySpawner spawner = null;
+        EnemySpawner spawner = null, tripleSpawner = null;
         GameObject wall = null, door = null;
         Scene.LoadLevel(2, () =>
         {
@@ -246,9 +266,11 @@ public class LevelTests : GameTest
             TripleTimer triple = Scene.Wire(Scene.Make<TripleTimer>("TripleRoom"));
             triple.enemyTimer = 2;
             triple.objectsToNotDespawn.Add(door = Scene.Object("RoomDoor"));
+            (tripleSpawner = Spawner("TripleSpawner", new Vector3(0, 0, -20))).isSpawning = false;
+            triple.objectsToDestroy.Add(tripleSpawner.gameObject);
             tripleTrigger = Trigger<TripleTimerTrigger>("TripleTrigger", triple.transform);
         });
-        Assert.False(wall.activeSelf || room.timerText.enabled);
+        Assert.False(wall.activeSelf || room.timerText.enabled || tripleSpawner.gameObject.activeSelf);
         Assert.True(spawner.gameObject.activeSelf && door.activeSelf);
 
         Enter(trigger);
@@ -261,7 +283,7 @@ public class LevelTests : GameTest
         Assert.True(Tracker.roomCount.text == "1" && spawner.gameObject.activeSelf);
         Engine.Run(1f);
         Assert.False(spawner.gameObject.activeSelf || wall.activeSelf || room.timerText.enabled || trigger.gameObject.activeSelf);
-        Assert.Single(Active("DeathFX(Clone)"));
+        Assert.Equal(2, Active("DeathFX(Clone)").Length);
         Assert.Equal(("2", 1), (Tracker.roomCount.text, Posted("Play_OBJSound")));
         Assert.Empty(Engine.Exceptions);
     }
