@@ -14,6 +14,7 @@ public class ObjectPooling : MonoBehaviour
     }
     public List<Pool> pools;
     public Dictionary<string, Queue<GameObject>> poolDictionary;
+    bool poolsBuilt;
 
     public static ObjectPooling instance;
 
@@ -35,7 +36,13 @@ public class ObjectPooling : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // Built in Start, so spawning from another object's Awake finds no dictionary.
+        // Built here, or at the first spawn if another object spawns from its Awake or Start before
+        // this Start has run.
+        if (poolsBuilt)
+        {
+            return;
+        }
+        poolsBuilt = true;
         poolDictionary = new Dictionary<string, Queue<GameObject>>();
 
         foreach (Pool pool in pools)
@@ -57,6 +64,10 @@ public class ObjectPooling : MonoBehaviour
 
     public GameObject SpawnObjectFromPool(string tag, Vector3 position, Quaternion rotation, Transform parent)
     {
+        if (!poolsBuilt)
+        {
+            Start();
+        }
         if (!poolDictionary.ContainsKey(tag))
         {
             Debug.LogWarning("Pool with tag " + tag + " doesn't exist.");

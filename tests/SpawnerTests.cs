@@ -255,6 +255,27 @@ public class SpawnerTests : GameTest
     }
 
     [Fact]
+    public void RoomOutOfTimeAtLoadTakesItsSpawnerFromThePoolFirst()
+    {
+        TimerManager room = null;
+        EnemySpawner spawner = null;
+        // The scene lists the timed room ahead of the level's managers, so its Start runs before the pool's.
+        Engine.RegisterScene(2, () =>
+        {
+            room = Scene.Make<TimerManager>("TimedRoom");
+            Scene.Level();
+            Pools();
+            room.objectsToDestroy.Add((spawner = Spawner("RoomSpawner", new Vector3(0, 0, 20))).gameObject);
+            Scene.Wire(room);
+        });
+        Engine.LoadScene(2);
+        Engine.Frames(2);
+        Assert.False(spawner.gameObject.activeSelf);
+        Assert.Single(Active("DeathFX(Clone)"));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
     public void ArmadaShipTakesShotsHidesAndRevives()
     {
         ArmadaShip ship = null;
