@@ -245,7 +245,8 @@ public class ContainerSpawner : MonoBehaviour
         }
         if (other.gameObject.CompareTag("CopierFront"))
         {
-            Death();
+            // Update runs Death this frame, once, even if shots already emptied the health.
+            currentHealth = 0;
         }
     }
 

@@ -255,11 +255,12 @@ public class SpawnerTests : GameTest
     }
 
     [Fact]
-    public void RoomOutOfTimeAtLoadTakesItsSpawnerFromThePoolFirst()
+    public void PoolServesARoomThatSpawnsFromItsStartBeforeThePoolStarts()
     {
         TimerManager room = null;
         EnemySpawner spawner = null;
-        // The scene lists the timed room ahead of the level's managers, so its Start runs before the pool's.
+        // A timed room out of time at load (timer 0) puts its spawner away with the pooled effect; the scene lists it
+        // ahead of the level's managers, so its Start runs before the pool's.
         Engine.RegisterScene(2, () =>
         {
             room = Scene.Make<TimerManager>("TimedRoom");
