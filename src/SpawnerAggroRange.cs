@@ -13,13 +13,14 @@ public class SpawnerAggroRange : MonoBehaviour
     {
         // Requires a parent transform. A root object throws here.
         parentObj = transform.parent.gameObject;
-        // Unparented so that the trigger stays active while the parent is off.
+        // Unparented so that the trigger stays active while the parent is off; it then outlives a
+        // destroyed parent, which it leaves alone.
         transform.SetParent(null, true);
     }
 
     void OnTriggerEnter(Collider other)
     {
-        if (other.CompareTag("Player"))
+        if (other.CompareTag("Player") && parentObj)
         {
             if (!parentObj.activeInHierarchy)            
                 parentObj.SetActive(true);
@@ -28,7 +29,7 @@ public class SpawnerAggroRange : MonoBehaviour
 
     void OnTriggerExit(Collider other)
     {
-        if (other.CompareTag("Player"))
+        if (other.CompareTag("Player") && parentObj)
         {
             if (parentObj.activeInHierarchy)
                 parentObj.SetActive(false);
