@@ -79,6 +79,11 @@ public class GeneratorScript : MonoBehaviour
 
         foreach (GameObject Spawn in Spawner)
         {
+            // A spawner shot down before its generator is already gone.
+            if (!Spawn)
+            {
+                continue;
+            }
          
         
             if (Spawn.GetComponent<EnemySpawner>())
