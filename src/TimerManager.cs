@@ -24,7 +24,7 @@ public class TimerManager : MonoBehaviour
         pool = FindObjectOfType<ObjectPooling>();
 
         // Called while enemyTimer is still its inspector value. If that value is above 0, spawners
-        // are left active at start.
+        // are switched off without their death effect.
         DisableObjects();
         timerText.enabled = false;
     }
@@ -89,15 +89,15 @@ public class TimerManager : MonoBehaviour
             if (objectsToDestroy[i].GetComponent<EnemySpawner>())
             {
                 deathSpawn = objectsToDestroy[i].GetComponent<EnemySpawner>();
-                // Spawners are removed only once the time has run out, with the pooled death
-                // effect played at their position. Other objects are always turned off.
+                // Once the time has run out, the pooled death effect plays at the spawner's
+                // position. Every object is turned off.
                 if (enemyTimer <= 0)
                 {
                     // The pool is looked up by the death effect's object name, so the pool entry
                     // has to match that name.
                     pool.SpawnObjectFromPool(deathSpawn.deathVFX.name, objectsToDestroy[i].transform.position, objectsToDestroy[i].transform.rotation, objectsToDestroy[i].transform);
-                    objectsToDestroy[i].SetActive(false);
                 }
+                objectsToDestroy[i].SetActive(false);
             }
             else
             {

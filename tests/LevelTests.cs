@@ -270,8 +270,8 @@ public class LevelTests : GameTest
             triple.objectsToDestroy.Add(tripleSpawner.gameObject);
             tripleTrigger = Trigger<TripleTimerTrigger>("TripleTrigger", triple.transform);
         });
-        Assert.False(wall.activeSelf || room.timerText.enabled || tripleSpawner.gameObject.activeSelf);
-        Assert.True(spawner.gameObject.activeSelf && door.activeSelf);
+        Assert.False(wall.activeSelf || room.timerText.enabled || spawner.gameObject.activeSelf || tripleSpawner.gameObject.activeSelf);
+        Assert.True(door.activeSelf);
 
         Enter(trigger);
         Enter(tripleTrigger);
