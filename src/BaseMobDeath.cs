@@ -137,7 +137,7 @@ public class BaseMobDeath : MonoBehaviour
             }
             if (skillsScript.riftParticle == true)
             {
-                SRScript = GameObject.FindGameObjectWithTag("SonicRifts").GetComponent<SonicRifts>();
+                SRScript = GameObject.FindGameObjectWithTag("SonicRifts")?.GetComponent<SonicRifts>();
                 if (srTrue == true && srTimer <= 0)
                 {
                     StartCoroutine("SRDMG");

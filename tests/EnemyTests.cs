@@ -405,6 +405,26 @@ public class EnemyTests : GameTest
     }
 
     [Fact]
+    public void MobsRunOnWhileTheRiftsOfTwoCastsEnd()
+    {
+        Player player = Mobs.Level(Speed, new Vector3(0, 0, 30), out BaseMobScript mob);
+        Skills skills = player.GetComponent<Skills>();
+        skills.SR = true;
+        skills.riftVFX = Mobs.Prefab("Rift", "SonicRifts");
+        skills.riftVFX.AddComponent<SonicRifts>();
+        skills.riftVFX.AddComponent<SphereCollider>().enabled = false;
+        for (int cast = 0; cast < 2; cast++)
+        {
+            Devices.Perform("PlayerControls", "VitalityActive");
+            Engine.Frame();
+            Devices.Release("PlayerControls", "VitalityActive");
+            Engine.Run(cast == 0 ? 50f : 7f); // the rift's cooldown, then its 6.5 s life
+        }
+        Assert.Null(Mobs.Find<SonicRifts>());
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
     public void AcidStacksLowerArmourForOneLifeOfAPooledMob()
     {
         Player player = Scene.LoadLevel(2, () => { Mobs.LevelParts(); Mobs.PooledMob("Acid Node", Speed, 1).armour = 10; });
