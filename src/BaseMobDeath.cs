@@ -563,14 +563,14 @@ public class BaseMobDeath : MonoBehaviour
                 skillsScript.isCDCollider = false;
             }
             // While CoolCell has this enemy marked, each bullet hit takes 0.5 s off many
-            // cooldowns. AllInCooldown is listed twice, so it loses 1 s per hit.
+            // cooldowns.
             if (skillsScript.CC == true && CC == true)
             {
                 skillsScript.sonicRiftsCooldown -= 0.5f;
                 skillsScript.powerSurgeCooldown -= 0.5f;
                 skillsScript.PerfectDurabilityCooldown -= 0.5f;
                 skillsScript.XV9Cooldown -= 0.5f;
-                skillsScript.AllInCooldown -= 0.5f;
+                skillsScript.neonBarrierCooldown -= 0.5f;
                 skillsScript.LifelineCooldown -= 0.5f;
                 skillsScript.PulseBlastCooldown -= 0.5f;
                 skillsScript.CoolingCellCooldown -= 0.5f;
