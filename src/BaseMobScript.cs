@@ -730,7 +730,7 @@ public class BaseMobScript : MonoBehaviour, IPooledObject
             player.GetComponent<Rigidbody>().AddForce(dirToEnemy * pushForce);
             if (blighted)
             {
-                player.GetComponent<Player>().ApplyDamage(bulletDamage*0.75f);
+                player.GetComponent<Player>().ApplyDamage(blightdmg);
             }
             else
             {
@@ -776,7 +776,7 @@ public class BaseMobScript : MonoBehaviour, IPooledObject
             player.GetComponent<Rigidbody>().AddForce(dirToEnemy3 * pushForce);
             if (blighted)
             {
-                player.GetComponent<Player>().ApplyDamage(bulletDamage * 0.75f);
+                player.GetComponent<Player>().ApplyDamage(blightdmg);
             }
             else
             {

@@ -275,6 +275,12 @@ public class EnemyTests : GameTest
         Engine.Run(5f);
         Assert.Equal(75, mob.armour);
         Assert.Single(AkSoundEngine.Posted, p => p.Event == "Play_BoomBox");
+        // Blighted by an afterburner hit just before the next shockwave, it deals its blighted 75%.
+        Engine.Run(4.5f);
+        player.GetComponent<Skills>().BackF = true;
+        Mobs.Hit(mob.gameObject, player);
+        Assert.True(Engine.RunUntil(() => AkSoundEngine.Posted.Count(p => p.Event == "Play_BoomBox") == 2, 2f));
+        Assert.Equal(135 - 15 * 0.75f, player.currentHealth);
         Assert.Empty(Engine.Exceptions);
     }
 
