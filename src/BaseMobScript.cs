@@ -475,6 +475,14 @@ public class BaseMobScript : MonoBehaviour, IPooledObject
         weakened = false;
         skillsScript.Momentum += 3; //Increase Momentum on kill
 
+        // A boom box killed while its shockwave holds it still never reaches the end of the
+        // coroutine, so the 150 armour and the turning it took are given back here.
+        if (enemyType == EnemyEnum.BoomBox && turningSpeed == 0)
+        {
+            armour -= 150;
+            turningSpeed = 2f;
+        }
+
         // Speeds are restored from the Start* baselines so slows and boom box changes do not carry
         // over into the next pooled life.
         agent.speed = StartSpeed;
@@ -707,7 +715,8 @@ public class BaseMobScript : MonoBehaviour, IPooledObject
     /// Boom box shockwave sequence. There is a 4s wind-up. The mob then gains 150 armour and stands
     /// still for 2s. Next comes the push and damage, but only if the player is still in the area.
     /// After 0.75s the mob moves again. The restored speeds are the fixed values below, not the
-    /// inspector values. The 150 armour added here must be removed by the same amount at the end.
+    /// inspector values. The 150 armour added here must be removed by the same amount at the end
+    /// (Death removes it if the mob dies first).
     /// </summary>
     public IEnumerator BoomBoxDmg()
     {

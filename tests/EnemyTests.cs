@@ -140,6 +140,17 @@ public static class Mobs
         return go;
     }
 
+    // A boom box's shockwave parts: its push area, muzzle and blast effect.
+    public static void BoomBox(BaseMobScript m)
+    {
+        m.attackRange = 0; m.attackSpeed = 10; m.pushForce = 500; m.bulletDamage = 15; m.moveSpeed = 0.2f;
+        m.boomVFX = Prefab("Boom VFX");
+        m.shootPos1 = Scene.Object("ShootPos1", "Untagged", m.transform);
+        m.BBPushArea = Scene.Object("PushArea", "Untagged", m.transform);
+        m.BBPushArea.AddComponent<SphereCollider>().isTrigger = true;
+        m.BBPushArea.AddComponent<BoomBoxShoot>();
+    }
+
     public static T Find<T>() where T : Component { return Object.FindObjectOfType<T>(); }
     public static bool Posted(string name) { return AkSoundEngine.Posted.Any(p => p.Event == name); }
 }
@@ -255,15 +266,7 @@ public class EnemyTests : GameTest
     [Fact]
     public void BoomBoxWindsUpThenPushesAndHurtsThePlayerOncePerCooldown()
     {
-        Player player = Mobs.Level(BaseMobScript.EnemyEnum.BoomBox, new Vector3(0, 0, 3), out BaseMobScript mob, m =>
-        {
-            m.attackRange = 0; m.attackSpeed = 10; m.pushForce = 500; m.bulletDamage = 15; m.moveSpeed = 0.2f;
-            m.boomVFX = Mobs.Prefab("Boom VFX");
-            m.shootPos1 = Scene.Object("ShootPos1", "Untagged", m.transform);
-            m.BBPushArea = Scene.Object("PushArea", "Untagged", m.transform);
-            m.BBPushArea.AddComponent<SphereCollider>().isTrigger = true;
-            m.BBPushArea.AddComponent<BoomBoxShoot>();
-        });
+        Player player = Mobs.Level(BaseMobScript.EnemyEnum.BoomBox, new Vector3(0, 0, 3), out BaseMobScript mob, Mobs.BoomBox);
         Assert.Equal(75, mob.armour);
         Engine.TriggerEnter(mob.AggroScript.gameObject, player.gameObject);
         Engine.TriggerEnter(mob.BBPushArea, player.gameObject);
@@ -281,6 +284,24 @@ public class EnemyTests : GameTest
         Mobs.Hit(mob.gameObject, player);
         Assert.True(Engine.RunUntil(() => AkSoundEngine.Posted.Count(p => p.Event == "Play_BoomBox") == 2, 2f));
         Assert.Equal(135 - 15 * 0.75f, player.currentHealth);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void ABoomBoxKilledInItsShockwaveComesBackFromThePoolAsItWas()
+    {
+        Player player = Scene.LoadLevel(2, () => { Mobs.LevelParts(); Mobs.BoomBox(Mobs.PooledMob("Boom Box", BaseMobScript.EnemyEnum.BoomBox, 1)); });
+        GameObject go = ObjectPooling.instance.SpawnObjectFromPool("Boom Box", new Vector3(0, 0, 3), Quaternion.identity, null);
+        BaseMobScript mob = go.GetComponent<BaseMobScript>();
+        Engine.Frame();
+        Engine.TriggerEnter(mob.AggroScript.gameObject, player.gameObject);
+        Engine.TriggerEnter(mob.BBPushArea, player.gameObject);
+        Engine.Run(4.5f);
+        Assert.Equal(225, mob.armour);
+        Mobs.Kill(go, player);
+        Assert.Same(go, ObjectPooling.instance.SpawnObjectFromPool("Boom Box", new Vector3(0, 0, 3), Quaternion.identity, null));
+        Assert.Equal(75, mob.armour);
+        Assert.Equal(2, mob.turningSpeed);
         Assert.Empty(Engine.Exceptions);
     }
 
