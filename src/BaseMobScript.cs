@@ -443,7 +443,7 @@ public class BaseMobScript : MonoBehaviour, IPooledObject
         particles = GetComponentsInChildren<ParticleSystem>();
         foreach (ParticleSystem particle in particles)
         {
-            Destroy(particle);
+            particle.Stop();
         }
 
         if (enemyType == EnemyEnum.TankNode)
