@@ -397,7 +397,7 @@ public class BaseMobScript : MonoBehaviour, IPooledObject
                     LookAtTarget(player);
                     if (strafeSpeed >= 0 && currentHealth > 0)
                     {
-                        agent.speed = strafeSpeed;
+                        agent.speed = strafeSpeed * slow;
                         if(!feared)
                             agent.destination = player.transform.position;
                         else if (feared)

@@ -590,19 +590,24 @@ public class EnemyTests : GameTest
     [Fact]
     public void ACooledMobChasesAtFortyPercentOfItsSpeed()
     {
-        Player player = Mobs.Level(Speed, new Vector3(0, 0, 30), out BaseMobScript mob);
+        BaseMobScript near = null;
+        Player player = Mobs.Level(Speed, new Vector3(0, 0, 30), out BaseMobScript mob, m => near = Mobs.Mob(Speed, new Vector3(0, 0, 5)));
         Skills skills = player.GetComponent<Skills>();
         skills.CC = true;
         skills.CoolingCellObject.tag = "CoolingCell";
         skills.CoolingCellObject.AddComponent<SphereCollider>().isTrigger = true;
         Engine.TriggerEnter(mob.AggroScript.gameObject, player.gameObject);
+        Engine.TriggerEnter(near.AggroScript.gameObject, player.gameObject);
         Devices.Perform("PlayerControls", "UtilityActive");
         Engine.Frames(2);
         Engine.TriggerEnter(mob.gameObject, GameObject.Find("CoolingCellObject(Clone)"));
+        Engine.TriggerEnter(near.gameObject, GameObject.Find("CoolingCellObject(Clone)"));
         Engine.Frame();
-        float z = mob.transform.position.z;
+        float z = mob.transform.position.z, nearZ = near.transform.position.z;
         Engine.Run(1f);
         Assert.Equal(4 * 0.4f, z - mob.transform.position.z, 1);
+        // Inside its attack range it closes at forty percent of its strafe speed.
+        Assert.Equal(1 * 0.4f, nearZ - near.transform.position.z, 1);
         Assert.Empty(Engine.Exceptions);
     }
 
