@@ -446,7 +446,7 @@ public class BaseMobScript : MonoBehaviour, IPooledObject
             particle.Stop();
         }
 
-        if (enemyType == EnemyEnum.TankNode)
+        if (enemyType == EnemyEnum.BoomBox)
         {
             playerInPushArea = false;
         }

@@ -299,9 +299,14 @@ public class EnemyTests : GameTest
         Engine.Run(4.5f);
         Assert.Equal(225, mob.armour);
         Mobs.Kill(go, player);
-        Assert.Same(go, ObjectPooling.instance.SpawnObjectFromPool("Boom Box", new Vector3(0, 0, 3), Quaternion.identity, null));
+        Assert.Same(go, ObjectPooling.instance.SpawnObjectFromPool("Boom Box", new Vector3(0, 0, 30), Quaternion.identity, null));
         Assert.Equal(75, mob.armour);
         Assert.Equal(2, mob.turningSpeed);
+        // Back from the pool far away, it hurts no one until the player steps into its push area again.
+        Engine.Frame();
+        Engine.TriggerEnter(mob.AggroScript.gameObject, player.gameObject);
+        Engine.Run(12f);
+        Assert.Equal(150, player.currentHealth);
         Assert.Empty(Engine.Exceptions);
     }
 
