@@ -397,7 +397,7 @@ public class BaseMobScript : MonoBehaviour, IPooledObject
                     LookAtTarget(player);
                     if (strafeSpeed >= 0 && currentHealth > 0)
                     {
-                        agent.speed = strafeSpeed;
+                        agent.speed = strafeSpeed * slow;
                         if(!feared)
                             agent.destination = player.transform.position;
                         else if (feared)
@@ -443,10 +443,10 @@ public class BaseMobScript : MonoBehaviour, IPooledObject
         particles = GetComponentsInChildren<ParticleSystem>();
         foreach (ParticleSystem particle in particles)
         {
-            Destroy(particle);
+            particle.Stop();
         }
 
-        if (enemyType == EnemyEnum.TankNode)
+        if (enemyType == EnemyEnum.BoomBox)
         {
             playerInPushArea = false;
         }
@@ -474,6 +474,14 @@ public class BaseMobScript : MonoBehaviour, IPooledObject
         immboilized = false;
         weakened = false;
         skillsScript.Momentum += 3; //Increase Momentum on kill
+
+        // A boom box killed while its shockwave holds it still never reaches the end of the
+        // coroutine, so the 150 armour and the turning it took are given back here.
+        if (enemyType == EnemyEnum.BoomBox && turningSpeed == 0)
+        {
+            armour -= 150;
+            turningSpeed = 2f;
+        }
 
         // Speeds are restored from the Start* baselines so slows and boom box changes do not carry
         // over into the next pooled life.
@@ -707,7 +715,8 @@ public class BaseMobScript : MonoBehaviour, IPooledObject
     /// Boom box shockwave sequence. There is a 4s wind-up. The mob then gains 150 armour and stands
     /// still for 2s. Next comes the push and damage, but only if the player is still in the area.
     /// After 0.75s the mob moves again. The restored speeds are the fixed values below, not the
-    /// inspector values. The 150 armour added here must be removed by the same amount at the end.
+    /// inspector values. The 150 armour added here must be removed by the same amount at the end
+    /// (Death removes it if the mob dies first).
     /// </summary>
     public IEnumerator BoomBoxDmg()
     {
@@ -730,7 +739,7 @@ public class BaseMobScript : MonoBehaviour, IPooledObject
             player.GetComponent<Rigidbody>().AddForce(dirToEnemy * pushForce);
             if (blighted)
             {
-                player.GetComponent<Player>().ApplyDamage(bulletDamage*0.75f);
+                player.GetComponent<Player>().ApplyDamage(blightdmg);
             }
             else
             {
@@ -776,7 +785,7 @@ public class BaseMobScript : MonoBehaviour, IPooledObject
             player.GetComponent<Rigidbody>().AddForce(dirToEnemy3 * pushForce);
             if (blighted)
             {
-                player.GetComponent<Player>().ApplyDamage(bulletDamage * 0.75f);
+                player.GetComponent<Player>().ApplyDamage(blightdmg);
             }
             else
             {

@@ -140,6 +140,17 @@ public static class Mobs
         return go;
     }
 
+    // A boom box's shockwave parts: its push area, muzzle and blast effect.
+    public static void BoomBox(BaseMobScript m)
+    {
+        m.attackRange = 0; m.attackSpeed = 10; m.pushForce = 500; m.bulletDamage = 15; m.moveSpeed = 0.2f;
+        m.boomVFX = Prefab("Boom VFX");
+        m.shootPos1 = Scene.Object("ShootPos1", "Untagged", m.transform);
+        m.BBPushArea = Scene.Object("PushArea", "Untagged", m.transform);
+        m.BBPushArea.AddComponent<SphereCollider>().isTrigger = true;
+        m.BBPushArea.AddComponent<BoomBoxShoot>();
+    }
+
     public static T Find<T>() where T : Component { return Object.FindObjectOfType<T>(); }
     public static bool Posted(string name) { return AkSoundEngine.Posted.Any(p => p.Event == name); }
 }
@@ -255,15 +266,7 @@ public class EnemyTests : GameTest
     [Fact]
     public void BoomBoxWindsUpThenPushesAndHurtsThePlayerOncePerCooldown()
     {
-        Player player = Mobs.Level(BaseMobScript.EnemyEnum.BoomBox, new Vector3(0, 0, 3), out BaseMobScript mob, m =>
-        {
-            m.attackRange = 0; m.attackSpeed = 10; m.pushForce = 500; m.bulletDamage = 15; m.moveSpeed = 0.2f;
-            m.boomVFX = Mobs.Prefab("Boom VFX");
-            m.shootPos1 = Scene.Object("ShootPos1", "Untagged", m.transform);
-            m.BBPushArea = Scene.Object("PushArea", "Untagged", m.transform);
-            m.BBPushArea.AddComponent<SphereCollider>().isTrigger = true;
-            m.BBPushArea.AddComponent<BoomBoxShoot>();
-        });
+        Player player = Mobs.Level(BaseMobScript.EnemyEnum.BoomBox, new Vector3(0, 0, 3), out BaseMobScript mob, Mobs.BoomBox);
         Assert.Equal(75, mob.armour);
         Engine.TriggerEnter(mob.AggroScript.gameObject, player.gameObject);
         Engine.TriggerEnter(mob.BBPushArea, player.gameObject);
@@ -275,6 +278,35 @@ public class EnemyTests : GameTest
         Engine.Run(5f);
         Assert.Equal(75, mob.armour);
         Assert.Single(AkSoundEngine.Posted, p => p.Event == "Play_BoomBox");
+        // Blighted by an afterburner hit just before the next shockwave, it deals its blighted 75%.
+        Engine.Run(4.5f);
+        player.GetComponent<Skills>().BackF = true;
+        Mobs.Hit(mob.gameObject, player);
+        Assert.True(Engine.RunUntil(() => AkSoundEngine.Posted.Count(p => p.Event == "Play_BoomBox") == 2, 2f));
+        Assert.Equal(135 - 15 * 0.75f, player.currentHealth);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void ABoomBoxKilledInItsShockwaveComesBackFromThePoolAsItWas()
+    {
+        Player player = Scene.LoadLevel(2, () => { Mobs.LevelParts(); Mobs.BoomBox(Mobs.PooledMob("Boom Box", BaseMobScript.EnemyEnum.BoomBox, 1)); });
+        GameObject go = ObjectPooling.instance.SpawnObjectFromPool("Boom Box", new Vector3(0, 0, 3), Quaternion.identity, null);
+        BaseMobScript mob = go.GetComponent<BaseMobScript>();
+        Engine.Frame();
+        Engine.TriggerEnter(mob.AggroScript.gameObject, player.gameObject);
+        Engine.TriggerEnter(mob.BBPushArea, player.gameObject);
+        Engine.Run(4.5f);
+        Assert.Equal(225, mob.armour);
+        Mobs.Kill(go, player);
+        Assert.Same(go, ObjectPooling.instance.SpawnObjectFromPool("Boom Box", new Vector3(0, 0, 30), Quaternion.identity, null));
+        Assert.Equal(75, mob.armour);
+        Assert.Equal(2, mob.turningSpeed);
+        // Back from the pool far away, it hurts no one until the player steps into its push area again.
+        Engine.Frame();
+        Engine.TriggerEnter(mob.AggroScript.gameObject, player.gameObject);
+        Engine.Run(12f);
+        Assert.Equal(150, player.currentHealth);
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -401,6 +433,26 @@ public class EnemyTests : GameTest
         Engine.TriggerEnter(mob.gameObject, Mobs.Trigger("Afterburner"));
         Engine.Run(1f);
         Assert.True(mob.currentHealth <= health - 4 * (6 + 20 * 0.18f) / 5);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void MobsRunOnWhileTheRiftsOfTwoCastsEnd()
+    {
+        Player player = Mobs.Level(Speed, new Vector3(0, 0, 30), out BaseMobScript mob);
+        Skills skills = player.GetComponent<Skills>();
+        skills.SR = true;
+        skills.riftVFX = Mobs.Prefab("Rift", "SonicRifts");
+        skills.riftVFX.AddComponent<SonicRifts>();
+        skills.riftVFX.AddComponent<SphereCollider>().enabled = false;
+        for (int cast = 0; cast < 2; cast++)
+        {
+            Devices.Perform("PlayerControls", "VitalityActive");
+            Engine.Frame();
+            Devices.Release("PlayerControls", "VitalityActive");
+            Engine.Run(cast == 0 ? 50f : 7f); // the rift's cooldown, then its 6.5 s life
+        }
+        Assert.Null(Mobs.Find<SonicRifts>());
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -543,19 +595,24 @@ public class EnemyTests : GameTest
     [Fact]
     public void ACooledMobChasesAtFortyPercentOfItsSpeed()
     {
-        Player player = Mobs.Level(Speed, new Vector3(0, 0, 30), out BaseMobScript mob);
+        BaseMobScript near = null;
+        Player player = Mobs.Level(Speed, new Vector3(0, 0, 30), out BaseMobScript mob, m => near = Mobs.Mob(Speed, new Vector3(0, 0, 5)));
         Skills skills = player.GetComponent<Skills>();
         skills.CC = true;
         skills.CoolingCellObject.tag = "CoolingCell";
         skills.CoolingCellObject.AddComponent<SphereCollider>().isTrigger = true;
         Engine.TriggerEnter(mob.AggroScript.gameObject, player.gameObject);
+        Engine.TriggerEnter(near.AggroScript.gameObject, player.gameObject);
         Devices.Perform("PlayerControls", "UtilityActive");
         Engine.Frames(2);
         Engine.TriggerEnter(mob.gameObject, GameObject.Find("CoolingCellObject(Clone)"));
+        Engine.TriggerEnter(near.gameObject, GameObject.Find("CoolingCellObject(Clone)"));
         Engine.Frame();
-        float z = mob.transform.position.z;
+        float z = mob.transform.position.z, nearZ = near.transform.position.z;
         Engine.Run(1f);
         Assert.Equal(4 * 0.4f, z - mob.transform.position.z, 1);
+        // Inside its attack range it closes at forty percent of its strafe speed.
+        Assert.Equal(1 * 0.4f, nearZ - near.transform.position.z, 1);
         Assert.Empty(Engine.Exceptions);
     }
 
