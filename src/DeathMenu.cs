@@ -18,10 +18,9 @@ public class DeathMenu : MonoBehaviour
         playerScript = thePlayer.GetComponent<Player>();
 
         deathMenu.SetActive(false);
-        // Needs a Text component somewhere under deathMenu; looking it up after deactivation still
-        // finds it, since GetComponentInChildren searches inactive children when its own object is
-        // inactive.
-        deathText = deathMenu.GetComponentInChildren<Text>();
+        // Needs a Text component somewhere under deathMenu; it is looked up after deactivation, so
+        // inactive children are searched too.
+        deathText = deathMenu.GetComponentInChildren<Text>(true);
     }
 
     private void Update()
