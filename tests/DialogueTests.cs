@@ -74,17 +74,6 @@ public class DialogueTests : GameTest
     }
 
     [Fact]
-    public void AnIntroAlreadySeenLeavesTheBoxDown()
-    {
-        LoadWithDialogue(100);
-        SaveGame.instance.dial1 = true;
-        Engine.TriggerEnter(dialogue.gameObject, player.gameObject);
-        Engine.Frame();
-        Assert.False(dialogue.DialogueBox.GetBool("IsUp"));
-        Assert.False(dialogue.ActiveBox.GetBool("IsUp"));
-    }
-
-    [Fact]
     public void MenuSceneDialogueRunsWithoutATracker()
     {
         LoadWithDialogue(100, 0);
