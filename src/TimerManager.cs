@@ -97,12 +97,8 @@ public class TimerManager : MonoBehaviour
                     // has to match that name.
                     pool.SpawnObjectFromPool(deathSpawn.deathVFX.name, objectsToDestroy[i].transform.position, objectsToDestroy[i].transform.rotation, objectsToDestroy[i].transform);
                 }
-                objectsToDestroy[i].SetActive(false);
             }
-            else
-            {
-                objectsToDestroy[i].SetActive(false);
-            }
+            objectsToDestroy[i].SetActive(false);
         }
     }
 }

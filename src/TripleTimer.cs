@@ -93,12 +93,8 @@ public class TripleTimer : MonoBehaviour
                 {
                     pool.SpawnObjectFromPool(deathSpawn.deathVFX.name, objectsToDestroy[i].transform.position, objectsToDestroy[i].transform.rotation, objectsToDestroy[i].transform);
                 }
-                objectsToDestroy[i].SetActive(false);
             }
-            else
-            {
-                objectsToDestroy[i].SetActive(false);
-            }
+            objectsToDestroy[i].SetActive(false);
         }
 
         // DisableObjects is only called once the time has run out and from Start, so these objects
