@@ -23,9 +23,7 @@ public class RoomLogic : MonoBehaviour
             {
                 if (hit.collider != null && hit.collider.GetComponent<FloorTile>() != null)
                 {
-                    int thisRoomID = hit.collider.gameObject.GetComponent<FloorTile>().ThisID;
-
-                    currentRoomID = thisRoomID;
+                    currentRoomID = hit.collider.gameObject.GetComponent<FloorTile>().ThisID;
                     Debug.Log("in room: " + currentRoomID);
                 }
                 else
