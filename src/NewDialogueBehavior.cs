@@ -66,8 +66,8 @@ public class NewDialogueBehavior : MonoBehaviour
         {
             // Found by exact object name. Renaming that object in a level makes the lookup return
             // null and the next line throw.
-            GameObject ObjectiveTrackerNum = GameObject.Find("ObjectiveTrackerCollision");
-            ObjectTrack = ObjectiveTrackerNum.GetComponent<ObjTrackerCollision>();
+            GameObject trackerObject = GameObject.Find("ObjectiveTrackerCollision");
+            ObjectTrack = trackerObject.GetComponent<ObjTrackerCollision>();
             // Taken once as the baseline. If the tracker has already counted down before this
             // Start runs, Update will not report that first step.
             ObjNum = ObjectTrack.TotalObjectiveCount;
