@@ -47,9 +47,9 @@ public class EndLevelAfterDialogue : MonoBehaviour
                 }
                 if (enemies.Count == 0)
                 {
-                    foreach (BoxCollider flag in endPortal.GetComponents<BoxCollider>() as BoxCollider[])
+                    foreach (BoxCollider portalCollider in endPortal.GetComponents<BoxCollider>())
                     {
-                        flag.enabled = true;
+                        portalCollider.enabled = true;
                     }
                 }
             }
@@ -67,9 +67,9 @@ public class EndLevelAfterDialogue : MonoBehaviour
                 }
                 if (enemies.Count == 0)
                 {
-                    foreach (BoxCollider flag in endPortal.GetComponents<BoxCollider>() as BoxCollider[])
+                    foreach (BoxCollider portalCollider in endPortal.GetComponents<BoxCollider>())
                     {
-                        flag.enabled = true;
+                        portalCollider.enabled = true;
                     }
                 }
             }

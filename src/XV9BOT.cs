@@ -93,7 +93,7 @@ public class XV9BOT : MonoBehaviour
 
     void Shoot()
     {
-        GameObject bulletGO = (GameObject)Instantiate(bulletPrefab, firePoint.position, firePoint.rotation);
+        GameObject bulletGO = Instantiate(bulletPrefab, firePoint.position, firePoint.rotation);
         AkSoundEngine.PostEvent("Play_XV9", this.gameObject);
         XV9Bullet bullet = bulletGO.GetComponent<XV9Bullet>();
         // Prefabs without an XV9Bullet component are still spawned but never given a target.
