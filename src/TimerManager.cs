@@ -42,13 +42,12 @@ public class TimerManager : MonoBehaviour
         timerText.enabled = true;
 
         //Clock presentation
-        float hours = Mathf.FloorToInt(enemyTimer / 60);
-        // Despite the names: 75.5 s gives 1 (whole minutes), 15 (seconds) and 50 (hundredths),
-        // shown as "01:15:50".
-        float minutes = Mathf.FloorToInt(enemyTimer % 60);
-        float milliseconds = Mathf.FloorToInt((enemyTimer % 1) * 100);
+        float minutes = Mathf.FloorToInt(enemyTimer / 60);
+        // 75.5 s gives 1 (whole minutes), 15 (seconds) and 50 (hundredths), shown as "01:15:50".
+        float seconds = Mathf.FloorToInt(enemyTimer % 60);
+        float hundredths = Mathf.FloorToInt((enemyTimer % 1) * 100);
 
-        timerText.text = string.Format("{0:00}:{1:00}:{2:00}", hours, minutes, milliseconds);
+        timerText.text = string.Format("{0:00}:{1:00}:{2:00}", minutes, seconds, hundredths);
 
         // Switches the objects on again every frame while the timer runs.
         SpawnObjects();
