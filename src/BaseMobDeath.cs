@@ -640,11 +640,9 @@ public class BaseMobDeath : MonoBehaviour
         if (other.gameObject.CompareTag("PulseBlast") == true)
         {
             baseScript.ApplyDamage(30 + playerScript.damage * 0.2f + saveScript.totalStatPoints * 3);
-            Vector3 dir;
-            dir = playerScript.transform.forward;
             // Knockback sets the agent velocity along the player's facing, not away from the
             // player.
-            agent.velocity = dir * 5.3f;
+            agent.velocity = playerScript.transform.forward * 5.3f;
         }
         if (other.gameObject.CompareTag("LifeLine") == true)
         {
@@ -919,9 +917,7 @@ public class BaseMobDeath : MonoBehaviour
             PlayerPrefs.SetInt("KS", SaveGame.instance.skillsUsed[37] ? 1 : 0);
             SteamAchievements.script.UseAllSkills(37);
         }
-        Vector3 dir;
-        dir = playerScript.transform.forward;
-        agent.velocity = dir * 5.3f;
+        agent.velocity = playerScript.transform.forward * 5.3f;
         yield return new WaitForSeconds(.1f);
         if (skillsScript.DT)
         {
@@ -935,8 +931,7 @@ public class BaseMobDeath : MonoBehaviour
     }
     IEnumerator ESDMG()
     {
-        float tempdamage = 22 + (playerScript.damage * 0.55f);
-        baseScript.ApplyDamage(tempdamage);
+        baseScript.ApplyDamage(22 + (playerScript.damage * 0.55f));
         AkSoundEngine.PostEvent("Play_ESTick", this.gameObject);
         baseScript.weakened = true;
         weakTimer += 1f;

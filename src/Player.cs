@@ -1894,11 +1894,10 @@ public class Player : MonoBehaviour
             {
                 skillTree.Momentum++;
             }
-            float min = 100;
             // Random.Range with float arguments includes both ends, so rand falls in [1, 100].
             // criticalChance is read as a percentage. A chance of 0 never crits, and a chance of
             // 100 or more always crits.
-            float rand = Random.Range(1f, min);
+            float rand = Random.Range(1f, 100f);
             // While LW is set, crits are never rolled, and the HUD shows "X%" for both crit stats.
             if (!skillTree.LW)
             {
