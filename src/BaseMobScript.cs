@@ -211,8 +211,7 @@ public class BaseMobScript : MonoBehaviour, IPooledObject
                 {
                     // The shell node model is yawed 90 degrees relative to the root, so the offset
                     // is reapplied from the root rotation on each spawn.
-                    Quaternion storedEulers = gameObject.transform.rotation; //this is here to account for the shell nodes previosly rotated model.
-                    Vector3 Eulers = storedEulers.eulerAngles;
+                    Vector3 Eulers = gameObject.transform.rotation.eulerAngles; //this is here to account for the shell nodes previosly rotated model.
                     model.transform.rotation = Quaternion.Euler(Eulers.x, Eulers.y-90, Eulers.z); //variables are used for Euler instead of a quaternion because Rotate requires Euler angles for input
                 }
                 //end of shell node section.
@@ -621,24 +620,24 @@ public class BaseMobScript : MonoBehaviour, IPooledObject
             JsonStatsManager.instance.AddSplitNodeKill(JsonStatsManager.instance.returnFile());
             // Each of the four children is flagged as a split node before it starts chasing.
             // Because of the flag, only the parent raises the survival death event.
-            GameObject spawnPointOne = pool.SpawnObjectFromPool(spawnedObject.name, splitSpawnOne.transform.position, splitSpawnOne.transform.rotation, gameObject.transform);
-            GameObject spawnPointTwo = pool.SpawnObjectFromPool(spawnedObject.name, splitSpawnTwo.transform.position, splitSpawnTwo.transform.rotation, gameObject.transform);
+            GameObject splitNodeOne = pool.SpawnObjectFromPool(spawnedObject.name, splitSpawnOne.transform.position, splitSpawnOne.transform.rotation, gameObject.transform);
+            GameObject splitNodeTwo = pool.SpawnObjectFromPool(spawnedObject.name, splitSpawnTwo.transform.position, splitSpawnTwo.transform.rotation, gameObject.transform);
 
-            spawnPointOne.GetComponent<BaseMobScript>().isASplitNode = true;
-            spawnPointTwo.GetComponent<BaseMobScript>().isASplitNode = true;
+            splitNodeOne.GetComponent<BaseMobScript>().isASplitNode = true;
+            splitNodeTwo.GetComponent<BaseMobScript>().isASplitNode = true;
 
-            spawnPointOne.GetComponent<BaseMobScript>().MoveToPlayer();
-            spawnPointTwo.GetComponent<BaseMobScript>().MoveToPlayer();
+            splitNodeOne.GetComponent<BaseMobScript>().MoveToPlayer();
+            splitNodeTwo.GetComponent<BaseMobScript>().MoveToPlayer();
 
 
-            GameObject spawnPointThree = pool.SpawnObjectFromPool(spawnedObject.name, splitSpawnThree.transform.position, splitSpawnThree.transform.rotation, gameObject.transform);
-            GameObject spawnPointFour = pool.SpawnObjectFromPool(spawnedObject.name, splitSpawnFour.transform.position, splitSpawnFour.transform.rotation, gameObject.transform);
+            GameObject splitNodeThree = pool.SpawnObjectFromPool(spawnedObject.name, splitSpawnThree.transform.position, splitSpawnThree.transform.rotation, gameObject.transform);
+            GameObject splitNodeFour = pool.SpawnObjectFromPool(spawnedObject.name, splitSpawnFour.transform.position, splitSpawnFour.transform.rotation, gameObject.transform);
 
-            spawnPointThree.GetComponent<BaseMobScript>().isASplitNode = true;
-            spawnPointFour.GetComponent<BaseMobScript>().isASplitNode = true;
+            splitNodeThree.GetComponent<BaseMobScript>().isASplitNode = true;
+            splitNodeFour.GetComponent<BaseMobScript>().isASplitNode = true;
 
-            spawnPointThree.GetComponent<BaseMobScript>().MoveToPlayer();
-            spawnPointFour.GetComponent<BaseMobScript>().MoveToPlayer();
+            splitNodeThree.GetComponent<BaseMobScript>().MoveToPlayer();
+            splitNodeFour.GetComponent<BaseMobScript>().MoveToPlayer();
 
         }
         // Spawn Enemy Death

@@ -31,7 +31,7 @@ public class SpeedNodeShoot : MonoBehaviour, IPooledObject
 
         // Detached from the mob after reading its stats so the bullet travels independently.
         gameObject.transform.parent = null;
-        obj = ObjectPooling.instance;
+        pool = ObjectPooling.instance;
 
         bullet = GetComponent<Rigidbody>();
         bullet.velocity = transform.TransformDirection(new Vector3(0, 0, bulletSpeed));
@@ -48,7 +48,7 @@ public class SpeedNodeShoot : MonoBehaviour, IPooledObject
     /// <summary>
     /// Cached pool instance, filled in OnObjectSpawn before any trigger can fire.
     /// </summary>
-    ObjectPooling obj;
+    ObjectPooling pool;
     private void OnTriggerEnter(Collider other)
     {
         if (other.gameObject.CompareTag("Player"))
@@ -57,14 +57,14 @@ public class SpeedNodeShoot : MonoBehaviour, IPooledObject
             playerScript.ApplyDamage(bulletDamage);
             // Sparks are spawned by prefab name, so the pool key must match the sparks prefab
             // name.
-            obj.SpawnObjectFromPool(sparks.name, gameObject.transform.position, gameObject.transform.rotation, gameObject.transform);
+            pool.SpawnObjectFromPool(sparks.name, gameObject.transform.position, gameObject.transform.rotation, gameObject.transform);
             gameObject.SetActive(false);
             return;
         }
         if (other.gameObject.CompareTag("Armada"))
         {
             other.GetComponent<ArmadaShip>().ApplyDamage(bulletDamage);
-            obj.SpawnObjectFromPool(sparks.name, gameObject.transform.position, gameObject.transform.rotation, gameObject.transform);
+            pool.SpawnObjectFromPool(sparks.name, gameObject.transform.position, gameObject.transform.rotation, gameObject.transform);
             gameObject.SetActive(false);
             return;
         }
@@ -74,7 +74,7 @@ public class SpeedNodeShoot : MonoBehaviour, IPooledObject
         {
             return;
         }
-        obj.SpawnObjectFromPool(sparks.name, gameObject.transform.position, gameObject.transform.rotation, gameObject.transform);
+        pool.SpawnObjectFromPool(sparks.name, gameObject.transform.position, gameObject.transform.rotation, gameObject.transform);
         gameObject.SetActive(false);
     }
 }
