@@ -47,9 +47,8 @@ public class FitToWidth : MonoBehaviour
         spriteRenderer.sprite.texture.filterMode = FilterMode.Point;
 
         var spriteWidth = spriteRenderer.sprite.bounds.size.x;
-        // This uses the view height (orthographicSize * 2) despite the variable name.
-        var screenWidth = (double)Camera.main.orthographicSize * 2.0;
-        transform.localScale = (Vector2.one * (float)(screenWidth / spriteWidth));
+        var screenHeight = (double)Camera.main.orthographicSize * 2.0;
+        transform.localScale = (Vector2.one * (float)(screenHeight / spriteWidth));
     }
 
 }
