@@ -38,9 +38,9 @@ public class TutorialSpawners : MonoBehaviour
         cam = GetComponent<BossCamera>();
         playerCam = GameObject.FindGameObjectWithTag("PlayerCamera").GetComponent<PlayerCamera>();
         playerRigidbody = GameObject.FindGameObjectWithTag("Player").GetComponent<Rigidbody>();
-        foreach (var UI in walls)
+        foreach (var wall in walls)
         {
-            UI.SetActive(false);
+            wall.SetActive(false);
         }
     }
 
@@ -56,9 +56,9 @@ public class TutorialSpawners : MonoBehaviour
             checkUpdate = true;
             initialSpawner.SetActive(true);
             box.enabled = false;
-            foreach (var UI in walls)
+            foreach (var wall in walls)
             {
-                UI.SetActive(true);
+                wall.SetActive(true);
             }
         }
     }
@@ -95,9 +95,9 @@ public class TutorialSpawners : MonoBehaviour
     {
         if(spawner1 == null&&spawner2 == null&& spawner3 == null&& spawner4 == null)
         {
-            foreach (var UI in walls)
+            foreach (var wall in walls)
             {
-                UI.SetActive(false);
+                wall.SetActive(false);
             }
             // With an empty walls array the closing line is not played.
             if (walls.Length > 0)
