@@ -39,9 +39,9 @@ public class AllIn : MonoBehaviour
         if (flip == true)
         {
             speed = 3f;
-            var position = player.transform.position - transform.position;
+            var direction = player.transform.position - transform.position;
             float step = speed * Time.deltaTime;
-            transform.Translate(position.normalized * step, Space.World);
+            transform.Translate(direction.normalized * step, Space.World);
             // MoveTowards lands exactly on the target once within 0.03 units, which lets the
             // equality check below succeed.
             transform.position = Vector3.MoveTowards(transform.position, player.transform.position, 0.03f);
