@@ -694,9 +694,9 @@ public class BeatLevel : MonoBehaviour
     /// <summary>
     /// Time.timeScale is 0 during the wait, so WaitForSecondsRealtime is needed; a scaled wait
     /// would never finish. The scale is restored to 1 before loading, so the next scene does not
-    /// start paused. The y parameter is not used: the scene loaded is always build index 1.
+    /// start paused. The sceneIndex parameter is not used: the scene loaded is always build index 1.
     /// </summary>
-    IEnumerator LoadAsynchronously(int y)
+    IEnumerator LoadAsynchronously(int sceneIndex)
     {
         loadingScreen.SetActive(true);
         Time.timeScale = 0;

@@ -275,10 +275,10 @@ public class LoadLevel : MonoBehaviour
         levelQuestion.SetActive(false);
     }
     /// <summary>
-    /// The parameter y is never read. The scene comes from the buildIndex field at the moment the
+    /// The parameter sceneIndex is never read. The scene comes from the buildIndex field at the moment the
     /// load starts.
     /// </summary>
-    IEnumerator LoadAsynchronously(int y)
+    IEnumerator LoadAsynchronously(int sceneIndex)
     {
         loadingScreen.SetActive(true);
         // Audio is stopped and the time scale set to zero so that gameplay and sound stay frozen
