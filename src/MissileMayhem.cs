@@ -32,8 +32,8 @@ public class MissileMayhem : MonoBehaviour
         {
             // Pull speed grows with particle age and distance to Target. For example, age 0.5 s,
             // strength 2 and distance 3 give 3.
-            float u = (particles[i].startLifetime - particles[i].remainingLifetime) * (strength * Vector3.Distance(Target.position, particles[i].position));
-            particles[i].velocity = (Target.position - particles[i].position).normalized * u;
+            float pullSpeed = (particles[i].startLifetime - particles[i].remainingLifetime) * (strength * Vector3.Distance(Target.position, particles[i].position));
+            particles[i].velocity = (Target.position - particles[i].position).normalized * pullSpeed;
         }
 
         p.SetParticles(particles, particles.Length);
