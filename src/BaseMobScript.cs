@@ -663,7 +663,7 @@ public class BaseMobScript : MonoBehaviour, IPooledObject
                 // Picks a random point within attackRange of the tank and snaps it to the NavMesh.
                 // The shell is dropped from height 7 above that point, and its ground marker sits
                 // at 0.01 so it shows just above the floor.
-                NavMesh.SamplePosition(Random.insideUnitSphere * attackRange + transform.position, out myNavHit, attackRange, -1);
+                NavMesh.SamplePosition(Random.insideUnitSphere * attackRange + transform.position, out myNavHit, attackRange, NavMesh.AllAreas);
                 //Give them height
                 Debug.Log("This is where it hit:" + myNavHit);
                 Vector3 spawnHeight = new Vector3(myNavHit.position.x, 7f, myNavHit.position.z);
