@@ -1768,14 +1768,14 @@ public class Skills : MonoBehaviour
 				SteamAchievements.script.UseAllSkills(6);
 			}
 
-			// Despite the name, the threshold is a quarter of max health. Below it the bonus is
-			// tripled. Example: max 200 gives 9.2 armour, or 27.6 at or under 50 health.
-			float healthhalf = player.maxHealth / 4f;
-			if (player.currentHealth >= healthhalf)
+			// The threshold is a quarter of max health. Below it the bonus is tripled. Example:
+			// max 200 gives 9.2 armour, or 27.6 at or under 50 health.
+			float healthQuarter = player.maxHealth / 4f;
+			if (player.currentHealth >= healthQuarter)
 			{
 				return 5f + (player.maxHealth * 0.021f);
 			}
-			else if (player.currentHealth <= healthhalf)
+			else if (player.currentHealth <= healthQuarter)
 			{
 				return (5f + (player.maxHealth * 0.021f)) * 3f;
 			}
@@ -2449,9 +2449,9 @@ public class Skills : MonoBehaviour
 			if (player.currentHealth <= player.maxHealth / 2f)
 			{
 
-				float SSRoF = player.baseMovementSpeed * .15f;
-				Debug.Log(SSRoF);
-				return SSRoF;
+				float lowHealthSpeed = player.baseMovementSpeed * .15f;
+				Debug.Log(lowHealthSpeed);
+				return lowHealthSpeed;
 			}
 			return player.baseMovementSpeed * .05f;
 		}
@@ -2752,49 +2752,49 @@ public class Skills : MonoBehaviour
 	/// </summary>
 	public float ROFSTAT()
 	{
-		float thing = 0f;
+		float treeBonus = 0f;
 		if (player.rateOfFireTree[0] == true)
 		{
-			thing += .15f;
+			treeBonus += .15f;
 		}
 		if (player.rateOfFireTree[1] == true)
 		{
-			thing += .15f;
+			treeBonus += .15f;
 		}
 		if (player.rateOfFireTree[2] == true)
 		{
-			thing += .15f;
+			treeBonus += .15f;
 		}
 		if (player.rateOfFireTree[3] == true)
 		{
-			thing += .15f;
+			treeBonus += .15f;
 		}
 		if (player.rateOfFireTree[4] == true)
 		{
-			thing += .15f;
+			treeBonus += .15f;
 		}
 		if (player.rateOfFireTree[5] == true)
 		{
-			thing += .15f;
+			treeBonus += .15f;
 		}
 		if (player.rateOfFireTree[6] == true)
 		{
-			thing += .15f;
+			treeBonus += .15f;
 		}
 		if (player.rateOfFireTree[7] == true)
 		{
-			thing += .15f;
+			treeBonus += .15f;
 		}
 		if (player.rateOfFireTree[8] == true)
 		{
-			thing += .15f;
+			treeBonus += .15f;
 		}
 		if (player.rateOfFireTree[9] == true)
 		{
-			thing += .15f;
+			treeBonus += .15f;
 		}
 
-		return thing;
+		return treeBonus;
 	}
 	public void ROFUpdate()
 	{
