@@ -43,13 +43,12 @@ public class TripleTimer : MonoBehaviour
         timerText.enabled = true;
 
         //Clock presentation
-        float hours = Mathf.FloorToInt(enemyTimer / 60);
-        float minutes = Mathf.FloorToInt(enemyTimer % 60);
-        // For example, 75.5 s gives 1, 15 and 50 (minutes, seconds, hundredths) even though the
-        // variables are named hours, minutes and milliseconds.
-        float milliseconds = Mathf.FloorToInt((enemyTimer % 1) * 100);
+        float minutes = Mathf.FloorToInt(enemyTimer / 60);
+        float seconds = Mathf.FloorToInt(enemyTimer % 60);
+        // For example, 75.5 s gives 1, 15 and 50 (minutes, seconds, hundredths).
+        float hundredths = Mathf.FloorToInt((enemyTimer % 1) * 100);
 
-        timerText.text = string.Format("{0:00}:{1:00}:{2:00}", hours, minutes, milliseconds);
+        timerText.text = string.Format("{0:00}:{1:00}:{2:00}", minutes, seconds, hundredths);
 
         SpawnObjects();
     }
