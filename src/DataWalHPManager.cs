@@ -88,7 +88,7 @@ public class DataWalHPManager : MonoBehaviour
                 int index = activeHealthSegments.Count - 1;
                 Image go = activeHealthSegments[index];
                 inactiveHealthSegments.Add(go);
-                ((Behaviour)go).enabled = false;
+                go.enabled = false;
                 go.gameObject.SetActive(false);
                 activeHealthSegments.RemoveAt(index);
             }
@@ -98,7 +98,7 @@ public class DataWalHPManager : MonoBehaviour
                 Image go = inactiveHealthSegments[index];
                 activeHealthSegments.Add(go);
                 go.gameObject.SetActive(true);
-                ((Behaviour)activeHealthSegments[activeHealthSegments.Count - 1]).enabled = true;
+                activeHealthSegments[activeHealthSegments.Count - 1].enabled = true;
                 inactiveHealthSegments.RemoveAt(index);
             }
         }
@@ -109,7 +109,7 @@ public class DataWalHPManager : MonoBehaviour
                 int index = activeGreyHealthSegments.Count - 1;
                 Image go = activeGreyHealthSegments[index];
                 inactiveGreyHealthSegments.Add(go);
-                ((Behaviour)go).enabled = false;
+                go.enabled = false;
                 go.gameObject.SetActive(false);
                 activeGreyHealthSegments.RemoveAt(index);
             }
@@ -119,7 +119,7 @@ public class DataWalHPManager : MonoBehaviour
                 Image go = inactiveGreyHealthSegments[index];
                 activeGreyHealthSegments.Add(go);
                 go.gameObject.SetActive(true);
-                ((Behaviour)activeGreyHealthSegments[activeGreyHealthSegments.Count - 1]).enabled = true;
+                activeGreyHealthSegments[activeGreyHealthSegments.Count - 1].enabled = true;
                 inactiveGreyHealthSegments.RemoveAt(index);
             }
         }

@@ -55,7 +55,7 @@ public class RocketMayhem : MonoBehaviour
 
     void Shoot()
     {
-        bulletGO = (GameObject)Instantiate(bulletPrefab, firePoint.position, firePoint.rotation);
+        bulletGO = Instantiate(bulletPrefab, firePoint.position, firePoint.rotation);
         bullet = bulletGO.GetComponent<XV9Bullet>();
         numShot += 1;
     }
