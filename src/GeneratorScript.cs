@@ -52,12 +52,12 @@ public class GeneratorScript : MonoBehaviour
     public void ApplyDamage(float damage)
     {
         // Damage text spawns 0.25 units above the generator's pivot.
-        Vector3 spaa = new Vector3(transform.position.x, transform.position.y + 0.25f, transform.position.z);
+        Vector3 textPos = new Vector3(transform.position.x, transform.position.y + 0.25f, transform.position.z);
         currentHealth -= damage;
         // The text is set before Instantiate, so the new copy carries this hit's rounded value,
         // e.g. 12.6 shows as 13.
         textmesh.SetText("" + Mathf.RoundToInt(damage));
-        Instantiate(DamageTextNum, spaa, Quaternion.Euler(90.0f,0f,0f));
+        Instantiate(DamageTextNum, textPos, Quaternion.Euler(90.0f,0f,0f));
     }
 
     void Death()
