@@ -123,107 +123,107 @@ public class MainMenu : MonoBehaviour
     /// not the build index order used by LoadLevel. An index outside 0 to 24 leaves the text
     /// unchanged.
     /// </summary>
-    private void GetLastLevelBeaten(int levelIndex, TextMeshProUGUI name)
+    private void GetLastLevelBeaten(int levelIndex, TextMeshProUGUI label)
     {
         if (levelIndex == 0)
         {
-            name.text = "Solid State";
+            label.text = "Solid State";
         }
         if (levelIndex == 1)
         {
-            name.text = "Toxic Drive";
+            label.text = "Toxic Drive";
         }
         if (levelIndex == 2)
         {
-            name.text = "Circuit System";
+            label.text = "Circuit System";
         }
         if (levelIndex == 3)
         {
-            name.text = " Assembly Circuit";
+            label.text = " Assembly Circuit";
         }
         if (levelIndex == 4)
         {
-            name.text = "Operation: Turbulence";
+            label.text = "Operation: Turbulence";
         }
         if (levelIndex == 5)
         {
-            name.text = "BladeWay";
+            label.text = "BladeWay";
         }
         if (levelIndex == 6)
         {
-            name.text = "Split Stream";
+            label.text = "Split Stream";
         }
         if (levelIndex == 7)
         {
-            name.text = "Generator Room";
+            label.text = "Generator Room";
         }
         if (levelIndex == 8)
         {
-            name.text = "Connector Bridge";
+            label.text = "Connector Bridge";
         }
         if (levelIndex == 9)
         {
-            name.text = "Operaton: Trojan";
+            label.text = "Operaton: Trojan";
         }
         if (levelIndex == 10)
         {
-            name.text = "BreakOut!";
+            label.text = "BreakOut!";
         }
         if (levelIndex == 11)
         {
-            name.text = "Data Packet";
+            label.text = "Data Packet";
         }
         if (levelIndex == 12)
         {
-            name.text = "Compression Layer";
+            label.text = "Compression Layer";
         }
         if (levelIndex == 13)
         {
-            name.text = "Synapse Loop";
+            label.text = "Synapse Loop";
         }
         if (levelIndex == 14)
         {
-            name.text = "Operation: Quarantine";
+            label.text = "Operation: Quarantine";
         }
         if (levelIndex == 15)
         {
-            name.text = "Android Factory";
+            label.text = "Android Factory";
         }
         if (levelIndex == 16)
         {
-            name.text = "Bit Cache";
+            label.text = "Bit Cache";
         }
         if (levelIndex == 17)
         {
-            name.text = "Node Network";
+            label.text = "Node Network";
         }
         if (levelIndex == 18)
         {
-            name.text = "Protocol Arena";
+            label.text = "Protocol Arena";
         }
         if (levelIndex == 19)
         {
-            name.text = "Operation: Corruption";
+            label.text = "Operation: Corruption";
         }
         if (levelIndex == 20)
         {
-            name.text = "Gauntlet Chamber";
+            label.text = "Gauntlet Chamber";
         }
         if (levelIndex == 21)
         {
-            name.text = "Ruby Terminal";
+            label.text = "Ruby Terminal";
         }
         if (levelIndex == 22)
         {
-            name.text = "Graphical Link";
+            label.text = "Graphical Link";
         }
         if (levelIndex == 23)
         {
-            name.text = "Fire Wire";
+            label.text = "Fire Wire";
         }
         if (levelIndex == 24)
         {
-            name.text = "Operation: T.O.M";
+            label.text = "Operation: T.O.M";
         }
     }
 
