@@ -123,107 +123,107 @@ public class MainMenu : MonoBehaviour
     /// not the build index order used by LoadLevel. An index outside 0 to 24 leaves the text
     /// unchanged.
     /// </summary>
-    private void GetLastLevelBeaten(int levelIndex, TextMeshProUGUI label)
+    private void GetLastLevelBeaten(int levelIndex, TextMeshProUGUI name)
     {
         if (levelIndex == 0)
         {
-            label.text = "Solid State";
+            name.text = "Solid State";
         }
         if (levelIndex == 1)
         {
-            label.text = "Toxic Drive";
+            name.text = "Toxic Drive";
         }
         if (levelIndex == 2)
         {
-            label.text = "Circuit System";
+            name.text = "Circuit System";
         }
         if (levelIndex == 3)
         {
-            label.text = " Assembly Circuit";
+            name.text = " Assembly Circuit";
         }
         if (levelIndex == 4)
         {
-            label.text = "Operation: Turbulence";
+            name.text = "Operation: Turbulence";
         }
         if (levelIndex == 5)
         {
-            label.text = "BladeWay";
+            name.text = "BladeWay";
         }
         if (levelIndex == 6)
         {
-            label.text = "Split Stream";
+            name.text = "Split Stream";
         }
         if (levelIndex == 7)
         {
-            label.text = "Generator Room";
+            name.text = "Generator Room";
         }
         if (levelIndex == 8)
         {
-            label.text = "Connector Bridge";
+            name.text = "Connector Bridge";
         }
         if (levelIndex == 9)
         {
-            label.text = "Operaton: Trojan";
+            name.text = "Operaton: Trojan";
         }
         if (levelIndex == 10)
         {
-            label.text = "BreakOut!";
+            name.text = "BreakOut!";
         }
         if (levelIndex == 11)
         {
-            label.text = "Data Packet";
+            name.text = "Data Packet";
         }
         if (levelIndex == 12)
         {
-            label.text = "Compression Layer";
+            name.text = "Compression Layer";
         }
         if (levelIndex == 13)
         {
-            label.text = "Synapse Loop";
+            name.text = "Synapse Loop";
         }
         if (levelIndex == 14)
         {
-            label.text = "Operation: Quarantine";
+            name.text = "Operation: Quarantine";
         }
         if (levelIndex == 15)
         {
-            label.text = "Android Factory";
+            name.text = "Android Factory";
         }
         if (levelIndex == 16)
         {
-            label.text = "Bit Cache";
+            name.text = "Bit Cache";
         }
         if (levelIndex == 17)
         {
-            label.text = "Node Network";
+            name.text = "Node Network";
         }
         if (levelIndex == 18)
         {
-            label.text = "Protocol Arena";
+            name.text = "Protocol Arena";
         }
         if (levelIndex == 19)
         {
-            label.text = "Operation: Corruption";
+            name.text = "Operation: Corruption";
         }
         if (levelIndex == 20)
         {
-            label.text = "Gauntlet Chamber";
+            name.text = "Gauntlet Chamber";
         }
         if (levelIndex == 21)
         {
-            label.text = "Ruby Terminal";
+            name.text = "Ruby Terminal";
         }
         if (levelIndex == 22)
         {
-            label.text = "Graphical Link";
+            name.text = "Graphical Link";
         }
         if (levelIndex == 23)
         {
-            label.text = "Fire Wire";
+            name.text = "Fire Wire";
         }
         if (levelIndex == 24)
         {
-            label.text = "Operation: T.O.M";
+            name.text = "Operation: T.O.M";
         }
     }
 
