@@ -160,9 +160,9 @@ public class SpawnManager : MonoBehaviour
             }
         }
 
-        foreach (GameObject spwner in Room.RoomSpawners)
+        foreach (GameObject spawner in Room.RoomSpawners)
         {
-            viableSpawnerList.Add(spwner);
+            viableSpawnerList.Add(spawner);
         } 
 
         foreach (GameObject go in viableSpawnerList)
