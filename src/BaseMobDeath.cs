@@ -954,23 +954,23 @@ public class BaseMobDeath : MonoBehaviour
     {
         // The total is 25 + 3 per stat point, split into four quarter-hits 0.25 s apart. For
         // example, 10 points give 55 in all, 13.75 per hit.
-        float temp = 25 + (saveScript.totalStatPoints * 3);
+        float damage = 25 + (saveScript.totalStatPoints * 3);
         baseScript.slowed = true;
         slowTimer += 1f;
         yield return new WaitForSeconds(0.25f);
-        baseScript.ApplyDamage(0.25f * temp);
+        baseScript.ApplyDamage(0.25f * damage);
         yield return new WaitForSeconds(0.25f);
-        baseScript.ApplyDamage(0.25f * temp);
+        baseScript.ApplyDamage(0.25f * damage);
         yield return new WaitForSeconds(0.25f);
-        baseScript.ApplyDamage(0.25f * temp);
+        baseScript.ApplyDamage(0.25f * damage);
         yield return new WaitForSeconds(0.25f);
-        baseScript.ApplyDamage(0.25f * temp);
+        baseScript.ApplyDamage(0.25f * damage);
     }
     IEnumerator SRDMG()
     {
-        float temp = 20 + (playerScript.armour * 0.45f);
+        float damage = 20 + (playerScript.armour * 0.45f);
         yield return new WaitForSeconds(.1f);
-        baseScript.ApplyDamage(temp);
+        baseScript.ApplyDamage(damage);
     }
     IEnumerator Collateral()
     {
@@ -1035,10 +1035,10 @@ public class BaseMobDeath : MonoBehaviour
     }
     IEnumerator GGDMG()
     {
-        float temp = 80 + (playerScript.maxHealth * 0.1f) + (playerScript.damage * 0.5f);
-        temp = temp / 10;
+        float damage = 80 + (playerScript.maxHealth * 0.1f) + (playerScript.damage * 0.5f);
+        damage = damage / 10;
         yield return new WaitForSeconds(.1f);
-        baseScript.ApplyDamage(temp);
+        baseScript.ApplyDamage(damage);
     }
     
     IEnumerator AfterburnerA()
@@ -1051,22 +1051,22 @@ public class BaseMobDeath : MonoBehaviour
         }
         // Afterburner deals 45 + 85% damage, halved under DT, in four quarter-hits 0.375 s apart
         // over 1.5 s. Blight runs for that same 1.5 s. With damage 20 that is 62, or 15.5 per hit.
-        float temp = 45 + (playerScript.damage * 0.85f);
+        float damage = 45 + (playerScript.damage * 0.85f);
         if (skillsScript.DT)
         {
-            temp = temp / 2;
+            damage = damage / 2;
         }
         blightTimer += 1.5f;
         AkSoundEngine.PostEvent("Play_Afterburner", this.gameObject);
         baseScript.blighted = true;
         yield return new WaitForSeconds(0.375f);
-        baseScript.ApplyDamage(0.25f * temp);
+        baseScript.ApplyDamage(0.25f * damage);
         yield return new WaitForSeconds(0.375f);
-        baseScript.ApplyDamage(0.25f * temp);
+        baseScript.ApplyDamage(0.25f * damage);
         yield return new WaitForSeconds(0.375f);
-        baseScript.ApplyDamage(0.25f * temp);
+        baseScript.ApplyDamage(0.25f * damage);
         yield return new WaitForSeconds(0.375f);
-        baseScript.ApplyDamage(0.25f * temp);
+        baseScript.ApplyDamage(0.25f * damage);
         AkSoundEngine.PostEvent("Stop_Afterburner", this.gameObject);
     }
     // Trip mine blast: four equal ticks one second apart, as on the pathing mobs.
