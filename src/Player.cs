@@ -1759,8 +1759,7 @@ public class Player : MonoBehaviour
 
             if (gamepad != null)
             {
-                Vector2 temp = lookPosition;
-                Vector3 face = new Vector3(temp.x, 0, temp.y);
+                Vector3 face = new Vector3(lookPosition.x, 0, lookPosition.y);
                 // A zero stick vector makes LookAt point at the player's own position, so facing
                 // stays unchanged.
                 transform.LookAt(transform.position + face);
