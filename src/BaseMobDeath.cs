@@ -943,9 +943,9 @@ public class BaseMobDeath : MonoBehaviour
     /// </summary>
     IEnumerator EDDMG()
     {
-        float tempdamage = 40 + (playerScript.damage * 0.25f);
-        tempdamage = tempdamage / 4;
-        baseScript.ApplyDamage(tempdamage);
+        float damage = 40 + (playerScript.damage * 0.25f);
+        damage = damage / 4;
+        baseScript.ApplyDamage(damage);
         yield return new WaitForSeconds(.25f);
         yield return new WaitForSeconds(0.02f);
         ED = false;
